@@ -1,0 +1,33 @@
+using UnityEngine;
+public class ControlPadPanel : PanelBase {
+
+	public static ControlPadPanel instance;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void Awake () {
+		instance = this;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	//显示
+	public override void activePanel ()
+	{
+	
+		base.activePanel ();
+	}
+	
+	//隐藏
+	public override void deactivePanel ()
+	{
+	
+		base.deactivePanel ();
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using Schemas;
+using Utils.TableData.Utils;
+/// <summary>
+/// A step that hides Next, so only the subclass's Check can move past it.
+/// </summary>
+public class GuideOperator : Guide
+{
+    public GuideOperator(GuidePanel panel, TutorialConfigTalkFrame data) :
+        base(panel, data)
+    {
+
+    }
+
+    public override void Start()
+    {
+        guidePanel.mNextBtn.gameObject.SetActive(false);
+        guidePanel.mTalkPanel.gameObject.SetActive(true);
+        guidePanel.mOverPanel.gameObject.SetActive(false);
+        guidePanel.mContentLab.text = data.Text;
+    }
+}

@@ -1,0 +1,200 @@
+public enum NotifierEventType
+{
+    /// <summary>
+    /// Members after this one are numbered implicitly, so inserting or reordering entries shifts
+    /// every later value; append new events at the end if the numbers are stored or sent.
+    /// </summary>
+    RMB_CHANGE = 0,
+    GOLD_CHANGE,
+    EXP_CHANGE,
+    PLAT_ANNOUNCE,
+    PLAT_LOGIN,
+	PLAT_VERSION,
+	PLAT_FAST_REGISTER,
+    GAME_LOGIN,
+	GAME_VERSION,
+
+    /// <summary>
+    /// Fired when the player's attributes are refreshed.
+    /// </summary>
+    PLAYER_ATTR_UPDATE,            // 玩家属性刷新
+
+    GET_PLAYER_LIST,
+    DEL_PLAYER,
+    CREATE_PLAYER,
+    SELECT_PLAYER,
+    RECOVER_PLAYER,
+
+    ENERGY_UPDATE,
+    BUY_ENERGY,
+
+    GET_BAG,
+    OPEN_BAG_SLOT,
+    REFRESH_BAG,
+    EQUIP_UPDATE,
+    SALL_SUCCESS,      //卖出物品成功
+    ITEM_UPDATE,
+
+    EQUIP_STRENGTHEN_EVENT,
+    EQUIP_STRENGTHEN,
+    EQUIP_UPSTAR_EVENT,
+    EQUIP_UPSTAR,
+    EQUIP_PUTIN,
+    EQUIP_TAKEOFF,
+    EQUIP_SPLIT,
+    EQUIP_STONE_UPGRADE,
+
+    GET_COPY_LIST,
+    GET_COPY_HISTORY_LIST,
+    BATTLE_DATA_UPDATE,
+    BATTLE_BLOOD_UPDATE,
+    ENTER_COPY,
+    FINISH_COPY,
+    OPEN_FREE_CARD,
+    OPEN_PAY_CARD,
+
+    GET_SCENE_STORE,
+    GET_CITY_STORE,
+    REFRESH_CITY_STORE,
+    BUY_CITY_GOODS,
+    BUY_SCENE_GOODS,
+
+    LOAD_TEAM_MEMBER,
+    UPDATE_TEAM_MEMBER,
+    QUIT_TEAM,
+    TEAM_ENTER_COPY,
+    TEAM_KICK_MEMBER,
+    TEAM_ADD_MATE,
+    TEAM_MATE_LIST,
+    BATTLE_RELIVE,
+    BATTLE_SUPPLY,
+    PICK_BLOOD,
+    STAR_AWARD,
+    STAR_ALL_AWARD,
+    COPY_SWEEP,
+    ADD_SWEEP_COUNT,
+
+    CHANGE_SCENE,
+    GET_SCENE_PLAYERS,
+    SCENE_PLAYER_IN,
+    SCENE_PLAYER_OUT,
+    SCENE_PLAYER_MOVE,
+    SCENE_PLAYER_SKILL,
+    SCENE_PLAYER_STAND,
+    GET_SCENE_LIST,
+
+    CHAT_RESPONE,
+
+    FRIEND_ADD,
+    FRIEND_DELETE,
+    FRIEND_CHECKPLAYERINFO,
+    FRIEND_SETBLACK,
+    FRIEND_SEARCH,
+    FRIEND_PAGE,
+    FRIEND_RECOMMAND,
+    FRIEND_REWARD,
+    FRIEND_ONNEWRELATION,
+    FRIEND_UPDATESIGN,
+
+    ARENA_INFO,
+    ARENA_CHALLENGE,
+    ARENA_MATCH,
+    ARENA_MATCH_INFO,
+    ARENA_ADDTIME,
+    ARENA_AWARD,
+    ARENA_AWARD_POINT,
+    ARENA_FREE_CARD,
+    ARENA_PAY_CARD,
+    ARENA_RESULT,
+
+    //邮件
+    MAIL_UPDATE,
+    DELETE_SINGLE_MAIL,
+    DELETE_ALL_MAIL,
+    RECEIVE_SINGLE_GIFT,
+    RECEIVE_ALL_GIFT,
+    MARK_MAIL_READ,          //设置成已读
+    SEND_MAIL,               //发送信件
+
+    GET_AUCTION_GOODS,
+    
+    SKILL_LEARN,
+    SKILL_UPDATE,
+    SKILL_SET_SHORTCUT,
+    AUCTION_SUCCESS,
+    AUCTION_PUTDOWN,
+    AUCTION_OPEN_SHEVEL,
+    AUCTION_GETMYGOODS,
+    AUCTION_BUY,
+    AUCTION_REFERENCE_PRICE,
+    AUCTION_HOT_GOODS_RESP,
+    AUCTION_GET_GOODS,
+    AUCTION_SEARCH_GOODS,
+
+    //充值 活动
+    RECHARGE_ENTER_PANEL, //进入充值主面板
+    RECHARGE_SUCCESS,//点币类充值成功
+    RECHARGE_SDK_SUCCESS,//物品类充值成功
+    RECHARGE_FIRST_REWARD,//首充奖励
+    LOGIN_REWARD,
+    VIP_ENTERPANEL, //VIP等级
+    VIP_GETREWARD,  //领取VIP奖励
+    VIP_UPDATE,     //当vip等级改变时，回调
+    //打宝石
+    GEM_MOSAIC,
+    GEM_MOSAIC_ALL,
+    GEM_EXCISE,
+    GEM_EXCISE_ALL,
+    GEM_UPGRADE,//升级
+    GEM_UPGRADEALL,//一键升级
+    GEM_COMPOSE,//合成，宝石羽化
+    GEM_NEW_UPGRADE,//宝石升级
+
+    //主线排行榜
+    RANK_RESPONE, //服务器返回
+
+    //主线任务
+    MAIN_TASK_UPDATE,    //任务数据更新回调
+    GET_MAIN_TASK,       //主线数据请求完成回调
+    RECIEVE_MAIN_TASK,   //接取任务回调
+    SUBMIT_MAIN_TASK,    //提交任务回调
+
+    //每日任务
+    DAILY_TASK_UPDATE,
+    GET_DAILY_TASK,
+    SUBMIT_DAILY_TASK,
+
+    //进阶兑换
+    ITEM_EXCHANGE,//用戴兽定妖壶兑换升级
+
+    //时装
+    FASHION_DRESS,
+
+    //荣耀系统
+    HONOR_PANEL, //荣耀主系统
+    HONOR_DRESS,
+    HONOR_CHANGE,
+    DRESS_STRENG,
+    DRESS_ATTRTRAN,
+
+    ROULETTE_RESULT,
+    
+    //炼金
+    ALCHEMIE_RESULT,//炼化成功
+    ALCHEMIE_TIME_CHANGE,//时间改变
+
+    //资源加载
+    RES_UPDATE, //资源更新
+
+    //每日签到
+    EVERYDAY_AWARD,
+    SUMDAY_AWARD,
+
+    //成就
+    ACHIEVE_AWARD,
+    ACHIEVE_UPDATE,
+
+    //激活码
+    ACTIVATION_AWARD,
+    ACTIVATION_UPDATE,
+}
