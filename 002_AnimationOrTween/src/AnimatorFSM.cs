@@ -175,7 +175,7 @@ public class AnimatorFSM : FSM {
         AnimatorFSMState[] state_components = cntl.transform.GetComponents<AnimatorFSMState>();
         for (int i = 0; i < state_components.Length; ++i)
         {
-            DestroyImmediate(state_components[i]);
+            Object.DestroyImmediate(state_components[i]);
         }
         states.Clear();
         current_state_name = "";

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Schemas;
-using Level;
 
 /// <summary>
 /// Bag screen with four tabs (equip, magic, props, material). The tab and the selected item are
@@ -72,7 +71,7 @@ public class BagPanel:RoleInfoPanel
                     // Entries whose goods id has no config are skipped without a warning.
                     continue;
                 }
-                if (item.Type == (int)ItemType.RMD)
+                if (item.Type == (int)ItemType.STONE)
                 {
                     GamePlayerManager.getInstance().CurPlayer.mPriceRmb += package.Content[i].Stack;
                 }

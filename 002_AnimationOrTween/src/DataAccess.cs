@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Xml;
 
-public delegate void delegeMsgFunc(MsgPacket msg);
-
 public delegate void onLoadXmlFinish(string xmlfile, XmlDocument doc);
 
 
@@ -31,6 +29,7 @@ public enum PadType
     Keyboard,
 	StandardJoy,
 	NibiruJoy,
+	None,
 }
 
 

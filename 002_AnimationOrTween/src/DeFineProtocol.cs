@@ -1,8 +1,3 @@
-public interface BaseAiAction{
-	void execute(BaseAi ai);
-	void stop(BaseAi ai);
-}
-
 public class AiActionFactory{
 	/// <summary>
 	/// Matching ignores case; an unknown type returns null and the caller skips it.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CounterAttack;
 
 /// <summary>
 /// Row click handler; forwards its stored data and index to the equip panel.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CounterAttack;
 
 /// <summary>
 /// Routes button clicks by GameObject name, so the button names in the prefab must match these

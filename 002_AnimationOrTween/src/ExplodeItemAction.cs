@@ -1,5 +1,4 @@
 using UnityEngine;
-using CounterAttack;
 
 /// <summary>
 /// Row click handler for the explode list.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CounterAttack;
 
 /// <summary>
 /// Routes clicks by substring of the GameObject name; ExplodeBtn is checked first, so a name

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 /// <summary>
 /// One tutorial step; GuidePanel calls Check every frame and done moves to the next id.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 /// <summary>
 /// A page that waits for the player to press Next.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 /// <summary>
 /// A step that hides Next, so only the subclass's Check can move past it.
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 /// <summary>
 /// The closing question; No starts highlighted and enlarged, so confirming without moving the stick
 /// picks No.

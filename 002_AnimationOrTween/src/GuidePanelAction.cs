@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class GuidePanelAction : MonoBehaviour
 {
 

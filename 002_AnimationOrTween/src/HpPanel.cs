@@ -76,7 +76,7 @@ public class HpPanel : PanelBase
 	/// <summary>
 	/// Target HP is split into tube bars of targetMaxHp / tube each; tube 0 is treated as one bar.
 	/// </summary>
-	public void updateTargetHp (int targetHp, int targetMaxHp,int tube)
+	public void updateTargetHp (int targetHp, int targetMaxHp,int tube = 1)
 	{
 		if (tube == 0) {
 			tube = 1;

@@ -1,24 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// 系统 赋予
-public class ObjPoolItemAllocate : MonoBehaviour
-{
-    public string prefab_name = string.Empty;
-    public string prefab_url = string.Empty;
-}
-
-// 系统
-public class ObjPoolItem
-{
-    public string name = string.Empty;
-    public string url = string.Empty;
-    public List<GameObject> objs = new List<GameObject>();
-    public Vector3 position;
-    public Vector3 eular;
-    public Vector3 scale;
-}
-
 /// <summary>
 /// Static pool keyed by prefab name. Every pooled object is marked DontDestroyOnLoad, so it
 /// survives scene loads until unprepare or remove.

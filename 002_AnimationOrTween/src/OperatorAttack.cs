@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class OperatorAttack : GuideOperator
 {
     public OperatorAttack(GuidePanel panel, TutorialConfigTalkFrame data)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class OperatorBlock : GuideOperator
 {
     public OperatorBlock(GuidePanel panel, TutorialConfigTalkFrame data)

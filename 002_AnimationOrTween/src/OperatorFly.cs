@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class OperatorFly : GuideOperator
 {
     public OperatorFly(GuidePanel panel, TutorialConfigTalkFrame data)

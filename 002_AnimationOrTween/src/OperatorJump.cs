@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class OperatorJump : GuideOperator
 {
     public OperatorJump(GuidePanel panel, TutorialConfigTalkFrame data)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Schemas;
-using Utils.TableData.Utils;
 public class OperatorJumpAttack : GuideOperator
 {
     public OperatorJumpAttack(GuidePanel panel, TutorialConfigTalkFrame data)

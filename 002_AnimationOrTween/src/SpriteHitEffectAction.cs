@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kitchen;
 using System;
 using System.Collections.Generic;
 using Schemas;
@@ -490,7 +489,7 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 		// range is the full size of the box, not half of it, and the box is centred on this
 		// object.
 		Bounds bounds = new Bounds(transform.position, range);
-		List<BaseController> targets = Core.findTargets(cntl);
+		List<BaseController> targets = new List<BaseController>(Core.findTargets(cntl));
 		for (int i=0; i < targets.Count; i++) {
 			BaseController target = targets[i];
 			if (! target.canBeAttacked()) {

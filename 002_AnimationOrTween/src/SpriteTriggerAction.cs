@@ -138,7 +138,7 @@ public class SpriteTriggerAction:BaseSpriteAction
 		Bounds bounds = new Bounds(transform.position + new Vector3(cntl.left?-dist.x:dist.x,dist.y,0),range);
 		collid_bounds = bounds;
 		
-		List<BaseController> targets = Core.findTargets(cntl);
+		List<BaseController> targets = new List<BaseController>(Core.findTargets(cntl));
 		
 		bool collided = false;
 		foreach(BaseController item in targets)

@@ -30,7 +30,7 @@ public class TopMenuPanel : PanelBase
 		
 		// On mobile, the guide's NextButton takes priority: the joystick is hidden while it shows,
 		// and the later checks are skipped by the return.
-		if (RocketPad.getInstance()._padType == RocketPadType.MOBILE) {
+		if (RocketPad.getInstance()._padType == PadType.Virtual) {
 			
 			if (GuidePanel.instance != null) {
 				if (EasyJoyStickController.instance != null && 

@@ -89,7 +89,7 @@ public class UIManager : MonoBehaviour {
 	{
 		return panelsByName;
 	}
-	public void activePanel(string ui, bool act, bool effect=false, bool isResetPanelDepth=false, bool scale_zero_first=false) {
+	public void activePanel(string ui, bool act=true, bool effect=false, bool isResetPanelDepth=false, bool scale_zero_first=false) {
 		if (act) { //需要激活
 			// Unknown panels are loaded from the "panel/" resource path; activation then happens
 			// in the load callback, possibly later.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CL;
 
 /// <summary>
 /// Panel that raises the selected equipment piece one quality step, paying gold and a stack of one
