@@ -14,7 +14,50 @@ public static class Scenes
 		Directory.CreateDirectory(persistent);
 		Directory.CreateDirectory(cache);
 		Engine.Reset(appDir, persistent, cache);
+		Engine.RegisterScene("LoginScene", () => BuildUI("StartGamePanel"));
+		Engine.RegisterScene("CopyScene", BuildCopyScene);
 		new GameObject(start).AddComponent(start);
+	}
+
+	// The UI root (UIManager with its container, TipsPanel and Overlay), the UI camera, Net and HelpPanelControl.
+	static void BuildUI(params string[] initPanels)
+	{
+		GameObject root = new GameObject("UI Root");
+		GameObject camera = Child(root, "Camera");
+		camera.AddComponent<Camera>().orthographicSize = 1;
+		camera.AddComponent<UICamera>();
+		camera.AddComponent<UICameraAdjustor>();
+		GameObject container = Child(root, "Container");
+		Child(container, "TipsPanel");
+		Child(container, "Overlay").AddComponent<UITexture>();
+		UIManager manager = root.AddComponent<UIManager>();
+		manager.container = container;
+		manager.initPanels = initPanels;
+		new GameObject("Net").AddComponent<Net>();
+		new GameObject("HelpPanelControl").AddComponent<HelpPanelControl>();
+	}
+
+	// The game scene: the UI with the HUD panels, Core, Land, the camera rig and the hardware joystick.
+	static void BuildCopyScene()
+	{
+		BuildUI("HpPanel", "HUDPanel", "ComboPanel", "TopMenuPanel", "SmallMapPanel", "ControlPadPanel");
+		new GameObject("Land");
+		GameObject rig = new GameObject("CameraObject");
+		GameObject main = Child(rig, "Main Camera");
+		main.tag = "MainCamera";
+		main.transform.localPosition = new Vector3(0, 0, -10);
+		main.AddComponent<Camera>().orthographicSize = 5;
+		main.AddComponent<GrayscaleEffect>().enabled = false;
+		rig.AddComponent<LockTransform>().enabled = false;
+		new GameObject("StandardJoyStickController").AddComponent<StandardJoyStickController>();
+		new GameObject("Core").AddComponent<Core>();
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 
 	public static bool Click(string path)

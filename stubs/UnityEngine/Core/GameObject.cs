@@ -48,6 +48,7 @@ namespace UnityEngine
         }
         public Component AddComponent(Type type)
         {
+            if (type == null) { Debug.LogError("AddComponent asking for invalid type"); return null; }
             if (type == typeof(Transform)) return trans;
             Component c = Attach(type);
             if (c is MonoBehaviour mb && Live) Engine.Wake(mb);
