@@ -17,6 +17,8 @@ public static class Scenes
 		Engine.RegisterScene("LoginScene", () => BuildUI("StartGamePanel"));
 		Engine.RegisterScene("CopyScene", BuildCopyScene);
 		new GameObject(start).AddComponent(start);
+		// The network test scene also holds Net, which pumps the receive queue.
+		if (start == "NetTestMain") new GameObject("Net").AddComponent<Net>();
 	}
 
 	// The UI root (UIManager with its container, TipsPanel and Overlay), the UI camera, Net and HelpPanelControl.
