@@ -14,14 +14,46 @@ public static class Scenes
 		Directory.CreateDirectory(persistent);
 		Directory.CreateDirectory(cache);
 		Engine.Reset(appDir, persistent, cache);
-		Engine.RegisterScene("LoginScene", () => BuildUI("StartGamePanel"));
+		Engine.RegisterScene("LoginScene", BuildLoginScene);
 		Engine.RegisterScene("CopyScene", BuildCopyScene);
+		// The code's stage and resource test scenes come after start-up (which unpacks and loads what they read),
+		// in place of the title scene.
+		if (start == "EditCore" || start == "TestCore") {
+			Engine.RegisterScene("LoginScene", start == "EditCore" ? (Action)BuildEditCoreScene : BuildTestCoreScene);
+			start = "Startup";
+		}
 		new GameObject(start).AddComponent(start);
 		// The network test scene also holds Net, which pumps the receive queue.
 		if (start == "NetTestMain") new GameObject("Net").AddComponent<Net>();
 	}
 
-	// The UI root (UIManager with its container, TipsPanel and Overlay), the UI camera, Net and HelpPanelControl.
+	// The editor stage test: the camera rig and Land holding the hero model named 101.
+	static void BuildEditCoreScene()
+	{
+		GameObject rig = new GameObject("CameraObject");
+		GameObject main = Child(rig, "Main Camera");
+		main.tag = "MainCamera";
+		main.transform.localPosition = new Vector3(0, 0, -10);
+		main.AddComponent<Camera>().orthographicSize = 5;
+		rig.AddComponent<LockTransform>();
+		GameObject hero = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("player/101"));
+		hero.name = "101";
+		hero.transform.parent = new GameObject("Land").transform;
+		new GameObject("EditCore").AddComponent<EditCore>();
+	}
+
+	// The resource test: a UI root with no panels and a hero model.
+	static void BuildTestCoreScene()
+	{
+		GameObject root = new GameObject("UI Root");
+		UIManager manager = root.AddComponent<UIManager>();
+		manager.container = Child(root, "Container");
+		manager.initPanels = new string[0];
+		GameObject hero = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("player/101"));
+		new GameObject("TestCore").AddComponent<TestCore>().hero = hero;
+	}
+
+	// The UI root (UIManager with its container, TipsPanel and Overlay), the UI camera and HelpPanelControl.
 	static void BuildUI(params string[] initPanels)
 	{
 		GameObject root = new GameObject("UI Root");
@@ -35,14 +67,20 @@ public static class Scenes
 		UIManager manager = root.AddComponent<UIManager>();
 		manager.container = container;
 		manager.initPanels = initPanels;
-		new GameObject("Net").AddComponent<Net>();
 		new GameObject("HelpPanelControl").AddComponent<HelpPanelControl>();
 	}
 
-	// The game scene: the UI with the HUD panels, Core, Land, the camera rig and the hardware joystick.
+	// The title scene: the UI with the title panel, and Net, which keeps itself through later scene loads.
+	static void BuildLoginScene()
+	{
+		BuildUI("StartGamePanel");
+		new GameObject("Net").AddComponent<Net>();
+	}
+
+	// The game scene: Land, the camera rig, the hardware joystick, Core, then the UI with the HUD panels
+	// (Core starts first, so the hero is there when the HUD panels open).
 	static void BuildCopyScene()
 	{
-		BuildUI("HpPanel", "HUDPanel", "ComboPanel", "TopMenuPanel", "SmallMapPanel", "ControlPadPanel");
 		new GameObject("Land");
 		GameObject rig = new GameObject("CameraObject");
 		GameObject main = Child(rig, "Main Camera");
@@ -51,8 +89,18 @@ public static class Scenes
 		main.AddComponent<Camera>().orthographicSize = 5;
 		main.AddComponent<GrayscaleEffect>().enabled = false;
 		rig.AddComponent<LockTransform>().enabled = false;
-		new GameObject("StandardJoyStickController").AddComponent<StandardJoyStickController>();
+		new GameObject("StandardJoyStickController").AddComponent<StandardJoyStickController>().enabled = RocketPad.getInstance()._padType != PadType.Virtual;
 		new GameObject("Core").AddComponent<Core>();
+		BuildUI("HpPanel", "HUDPanel", "ComboPanel", "TopMenuPanel", "SmallMapPanel", "ControlPadPanel", "ControlPanel");
+	}
+
+	// The pad the device has: PadType.Virtual (a touch screen only: the on-screen stick shows and the hardware
+	// joystick reader is off) or the hardware pad.
+	public static void UsePad(PadType pad)
+	{
+		RocketPad.getInstance()._padType = pad;
+		GameObject joy = GameObject.Find("StandardJoyStickController");
+		if (joy != null) joy.GetComponent<StandardJoyStickController>().enabled = pad != PadType.Virtual;
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -65,8 +113,17 @@ public static class Scenes
 	public static bool Click(string path)
 	{
 		GameObject go = GameObject.Find(path);
-		if (go == null) return false;
-		UICamera.Click(go);
+		return go != null && UICamera.Click(go);
+	}
+
+	// Types text into the UIInput at that hierarchy path (its change runs the bound delegates), then submits it.
+	public static bool Type(string path, string text)
+	{
+		GameObject go = GameObject.Find(path);
+		UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+		if (input == null) return false;
+		input.value = text;
+		input.Submit();
 		return true;
 	}
 

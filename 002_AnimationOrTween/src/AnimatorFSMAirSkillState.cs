@@ -151,7 +151,7 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
 			// A "magic:N" param is resolved through equipped magic slot N to that item's effect
 			// id. If the slot is empty, entry stops with no sequence.
 			if (param.StartsWith ("magic:")) {
-				ItemInfo itemInfo = GameItemManager.getInstance().getEquipedMagicByIndex(int.Parse(param.Substring(6)));
+				ItemInfo itemInfo = GameItemManager.getInstance().getEquipedMagicByIndex(int.Parse(param.Substring(6)) - 1);
 				if (itemInfo == null) {
 					return;
 				}

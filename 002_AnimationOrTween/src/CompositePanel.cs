@@ -146,7 +146,11 @@ public class CompositePanel : RoleInfoPanel
             mSelectItem = null;
             mSelectItemData = null;
         }
-        refreshInfoPanel(mSelectItemData);
+        // The selected stone and its result are already shown by clickItem; only an empty list hides the panel.
+        if (mSelectItemData == null)
+        {
+            refreshInfoPanel(null);
+        }
         bool needTips = itemManager.getItemListByType(ItemType.UpgradeStone).Count == 0;
         mTips.text =needTips? "(空)" : string.Empty;
         mTips.gameObject.SetActive(needTips ? true : false);

@@ -22,6 +22,8 @@ public class ControlPadPanel : PanelBase {
 	{
 	
 		base.activePanel ();
+		// The pad stays over the stage, so it must not count as a modal panel (NpcController).
+		isModel = false;
 	}
 	
 	//隐藏

@@ -141,7 +141,11 @@ public class DrugMakePanel : RoleInfoPanel
             mSelectItem = null;
             mSelectItemData = null;
         }
-        refreshInfoPanel(mSelectItemData);
+        // The selected material's product is already shown by clickItem; only an empty list hides the panels.
+        if (mSelectItemData == null)
+        {
+            refreshInfoPanel(null);
+        }
         refreshMaterialList();
         mTips.gameObject.SetActive(true);
         mTips.text = itemList.Count == 0 ? "(空)" : string.Empty;

@@ -145,7 +145,11 @@ public class ExplodePanel : RoleInfoPanel
             all_options[0].Add(mEquipedList.GetChild(i));
         }
 
-        refreshInfoPanel(mSelectItemData);
+        // The selected item is already shown by clickItem, its button checked against the fee; only an empty list hides the panels.
+        if (mSelectItemData == null)
+        {
+            refreshInfoPanel(null);
+        }
 
         mTips.gameObject.SetActive(true);
         // Counts equipped items too, so the tab can be blank without showing "(空)" when every item

@@ -126,7 +126,11 @@ public class ForgePanel : RoleInfoPanel
             all_options[0].Add(mEquipedList.GetChild(i));
         }
 
-        refreshInfoPanel(mSelectItemData);
+        // The selected material's product is already shown by clickItem; only an empty list hides the panels.
+        if (mSelectItemData == null)
+        {
+            refreshInfoPanel(null);
+        }
         // Called again after the loop so that with an empty list the button is still disabled.
         refreshMaterialList();
 

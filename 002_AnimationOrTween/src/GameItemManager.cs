@@ -55,25 +55,23 @@ public class GameItemManager
 	}
 
 	/// <summary>
-	/// Replaces the singleton with loaded data and drops duplicate ids from every list.
+	/// Replaces the singleton with loaded data. The save holds every item in mItemList and again in
+	/// the per-type lists, as separate copies, so one item per uid is kept and the per-type lists are
+	/// rebuilt from mItemList; new items get uids above the loaded ones.
 	/// </summary>
 	public static void Init(GameItemManager temp)
 	{
 		GameItemManager.instance = temp;
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mBagList);
 		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mItemList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mRoleList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mRoleEquipList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mRoleMagicList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mRolePropsList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mEquipList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mPropsList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mMagicList);
-		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mMaterialList);
+		foreach (ItemInfo item in GameItemManager.instance.mItemList)
+		{
+			CreateID.getInstance().m_nUid = Math.Max(CreateID.getInstance().m_nUid, item.uid);
+		}
+		GameItemManager.instance.splitItemList();
 	}
 
 	/// <summary>
-	/// Keeps the first item for each id and drops later ones, even when they are separate stacks.
+	/// Keeps the first item for each uid; stacks of the same goods have their own uids.
 	/// </summary>
 	protected static void bugRemoveSameItems(List<ItemInfo> items)
 	{
@@ -81,7 +79,7 @@ public class GameItemManager
 		for (int i = 0; i < items.Count; i++)
 		{
 			// Linear search per item, so each list costs O(n²).
-			if (list.Find((ItemInfo obj) => obj.id == items[i].id) == null)
+			if (list.Find((ItemInfo obj) => obj.uid == items[i].uid) == null)
 			{
 				list.Add(items[i]);
 			}

@@ -133,8 +133,7 @@ public class GameTaskManager
             limit.id = id;
             mShopBuyLimitList.Add(limit);
         }
-        // The stored count is overwritten, not added to, so callers must pass the running total.
-        limit.count = count;
+        limit.count += count;
 
     }
     //更新任务列表

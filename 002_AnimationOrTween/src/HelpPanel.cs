@@ -58,7 +58,7 @@ public class HelpPanel : RoleInfoPanel
     public override void deactivePanel()
     {
         base.deactivePanel();
-        // Restores the game speed that HelpPanelControl set to zero when the help screen opened.
+        // Restores the game speed that was set to zero when the help screen opened.
         Time.timeScale = Game.timeScale;
     }
 
@@ -78,6 +78,8 @@ public class HelpPanel : RoleInfoPanel
         resizeOptions(2);
         initScrollViewInfo(0, transform.Find("MainPanel/ItemList/ScrollView/Grid"), 4);
         showContent();
+        // Pauses the game like the other menu panels, also when opened from the main menu.
+        Time.timeScale = 0f;
     }
     #region  添加小助手列表
         /// <summary>
@@ -255,7 +257,7 @@ public class HelpPanelControl : MonoBehaviour
     IEnumerator actionOpen(String panelName)
     {
         HelpPanel.openPanel();
-        yield return new WaitForEndOfFrame();
+        yield return null;
 
         // Picks the topic linked to the calling panel's name, falling back to the first topic.
         if (HelpConfig.getInstance().getHelpConfigByPosition(panelName) != null)

@@ -6,7 +6,6 @@ using Schemas;
 /// survives closing and reopening the panel.
 /// </summary>
 public class PropsPanel : RoleInfoPanel {	
-	private static GameItemManager itemManager = GameItemManager.getInstance();
 	
 	private const int MAX_COUNT = 4;
 	public static PropsPanel instance;
@@ -80,8 +79,8 @@ public class PropsPanel : RoleInfoPanel {
 		mEquipBtn = mEqipNode.GetComponent<UIButton>();
 		mUnEquipBtn = mUnEquipNode.GetComponent<UIButton>();
 		
-		// Three option lists: 0 holds the equipped slots, 1 the backpack items or the action
-		// button, 2 the equip button.
+		// Three option lists: 0 holds the equipped slots, 1 the backpack items, 2 the action
+		// button.
 		resizeOptions(3);
 		
 		initPanel();
@@ -99,7 +98,6 @@ public class PropsPanel : RoleInfoPanel {
 	
 	public void initPanel()
     {
-		// Runs first so that list 1 is cleared before it is refilled with the backpack rows below.
 		refreshBtnState(null);
 		
 		
@@ -218,13 +216,13 @@ public class PropsPanel : RoleInfoPanel {
 
 	/// <summary>
 	/// Shows at most one button: equip for a backpack item, unequip for an item on the role, none
-	/// for null. It also replaces the contents of option list 1.
+	/// for null. It also replaces the contents of option list 2.
 	/// </summary>
 	void refreshBtnState(ItemInfo itemData)
 	{
 		mEqipNode.gameObject.SetActive(false);
 		mUnEquipNode.gameObject.SetActive(false);
-		all_options[1].Clear();
+		all_options[2].Clear();
 		if (itemData == null)
 		{
 			mUnEquipNode.gameObject.SetActive(false);
@@ -235,11 +233,11 @@ public class PropsPanel : RoleInfoPanel {
 		{
 		case LocalType.Backpack:
 			mEqipNode.gameObject.SetActive(true);
-			all_options[1].Add(mEquipBtn.transform);
+			all_options[2].Add(mEquipBtn.transform);
 			break;
 		case LocalType.Role:
 			mUnEquipNode.gameObject.SetActive(true);
-			all_options[1].Add(mUnEquipBtn.transform);
+			all_options[2].Add(mUnEquipBtn.transform);
 			break;
 		}
 	}

@@ -48,6 +48,9 @@ public class QuitGamePanel : JoyPanelBase
 	public void cancle ()
 	{
 		UIManager.getInstance ().activePanel ("QuitGamePanel", false, false, false, false);
+		// The panel is destroyed at the end of the frame; its Update must not pause the game again
+		// before that.
+		enabled = false;
 	}
 
 

@@ -8,7 +8,8 @@ using System;
 /// </summary>
 public class RoleInfoPanel : JoyPanelBase {
 	
-	protected static GameItemManager itemManager = GameItemManager.getInstance();
+	// Looked up on each use: loading a save replaces the manager.
+	protected static GameItemManager itemManager { get { return GameItemManager.getInstance(); } }
 	
 	private Transform mCloseBtn;
 	private Transform mBgSpr;

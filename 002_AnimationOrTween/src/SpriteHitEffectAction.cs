@@ -171,7 +171,7 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 											buf.elapse = skill_lv_config.Attribute[i].CountType.PerSecond / 1000f;
 											buf.duration = skill_lv_config.Attribute[i].CountType.Time / 1000f;
 											buf.hp = -attr_base_value;
-											buf.cntl = cntl;
+											buf.cntl = target;
 											buf.enable();
 										}
 										break;
@@ -185,11 +185,8 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 										if (skill_lv_config.Attribute[i].CountType.PerSecondSpecified) {
 											ChangeMoveSpeedBuf buf = target.gameObject.AddComponent<ChangeMoveSpeedBuf>();
 											buf.duration = skill_lv_config.Attribute[i].CountType.Time / 1000f;
-											// This copies BaseValue straight from the config; the
-											// attr_base_value2 worked out just above is not used
-											// here.
-											buf.moveSpeed = skill_lv_config.Attribute[i].Value[j].BaseValue;
-											buf.cntl = cntl;
+											buf.moveSpeed = attr_base_value2;
+											buf.cntl = target;
 											buf.enable();
 										}
 										break;
@@ -207,7 +204,7 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 											buf.elapse = skill_lv_config.Attribute[i].CountType.PerSecond / 1000f;
 											buf.duration = skill_lv_config.Attribute[i].CountType.Time / 1000f;
 											buf.hp = -attr_base_value3;
-											buf.cntl = cntl;
+											buf.cntl = target;
 											buf.enable();
 										}
 										// Any magatk entry switches the whole hit to magic

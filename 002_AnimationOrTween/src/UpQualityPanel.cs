@@ -309,7 +309,7 @@ public class UpQualityPanel : RoleInfoPanel
 			PlayerInfo curPlayer = GamePlayerManager.getInstance().CurPlayer;
 			curPlayer.mGold -= mNeedGold;
 			curPlayer.mPriceRmb -= mNeedRmd;
-			GameTaskManager.getInstance().taskUseFunction("GoodsRefine");
+			GameTaskManager.getInstance().taskUseFunction("UpQuality");
 			itemManager.deleteItem(mNeedGoodId,mNeedNum);
 			// Rebuild before refreshing attributes so the list, costs and button state reflect the
 			// new quality and reduced stock.

@@ -69,9 +69,9 @@ public class WeekCardPanel : PanelBase
 			}
 			else
 			{
-				// After the first claim, a claim is allowed on days 1 to effectDay-1 regardless of
-				// whether today was already claimed.
-				if(folatD.Days >= 1 && folatD.Days <= (wCard.effectDay - 1))
+				// After the first claim, a claim is allowed on days 1 to effectDay-1 once a day has
+				// passed since the last claim.
+				if(receiveD.Days >= 1 && folatD.Days >= 1 && folatD.Days <= (wCard.effectDay - 1))
 				{
 					isCan = true;
 				}
@@ -175,9 +175,7 @@ public class WeekCardPanel : PanelBase
 					setReceiveBtnEnable(true);
 					addReceiveBtnEvent();
 					
-					// Stone count here uses the days since the last claim, whereas the other
-					// branches use days since the effect date plus 1.
-					setStoneCountByDay(receiveD.Days);	
+					setStoneCountByDay(folatD.Days + 1);	
 				}
 				else
 				{

@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,18 +12,92 @@ using Xunit;
 // A fresh device in a temporary folder, booted through the start's own scene builders.
 public static class Device
 {
+	public const string Title = "/UI Root/Container/StartGamePanel";
+	public const string Creation = "/UI Root/Container/CreateCharacterPanel";
+
 	public static string AppDir { get { return Path.Combine(AppContext.BaseDirectory, "app"); } }
 
 	public static string Boot(string start)
 	{
 		string run = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		Scenes.Boot(AppDir, run, start);
+		Start(run, start);
 		return run;
+	}
+
+	// Starts the program again on the device in run (its persistent and cache folders kept), as a new process would.
+	public static void Start(string run, string start = "Startup")
+	{
+		ResetStatics();
+		Scenes.Boot(AppDir, run, start);
 	}
 
 	public static void Empty()
 	{
+		ResetStatics();
 		string run = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Engine.Reset(AppDir, Path.Combine(run, "persistent"), Path.Combine(run, "cache"));
+	}
+
+	// Runs frames until cond holds, at most max; returns whether it holds.
+	public static bool Until(Func<bool> cond, int max = 300)
+	{
+		for (int i = 0; i < max && !cond(); i++) Engine.Tick();
+		return cond();
+	}
+
+	// An NGUI click at that hierarchy path, then a frame (the start's `click`).
+	public static void Click(string path)
+	{
+		Assert.True(Scenes.Click(path), "no clickable object at " + path);
+		Engine.Tick();
+	}
+
+	// A new player named name, made on the title and creation panels, standing in the beginner stage (scene 1).
+	public static string NewPlayerInStage(string name = "Hero")
+	{
+		string run = Boot("Startup");
+		Assert.True(Until(() => GameObject.Find(Title) != null), "no title");
+		Click(Title + "/Panel/List/1StartGameBtn");
+		Scenes.Type(Creation + "/Panel/Input", name);
+		Click(Creation + "/Panel/CreateButton");
+		Assert.True(Until(() => Game.hero != null && GameObject.Find("stage") != null), "no stage");
+		return run;
+	}
+
+	// Each static field of the game and the plug-ins with its first value (and a collection's first content).
+	static List<Tuple<FieldInfo, object, object[]>> firstStatics;
+
+	// Puts those statics back as a new process has them (the first call only records them).
+	static void ResetStatics()
+	{
+		if (firstStatics != null) {
+			foreach (Tuple<FieldInfo, object, object[]> s in firstStatics) {
+				if (!s.Item1.IsInitOnly) s.Item1.SetValue(null, s.Item2);
+				if (s.Item3 == null) continue;
+				if (s.Item2 is IDictionary dict) {
+					dict.Clear();
+					foreach (DictionaryEntry e in s.Item3) dict.Add(e.Key, e.Value);
+				} else {
+					IList list = (IList)s.Item2;
+					list.Clear();
+					foreach (object o in s.Item3) list.Add(o);
+				}
+			}
+			return;
+		}
+		firstStatics = new List<Tuple<FieldInfo, object, object[]>>();
+		foreach (Assembly asm in new[] { typeof(Startup).Assembly, typeof(UICamera).Assembly }) {
+			foreach (Type t in asm.GetTypes()) {
+				if (t.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (f.IsLiteral) continue;
+					object v = f.GetValue(null);
+					object[] content = null;
+					if (v is IDictionary dict) content = dict.Cast<DictionaryEntry>().Cast<object>().ToArray();
+					else if (v is IList list && !(v is Array)) content = list.Cast<object>().ToArray();
+					firstStatics.Add(Tuple.Create(f, v, content));
+				}
+			}
+		}
 	}
 }

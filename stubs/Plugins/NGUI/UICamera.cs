@@ -60,4 +60,13 @@ public class UICamera : MonoBehaviour
         go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
         return true;
     }
+
+    // Moves a finger held on the object by delta screen pixels: sends it OnDrag(delta) as a touch would.
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!Touchable(go)) return false;
+        Begin(go);
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
 }

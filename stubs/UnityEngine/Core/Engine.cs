@@ -1,5 +1,5 @@
 // STAND-IN ONLY, no Unity API: what the host (the Unity player) does and Unity has no API for — device paths,
-// the frame loop (Tick), scene builders for Application.LoadLevel, input and IMGUI injection, the random seed.
+// the screen size, the frame loop (Tick), scene builders for Application.LoadLevel, input and IMGUI injection, the random seed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,7 +45,11 @@ namespace UnityEngine
             Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0; Time.timeScale = 1f;
             Random.seed = seed;
+            Screen.w = 960; Screen.h = 640;
         }
+
+        // The device's screen size in pixels (960×640 after Reset).
+        public static void SetScreen(int width, int height) { Screen.w = width; Screen.h = height; }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
         internal static void RequestLevel(string name) { pendingLevel = name; }
@@ -103,10 +107,24 @@ namespace UnityEngine
             LoadPendingLevel();
         }
 
+        // Update, LateUpdate and OnGUI are one pass each over the behaviours in their list order.
+        static int pass;
+
         static void Broadcast(string message)
         {
+            pass++;
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.Live && Messages.Has(mb, message)) Messages.Call(mb, message);
+                if (mb.started && !mb.destroyed && mb.enabled && mb.enabledPass != pass && mb.gameObject.Live && Messages.Has(mb, message)) Messages.Call(mb, message);
+        }
+
+        // As in Unity, a behaviour that is enabled (or whose object is activated) joins the end of the list
+        // when the next pass begins: not called in the pass that enabled it.
+        static void Enabled(MonoBehaviour mb)
+        {
+            mb.enableCalled = true;
+            mb.enabledPass = pass;
+            behaviours.Remove(mb);
+            behaviours.Add(mb);
         }
 
         // ---- life cycle ----
@@ -119,7 +137,7 @@ namespace UnityEngine
 
         internal static void EnableChanged(MonoBehaviour mb)
         {
-            if (mb.enabled && !mb.enableCalled) { mb.enableCalled = true; Messages.Call(mb, "OnEnable"); }
+            if (mb.enabled && !mb.enableCalled) { Enabled(mb); Messages.Call(mb, "OnEnable"); }
             else if (!mb.enabled && mb.enableCalled) { mb.enableCalled = false; Messages.Call(mb, "OnDisable"); }
         }
 
@@ -135,7 +153,7 @@ namespace UnityEngine
             {
                 if (!(c is MonoBehaviour mb) || mb.destroyed || !go.Live) continue;
                 if (!mb.awoken) Wake(mb);
-                else if (mb.enabled && !mb.enableCalled) { mb.enableCalled = true; Messages.Call(mb, "OnEnable"); }
+                else if (mb.enabled && !mb.enableCalled) { Enabled(mb); Messages.Call(mb, "OnEnable"); }
             }
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Activate(child.gameObject);

@@ -1,10 +1,11 @@
-// Stands in for Unity's Camera (orthographic projection only) and Screen (a 960×640 display).
+// Stands in for Unity's Camera (orthographic projection only) and Screen (a 960×640 display unless the host sets another).
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get { return 960; } }
-        public static int height { get { return 640; } }
+        internal static int w = 960, h = 640;
+        public static int width { get { return w; } }
+        public static int height { get { return h; } }
     }
 
     public class Camera : Behaviour

@@ -1,0 +1,113 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 8 and 9: the hero under the hardware joystick, the on-screen pad and the block key, in the beginner stage.
+public class HeroTests
+{
+	static PlayerController Hero { get { return Game.hero.GetComponent<PlayerController>(); } }
+	static string State { get { return Hero.animator_fsm.current_state_name; } }
+	static Vector3 Pos { get { return Game.hero.transform.localPosition; } }
+
+	static bool Playing(int layer, string clip)
+	{
+		Animator a = Hero.animator;
+		return a.GetCurrentAnimatorStateInfo(layer).IsName(a.GetLayerName(layer) + "." + clip);
+	}
+
+	// A joystick button held for the given frames, then let go for one.
+	static void Tap(KeyCode button, int frames)
+	{
+		Engine.SetKey(button, true);
+		Engine.Run(frames);
+		Engine.SetKey(button, false);
+		Engine.Tick();
+	}
+
+	[Fact]
+	public void RunsJumpsDoubleJumpsAndLandsUnderTheJoystick()
+	{
+		Device.NewPlayerInStage();
+		float x0 = Pos.x;
+		Engine.SetAxis("Axis 1", 1);
+		Engine.Run(10);
+		Assert.Equal("move", State);
+		Assert.True(Playing(0, "run"));
+		Assert.True(Pos.x > x0 + 1.5f);
+		Engine.SetAxis("Axis 1", 0);
+		Engine.Run(15);
+		Assert.Equal("ready", State);
+		float x1 = Pos.x;
+
+		Tap(KeyCode.JoystickButton2, 2);
+		Engine.Run(5);
+		Assert.Equal("jump", State);
+		Assert.True(Playing(2, "State_jump"));
+		float y1 = Pos.y;
+		Assert.True(y1 > 1.5f);
+		Tap(KeyCode.JoystickButton2, 2);
+		Engine.Run(5);
+		Assert.Equal("doublejump", State);
+		Assert.True(Pos.y > y1 + 1f);
+		Assert.True(Device.Until(() => State == "fastfall", 60));
+		Assert.True(Device.Until(() => State == "land", 30));
+		Assert.Equal(0f, Pos.y);
+		Assert.True(Device.Until(() => State == "ready", 30));
+		Assert.Equal(x1, Pos.x, 3);
+		Assert.True(Camera.main.transform.position.x > x0 + 1f);
+
+		// A jump from the ground again is a first jump: the key's down edge is read once.
+		Tap(KeyCode.JoystickButton2, 2);
+		Assert.Equal("jump", State);
+	}
+
+	[Fact]
+	public void SquatsAndRollsUnderTheOnScreenPad()
+	{
+		Device.NewPlayerInStage();
+		Scenes.UsePad(PadType.Virtual);
+		Device.Click("/UI Root/Container/GuidePanel/TalkPanel/NextButton");
+		Engine.Tick();
+		GameObject stick = GameObject.Find("/UI Root/Container/ControlPanel/stick");
+		GameObject skill = GameObject.Find("/UI Root/Container/ControlPadPanel/skill");
+		float x0 = Pos.x;
+
+		Assert.True(UICamera.Press(stick, true));
+		UICamera.Drag(stick, new Vector2(0, -100));
+		Engine.Run(2);
+		Assert.Equal("squat", State);
+		Assert.True(Playing(0, "squat"));
+		UICamera.Press(skill, true);
+		Engine.Run(2);
+		UICamera.Press(skill, false);
+		Assert.Equal("roll", State);
+		Assert.True(Hero.canBeAttacked() == false);
+		Assert.True(Device.Until(() => State != "roll", 30));
+		Assert.Equal("squat", State);
+		Assert.InRange(Pos.x - x0, 2.8f, 3.6f);
+
+		UICamera.Press(stick, false);
+		Engine.Run(2);
+		Assert.Equal("ready", State);
+	}
+
+	[Fact]
+	public void BlocksWhileThePropKeyIsHeld()
+	{
+		Device.NewPlayerInStage();
+		Vector3 p = Pos;
+		Engine.SetKey(KeyCode.JoystickButton1, true);
+		Engine.Run(4);
+		Assert.Equal("ready", State);
+		Engine.Run(4);
+		Assert.Equal("block", State);
+		Assert.True(Playing(3, "block"));
+		int hp = Hero.attr.CurHp;
+		Hero.damage(Hero, 50);
+		Assert.Equal(hp, Hero.attr.CurHp);
+		Engine.Run(5);
+		Assert.Equal(p, Pos);
+		Engine.SetKey(KeyCode.JoystickButton1, false);
+		Engine.Run(2);
+		Assert.Equal("ready", State);
+	}
+}
