@@ -147,8 +147,10 @@ public class GuidePanel : JoyPanelBase
 
     public void clickNoBtn()
     {
-        // Unpauses before loading scene 1001.
+        // Unpauses before loading scene 1001; the question is hidden so that Update, which may still
+        // run before the panel is destroyed at the end of the frame, does not pause again.
         Time.timeScale = Game.timeScale;
+        mOverPanel.gameObject.SetActive(false);
         ChangeSceneAction go = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
         go.next_id = "1001";
         go.cb =

@@ -1,0 +1,196 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+	const string UI = "/UI Root/Container/";
+
+	static PlayerInfo Player { get { return GamePlayerManager.getInstance().CurPlayer; } }
+
+	static void Tap(KeyCode key)
+	{
+		Engine.SetKey(key, true);
+		Engine.Run(2);
+		Engine.SetKey(key, false);
+		Engine.Run(2);
+	}
+
+	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+	// Leaves the stage for scene id with the hero at x, as an exit's callback does (TeleportTrigger).
+	static void Go(string id, float x)
+	{
+		ChangeSceneAction cs = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
+		cs.next_id = id;
+		cs.cb = delegate {
+			SceneLoader.unprepare(id);
+			Game.hero.transform.localPosition = new Vector3(x, 0, 0);
+		};
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && SceneCore.instance.area_scene.Id.ToString() == id, 200), "not in " + id);
+	}
+
+	// Runs right until an exit takes the hero; where the run stops short of it at the stage's end (its last
+	// step would cross the bound), a fresh push from a stand takes the small first step into it.
+	static bool WalkIntoTheRightExit()
+	{
+		for (int push = 0; push < 3 && ChangeSceneAction.instance == null; push++) {
+			Engine.SetAxis("Axis 1", 1);
+			float x = float.NaN;
+			while (ChangeSceneAction.instance == null && Game.hero.transform.position.x != x) {
+				x = Game.hero.transform.position.x;
+				Engine.Run(6);
+			}
+			Engine.SetAxis("Axis 1", 0);
+			Engine.Run(6);
+		}
+		return ChangeSceneAction.instance != null;
+	}
+
+	[Fact]
+	public void NpcRingOpensAndTalkAcceptsTheStoryQuest()
+	{
+		Device.NewPlayerInStage();
+		GuidePanel.instance.clickNoBtn();
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && Player.mIsceneID == 1001), "not in the village");
+		Transform elder = GameObject.Find("Land").GetComponentsInChildren<NpcController>().Single(n => n.npc_data.Id == 403).transform;
+		Engine.SetAxis("Axis 1", 1);
+		Assert.True(Device.Until(() => elder.position.x - Game.hero.transform.position.x < 1.5f, 200), "never near the elder");
+		Engine.SetAxis("Axis 1", 0);
+		Engine.Run(10);
+		Tap(KeyCode.JoystickButton0);
+		string ring = UI + "NpcPanel/Panel/Btns/";
+		Assert.NotNull(GameObject.Find(ring + "SplitgoodsButton"));
+		Assert.NotNull(GameObject.Find(ring + "GoodsRefineButton"));
+		Assert.Null(GameObject.Find(ring + "ForgeButton"));
+		Device.Click(ring + "TalkButton");
+		Assert.Null(GameObject.Find(UI + "NpcPanel"));
+		Assert.Equal("年轻人，你终于来了。", Text(UI + "TalkPanel/Panel/ContentLabel"));
+		Assert.Contains(GameTaskManager.getInstance().getCurrentStoryTask(), t => t.id == 1001 && t.finished);
+		Device.Click(UI + "TalkPanel/Control/NextButton");
+		Assert.Equal("森林深处的蚁魔越来越多，村子需要你的帮助。", Text(UI + "TalkPanel/Panel/ContentLabel"));
+		Device.Click(UI + "TalkPanel/Control/NextButton");
+		Assert.Null(GameObject.Find(UI + "TalkPanel"));
+	}
+
+	[Fact]
+	public void ExitFadesIntoTheNextStageAndABossClearUnlocksTheNextArea()
+	{
+		Device.NewPlayerInStage();
+		UITexture overlay = GameObject.Find(UI + "Overlay").GetComponent<UITexture>();
+		Assert.True(WalkIntoTheRightExit(), "never left by the exit");
+		Assert.True(Device.Until(() => overlay.alpha >= 1f), "no fade out");
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null), "no fade in");
+		Assert.False(overlay.enabled);
+		Assert.Equal(1001, Player.mIsceneID);
+		Assert.Equal(18f, Game.hero.transform.position.x, 1);
+
+		// The boss stage: its exits stay shut while monsters live, the one into area 20 names the boss to beat.
+		Go("1003", -15);
+		TeleportTrigger[] exits = GameObject.Find("stage").GetComponentsInChildren<TeleportTrigger>();
+		Assert.All(exits, t => Assert.False(t.enabled));
+		Assert.Equal(string.Format(StringDefine.OPEN_ZONE_NEED_KILL_TIPS, "蚁魔王"), exits.Single(t => t.next_id == "2010").warnning_msg);
+		Assert.True(Device.Until(() => SceneCore.instance.monsters.Count > 0), "no monsters");
+		foreach (MonsterController m in SceneCore.instance.monsters.ToArray()) SceneCore.instance.onMonsterDead(m);
+		Assert.Equal(3, GameDataManager.getInstance().gameData.unlocked_area_flag);
+		Assert.All(exits, t => Assert.True(t.enabled));
+		Game.hero.transform.localPosition = new Vector3(17, Game.hero.transform.localPosition.y, 0);
+		Assert.True(WalkIntoTheRightExit(), "the open exit shut");
+		Assert.True(Device.Until(() => Player.mIsceneID == 2010 && ChangeSceneAction.instance == null), "the exit did not lead to 2010");
+	}
+
+	[Fact]
+	public void MapKeyCyclesTheMapsAndANewAreaShowsItsBanner()
+	{
+		string run = Device.NewPlayerInStage();
+		Assert.True(GameObject.Find(UI + "SmallMapPanel/Panel/MapList/List/10/1/Point") != null, "current cell unmarked");
+		Tap(KeyCode.JoystickButton3);
+		Assert.Null(GameObject.Find(UI + "SmallMapPanel"));
+		Assert.Null(GameObject.Find(UI + "MapPanel"));
+		Tap(KeyCode.JoystickButton3);
+		Assert.Equal("Regional1", GameObject.Find(UI + "MapPanel/Panel/Region").GetComponent<UISprite>().spriteName);
+		Assert.Equal(new Color(0.36078432f, 1, 1, 1), GameObject.Find(UI + "MapPanel/Panel/MapList/List/10/1/Bg").GetComponent<UISprite>().color);
+		Tap(KeyCode.JoystickButton3);
+		Assert.Null(GameObject.Find(UI + "MapPanel"));
+		Tap(KeyCode.JoystickButton3);
+		Assert.NotNull(GameObject.Find(UI + "MapPanel"));
+
+		Go("2010", 0);
+		GameObject region = GameObject.Find(UI + "MapPanel/Panel/Region");
+		Assert.Equal("Regional2", region.GetComponent<UISprite>().spriteName);
+		Assert.True(region.GetComponent<TweenAlpha>().enabled);
+		Assert.Null(GameObject.Find(UI + "MapPanel/Panel/MapList/List/10"));
+		Assert.NotNull(GameObject.Find(UI + "MapPanel/Panel/MapList/List/20/2010/Point"));
+
+		// Back on the device later, the stage opens with its area's region on the screen panel.
+		Device.Start(run);
+		Assert.True(Device.Until(() => GameObject.Find(Device.Title) != null), "no title");
+		Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
+		Assert.True(Device.Until(() => GameObject.Find(UI + "ScreenPanel") != null), "no screen panel");
+		Assert.Equal("Regional2", GameObject.Find(UI + "ScreenPanel/Region").GetComponent<UISprite>().spriteName);
+	}
+
+	static int Step { get { return GuidePanel.instance.mGuideIndex - 2; } }
+
+	static void Hold(KeyCode key, int frames)
+	{
+		Engine.SetKey(key, true);
+		Engine.Run(frames);
+		Engine.SetKey(key, false);
+		Engine.Run(2);
+	}
+
+	// Runs the input, then frames; the guide must have moved on to step next.
+	static void Does(int next, Action input)
+	{
+		input();
+		Assert.True(Device.Until(() => Step == next, 60), "step " + (next - 2) + " not done");
+	}
+
+	static void Push(string axis, float v, int frames)
+	{
+		Engine.SetAxis(axis, v);
+		Engine.Run(frames);
+		Engine.SetAxis(axis, 0);
+	}
+
+	[Fact]
+	public void TutorialStepsThroughPagesAndMovesThenReplaysOrLeavesForTheVillage()
+	{
+		Device.NewPlayerInStage();
+		string talk = UI + "GuidePanel/TalkPanel/";
+		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Text(talk + "ContentLabel"));
+		Device.Click(talk + "NextButton");
+		Assert.Equal(3, Step);
+		Assert.Equal("左右推动摇杆移动。", Text(talk + "ContentLabel"));
+		Assert.Null(GameObject.Find(talk + "NextButton"));
+		Does(5, () => Push("Axis 1", 1, 3));
+		Does(7, () => Push("Axis 2", 1, 5));
+		Engine.Run(15);
+		Does(9, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton2); });
+		Engine.Run(30);
+		Does(11, () => { Tap(KeyCode.JoystickButton2); Hold(KeyCode.JoystickButton2, 30); });
+		Assert.True(Device.Until(() => Game.heroController.animator_fsm.current_state_name == AnimatorFSMStandState.STATE_NAME, 150), "never landed");
+		Does(13, () => { Engine.SetAxis("Axis 2", 1); Engine.Run(5); Tap(KeyCode.JoystickButton2); Engine.SetAxis("Axis 2", 0); });
+		Engine.Run(20);
+		Does(15, () => Tap(KeyCode.JoystickButton0));
+
+		// The closing question, reached as the last step's done() reaches it.
+		GuidePanel.instance.mGuideIndex = 33;
+		GuidePanel.instance.next();
+		Engine.Tick();
+		Assert.Equal(0f, Time.timeScale);
+		Device.Click(UI + "GuidePanel/OverPanel/BtnPanel/YesButton");
+		Assert.Equal(Game.timeScale, Time.timeScale);
+		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Text(talk + "ContentLabel"));
+		GuidePanel.instance.mGuideIndex = 33;
+		GuidePanel.instance.next();
+		Engine.Tick();
+		Device.Click(UI + "GuidePanel/OverPanel/BtnPanel/NoButton");
+		Assert.Null(GameObject.Find(UI + "GuidePanel"));
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && Player.mIsceneID == 1001), "not in the village");
+		Assert.Equal(-12f, Game.hero.transform.position.x, 1);
+		Assert.False(Game.heroController.left);
+	}
+}
