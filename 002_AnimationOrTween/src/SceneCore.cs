@@ -599,16 +599,19 @@ public class SceneCore : MonoBehaviour
             currentWaveId++;
         }
 
-  		// One held-back boss is spawned per checkBorn tick, which is every 2 s.
+  		// A held-back boss is spawned on the first checkBorn tick (every 2 s) after its Cd minutes
+  		// have passed since its death, one boss per tick.
   		if (bossMonsters.Count > 0)
   		{
 			BossBornDead boss_born = GameTaskManager.getInstance().mBossBornDeadList.Find(obj => obj.id == bossMonsters[0].MonsterId);
-			
-            createMonster(bossMonsters[0]);
+			if (boss_born == null || TimeUtil.getNowTicket(true) - boss_born.dead_time >= bossMonsters[0].Cd * 60)
+			{
+	            createMonster(bossMonsters[0]);
 
-            activePanelFlag = true;
+	            activePanelFlag = true;
 
-			bossMonsters.RemoveAt(0);
+				bossMonsters.RemoveAt(0);
+			}
         }
 
         if (activePanelFlag && HUDPanel.instance != null)

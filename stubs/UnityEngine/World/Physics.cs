@@ -96,7 +96,8 @@ namespace UnityEngine
             {
                 if (System.Math.Abs(qp.x * r.y - qp.y * r.x) > 1e-6f) return false;
                 float rr = Vector2.Dot(r, r);
-                if (rr < 1e-12f) return false;
+                // A cast of no length hits the edge it starts on (Unity's queries start in colliders).
+                if (rr < 1e-12f) return (q + s * Mathf.Clamp01(Vector2.Dot(-qp, s) / Vector2.Dot(s, s)) - p).magnitude < 1e-4f;
                 float t0 = Vector2.Dot(qp, r) / rr, t1 = Vector2.Dot(qp + s, r) / rr;
                 float lo = System.Math.Max(System.Math.Min(t0, t1), 0f), hi = System.Math.Min(System.Math.Max(t0, t1), 1f);
                 if (lo > hi) return false;
