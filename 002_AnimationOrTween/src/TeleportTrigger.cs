@@ -56,12 +56,6 @@ public class TeleportTrigger : MonoBehaviour {
             Vector3 last_det = old_pos - transform.position;
             Vector3 det = cntl.transform.position - transform.position;
 
-            // A boss clear in this stage unlocks areaID's area, which drops the warning set on loading.
-            if (!string.IsNullOrEmpty(warnning_msg) && ((GameDataManager.getInstance().gameData.unlocked_area_flag >> (areaID / 10 - 1)) & 1) != 0)
-            {
-                warnning_msg = string.Empty;
-            }
-
             // A trigger with warnning_msg never teleports. It only shows the message, then waits 2
             // s so it is not repeated every tick.
             if (!string.IsNullOrEmpty(warnning_msg))
