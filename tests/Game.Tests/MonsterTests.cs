@@ -1,33 +1,288 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Jobs 12, 13, 14 and 16: monster waves and AI; hit reactions, death and drops; the hero's death; the HUD.
 public class MonsterTests
 {
-	readonly ITestOutputHelper output;
-	public MonsterTests(ITestOutputHelper output) { this.output = output; }
+	const KeyCode Atk = KeyCode.JoystickButton0, Jump = KeyCode.JoystickButton2;
+	const string Dead = "/UI Root/Container/RoleDeadPanel/Panel/List/";
 
 	static BaseController Hero { get { return Game.heroController; } }
 
-	[Fact]
-	public void Explore()
+	static PlayerInfo Player { get { return GamePlayerManager.getInstance().CurPlayer; } }
+
+	static List<BaseController> Monsters { get { return SceneCore.instance.monsters; } }
+
+	static void Press(KeyCode key)
+	{
+		Engine.SetKey(key, true);
+		Engine.Tick();
+		Engine.Tick();
+		Engine.SetKey(key, false);
+		Engine.Tick();
+	}
+
+	// A new player saved in that scene starts the game again and stands in it.
+	static string InStage(int scene)
 	{
 		string run = Device.NewPlayerInStage();
-		GamePlayerManager.getInstance().CurPlayer.mIsceneID = 1003;
+		Player.mIsceneID = scene;
 		GameDataManager.getInstance().Save();
 		Device.Start(run);
 		Assert.True(Device.Until(() => GameObject.Find(Device.Title) != null), "no title");
 		Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
-		Assert.True(Device.Until(() => Game.hero != null && GameObject.Find("stage") != null, 600), "no stage");
-		var g = MonsterConfigData.getInstance().getMonsterGroupById(SceneCore.instance.scene_monster_group.MonsterGroupId);
-		Console.WriteLine("scene " + SceneCore.instance.scene.Id + " group " + g.Id);
-		foreach (var w in g.MonsterWave) foreach (var l in w.MonsterList) Console.WriteLine(" wave " + w.WaveId + " " + l.MonsterId + " model " + MonsterConfigData.getInstance().getMonsterInfoByID(l.MonsterId).Model + " " + (Resources.Load("monster/" + MonsterConfigData.getInstance().getMonsterInfoByID(l.MonsterId).Model) != null));
-		for (int i = 0; i < 40; i++) {
-			Engine.Run(15); if (i < 4) foreach (var mm in SceneCore.instance.GetComponentsInChildren<MonsterController>()) {}
-			string s = "t=" + Time.time.ToString("F1") + " hero " + Hero.animator_fsm.current_state_name + " hp " + Hero.attr.CurHp + " x " + Hero.cachedTransform.localPosition.x.ToString("F1");
-			foreach (BaseController m in SceneCore.instance.monsters) s += " | m " + ((MonsterInfo)m.attr).monsterId + " " + m.animator_fsm.current_state_name + " hp " + m.attr.CurHp + " x " + m.cachedTransform.localPosition.x.ToString("F1") + "," + m.cachedTransform.localPosition.y.ToString("F1");
-			Console.WriteLine(s);
-		}
+		Assert.True(Device.Until(() => Game.hero != null && GameObject.Find("stage") != null && SceneCore.instance.scene.Id == scene, 600), "no stage " + scene);
+		return run;
+	}
+
+	// A monster made as SceneCore.createMonster makes one, dx in front of the hero; the hero faces it.
+	static MonsterController Spawn(int id, float dx, int lv = 1)
+	{
+		GameObject kernal = new GameObject("monster");
+		kernal.transform.parent = SceneCore.land_root.transform;
+		kernal.transform.localPosition = Hero.cachedTransform.localPosition + new Vector3(Hero.left ? -dx : dx, 0, 0);
+		GameObject body = ObjPool.Instantiate(Resources.Load("monster/" + MonsterConfigData.getInstance().getMonsterInfoByID(id).Model));
+		body.name = "body";
+		body.transform.parent = kernal.transform;
+		body.transform.localPosition = Vector3.zero;
+		MonsterController cntl = kernal.AddComponent<MonsterController>();
+		cntl.attr = new MonsterInfo(id, lv, false);
+		cntl.updateLand();
+		Monsters.Add(cntl);
+		Engine.Tick();
+		return cntl;
+	}
+
+	// The monster's AI held, standing still, so that the hero's blows land as aimed.
+	static void Hold(MonsterController m)
+	{
+		m.ai.stop();
+		m.animator_fsm.board.add<float>("delay", 1000f);
+		m.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		m.animator_fsm.change("ready");
+	}
+
+	// Hits until the hero's slash lands on m (the monster's HP falls).
+	static void Slash(MonsterController m)
+	{
+		int hp = m.attr.CurHp;
+		Assert.True(Device.Until(() => Hero.locked == 0 && Hero.animator_fsm.current_state_name == "ready", 90), "the hero is busy: " + Hero.animator_fsm.current_state_name);
+		Press(Atk);
+		Assert.True(Device.Until(() => m == null || m.attr.CurHp < hp, 30), "the slash did not hit");
+	}
+
+	[Fact]
+	public void WavesSpawnAndTheAiWalksAttacksAndFlees()
+	{
+		InStage(1002);
+		// Wave 1: two ants and a moth, at the scene's level (hero level 1 adds nothing), with the wave warning.
+		Assert.True(Device.Until(() => Monsters.Count == 3, 120), "no wave 1");
+		Assert.Equal(new[] { 201, 201, 204 }, Monsters.ConvertAll(m => ((MonsterInfo)m.attr).monsterId).ToArray());
+		Assert.All(Monsters, m => Assert.Equal(SceneCore.instance.sceneLevel, ((MonsterInfo)m.attr).monsterLV));
+		Assert.Equal(MonsterConfigData.getInstance().getMonsterBaseAttrByLv(SceneCore.instance.sceneLevel).Hp * 80 / 100, Monsters[2].attr.MaxHp);
+		Assert.NotNull(HUDPanel.instance.transform.Find("Warnning"));
+
+		// The AI walks them about and to the hero, and their bites hurt it.
+		HashSet<string> seen = new HashSet<string>();
+		int hp = Hero.attr.CurHp;
+		Assert.True(Device.Until(() => { foreach (BaseController m in Monsters) if (m.animator_fsm != null) seen.Add(m.animator_fsm.current_state_name); return Hero.attr.CurHp < hp - 20; }, 900), "the monsters did not hurt the hero");
+		Assert.Subset(seen, new HashSet<string> { "ready", "GoTo", "skill" });
+
+		// Below 100 HP an ant goes over to its flight stage.
+		BaseController ant = Monsters[0];
+		ant.attr.CurHp = 50;
+		Assert.True(Device.Until(() => ant.animator_fsm.current_state_name == "Escape", 300), "the weak ant did not flee");
+
+		// Wave 2 (one level up) comes when wave 1 is dead; with no energy left the kills give nothing.
+		Player.Energy = 0;
+		int exp = Player.CurExp;
+		foreach (BaseController m in Monsters.ToArray()) { m.attr.CurHp = 0; m.dead(); }
+		Assert.True(Device.Until(() => SceneCore.instance.currentWaveId == 2 && Monsters.Count == 3, 400), "no wave 2");
+		Assert.All(Monsters, m => Assert.Equal(SceneCore.instance.sceneLevel + 1, ((MonsterInfo)m.attr).monsterLV));
+		Assert.Equal(exp, Player.CurExp);
+		Assert.Null(SceneCore.land_root.GetComponentInChildren<DropItem>());
+	}
+
+	[Fact]
+	public void BossWaitsOutItsCooldown()
+	{
+		InStage(1002);
+		GameTaskManager.getInstance().mBossBornDeadList.Add(new BossBornDead { id = 203, dead_time = TimeUtil.getNowTicket(true) });
+		ChangeSceneAction act = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
+		act.next_id = "1003";
+		Assert.True(Device.Until(() => SceneCore.instance != null && SceneCore.instance.scene.Id == 1003 && Monsters.Count == 2 && Monsters.TrueForAll(m => m.animator_fsm != null), 600), "no stage 1003");
+		foreach (BaseController m in Monsters.ToArray()) { m.attr.CurHp = 0; m.dead(); }
+		Assert.True(Device.Until(() => SceneCore.instance.currentWaveId == 2, 400));
+		// The boss died a moment ago: it stays away, and the exits open meanwhile.
+		Engine.Run(200);
+		Assert.Empty(Monsters);
+		Assert.All(GameObject.Find("stage").GetComponentsInChildren<TeleportTrigger>(), t => Assert.True(t.enabled));
+		// Its 5 minutes over, it comes.
+		GameTaskManager.getInstance().mBossBornDeadList[0].dead_time -= 5 * 60;
+		Assert.True(Device.Until(() => Monsters.Count == 1, 90), "the boss did not come");
+		Assert.Equal(203, ((MonsterInfo)Monsters[0].attr).monsterId);
+	}
+
+	[Fact]
+	public void MonsterReactsDiesAndDropsWhatTheHeroPicksUp()
+	{
+		InStage(1001);
+		// A slash knocks an ant (defence type 1) back; the boss (type 3) shrugs the first blows off.
+		MonsterController ant = Spawn(201, 1.5f);
+		Hold(ant);
+		float x = ant.cachedTransform.localPosition.x;
+		Slash(ant);
+		Assert.Equal("hurt", ant.animator_fsm.current_state_name);
+		Engine.Run(10);
+		Assert.True(Mathf.Abs(ant.cachedTransform.localPosition.x - Hero.cachedTransform.localPosition.x) > Mathf.Abs(x - Hero.cachedTransform.localPosition.x), "not knocked back");
+		Assert.True(Device.Until(() => ant.animator_fsm.current_state_name != "hurt", 90));
+
+		// It dies: slow motion, thrown up, gone; exp, gold and the kill are counted; the hero goes up a level.
+		int gold = Player.mGold, energy = Player.Energy;
+		Player.CurExp = Player.MaxExp - 10;
+		TaskInfo hunt = Array.Find(GameTaskManager.getInstance().getCurrentGrowUpTask(), t => t.id == 2002);
+		Hold(ant);
+		ant.attr.CurHp = 1;
+		Slash(ant);
+		Assert.Equal("Dead", ant.animator_fsm.current_state_name);
+		Assert.True(Time.timeScale < 1);
+		Assert.Equal(1, hunt.progress);
+		Assert.True(Device.Until(() => ant == null, 300), "the ant stays");
+		Assert.DoesNotContain(ant, Monsters);
+		Assert.Equal(2, Player.Lv);
+		Assert.Equal("2", GameObject.Find("/UI Root/Container/HpPanel/Panel/LvLabel").GetComponent<UILabel>().text);
+		Assert.InRange(Player.mGold - gold, 10, 20);
+		Assert.Equal(energy - 1, Player.Energy);
+
+		// A felled boss drops from its own table; the hero walks onto a drop and it goes into the bag.
+		MonsterController boss = Spawn(203, 1.5f);
+		Hold(boss);
+		boss.attr.CurHp = 1;
+		Slash(boss);
+		Assert.True(Device.Until(() => boss == null, 300), "the boss stays");
+		DropItem drop = null;
+		Assert.True(Device.Until(() => (drop = SceneCore.land_root.GetComponentInChildren<DropItem>()) != null, 600), "no drops");
+		// Boss 203 felled opens area 20, and says so.
+		Assert.NotEqual(0, GameDataManager.getInstance().gameData.unlocked_area_flag & 2);
+		Assert.True(Device.Until(() => MessagePanel.instance != null, 10));
+		Device.Click("/UI Root/Container/MessagePanel/BtnPanel/YesButton");
+		Assert.Contains(SceneCore.land_root.GetComponentsInChildren<DropItem>(), d => d.id == 10510101);
+		Assert.True(Device.Until(() => drop.title_banner != null, 10));
+		Engine.SetAxis("Axis 1", drop.transform.position.x < Hero.transform.position.x ? -1 : 1);
+		DropItemPickEffect pick = null;
+		Assert.True(Device.Until(() => (pick = Hero.GetComponentInChildren<DropItemPickEffect>()) != null, 300), "not picked up");
+		Engine.SetAxis("Axis 1", 0);
+		int id = pick.id, had = GameItemManager.getInstance().getSameItemNum(id);
+		Assert.True(Device.Until(() => GameItemManager.getInstance().getSameItemNum(id) > had, 90), "not in the bag");
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() != null, 30));
+		Assert.Equal(string.Format(StringDefine.GET_ITEM_TIPS, EquipConfigData.getInstance().getGoodsById(id).Name), GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>().text);
+	}
+
+	// The hero's HP run down to one blow, then the boss beside it strikes.
+	static void Die()
+	{
+		Hero.attr.CurHp = 1;
+		MonsterController boss = Spawn(203, 1.5f);
+		boss.ai.stop();
+		boss.animator_fsm.board.add<int>("skill", 20301);
+		boss.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		boss.animator_fsm.change("skill");
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "Dead", 90), "the hero lives");
+	}
+
+	[Fact]
+	public void HeroIsHurtDiesAndRevivesOrGoesHomeOrLeaves()
+	{
+		InStage(1001);
+		// A bite hurts and pushes the hero, and flashes it.
+		MonsterController ant = Spawn(201, 1.5f);
+		ant.ai.stop();
+		int hp = Hero.attr.CurHp;
+		ant.animator_fsm.board.add<int>("skill", 20101);
+		ant.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		ant.animator_fsm.change("skill");
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "hurt", 60), "no hurt");
+		Assert.True(Hero.attr.CurHp < hp);
+		Assert.True(GameObject.Find("/UI Root/Container/HpPanel/Panel/HpBar").GetComponent<UISlider>().value < 1);
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 90));
+
+		// Dead: grey and slow, then the death panel; without a revive stone the message leads to the shop.
+		Die();
+		Assert.True(Camera.main.GetComponent<GrayscaleEffect>().enabled);
+		Assert.Equal(0.25f, Time.timeScale);
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/RoleDeadPanel") != null, 300), "no death panel");
+		Engine.Tick();
+		Assert.Equal(0f, Time.timeScale);
+		Device.Click(Dead + "ReviveRoleBtn");
+		Assert.Equal(StringDefine.NOT_REVIVE_ITEM_NEED_BY_TIPS, MessagePanel.title);
+		Device.Click("/UI Root/Container/MessagePanel/BtnPanel/YesButton");
+		Assert.True(Device.Until(() => ShopPanel.instance != null, 10), "no shop");
+		Assert.True(ShopPanel.from_role_dead);
+		Device.Click("/UI Root/Container/ShopPanel/RoleInfoPanel/CloseButton");
+		Assert.True(Device.Until(() => ShopPanel.instance == null, 10));
+
+		// With a stone: full HP, standing, the stone spent, unhurt for a while.
+		GameItemManager.getInstance().addItemInBag(10330301, 2);
+		Device.Click(Dead + "ReviveRoleBtn");
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/RoleDeadPanel") == null, 10));
+		Assert.Equal(Hero.attr.MaxHp, Hero.attr.CurHp);
+		Assert.Equal(1, GameItemManager.getInstance().getSameItemNum(10330301));
+		Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
+		Assert.False(Hero.canBeAttacked());
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 10));
+
+		// Dead again in the village: home is the village, the hero at its left.
+		Engine.Run(200);
+		Die();
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/RoleDeadPanel") != null, 300), "no death panel");
+		Engine.Tick();
+		Device.Click(Dead + "GoHomeBtn");
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && SceneCore.instance.scene.Id == 1001 && Hero.animator_fsm.current_state_name == "ready", 300), "not home");
+		Assert.Equal(Hero.attr.MaxHp, Hero.attr.CurHp);
+		Assert.Equal(-12f, Hero.cachedTransform.localPosition.x);
+
+		// And once more: out to the title.
+		Engine.Run(200);
+		Die();
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/RoleDeadPanel") != null, 300), "no death panel");
+		Engine.Tick();
+		Device.Click(Dead + "ExitGameBtn");
+		Assert.True(Device.Until(() => GameObject.Find(Device.Title) != null, 300), "no title");
+	}
+
+	[Fact]
+	public void HudShowsBarsBossBarBannersAndTips()
+	{
+		InStage(1001);
+		const string hp = "/UI Root/Container/HpPanel/";
+		Assert.Equal("1", GameObject.Find(hp + "Panel/LvLabel").GetComponent<UILabel>().text);
+		Assert.Equal(Hero.attr.PhyAtk.ToString(), GameObject.Find(hp + "Panel/AttackLabel").GetComponent<UILabel>().text);
+		Assert.Equal(1f, GameObject.Find(hp + "Panel/HpBar").GetComponent<UISlider>().value);
+
+		// The boss's name banner rides above it; a blow shows its bar on the HUD and counts the combo.
+		MonsterController boss = Spawn(203, 1.5f);
+		Hold(boss);
+		TitleBannerPanel banner = HUDPanel.instance.GetComponentInChildren<TitleBannerPanel>();
+		Assert.Same(boss, banner.monster_controller);
+		Assert.Equal("蚁魔王[EE1111FF]LV1[-]", banner.transform.Find("Label").GetComponent<UILabel>().text);
+		Vector3 at = banner.transform.position;
+		boss.cachedTransform.localPosition += new Vector3(0, 1, 0);
+		Engine.Tick();
+		Assert.True(banner.transform.position.y > at.y, "the banner stays behind");
+		boss.cachedTransform.localPosition -= new Vector3(0, 1, 0);
+		Slash(boss);
+		Assert.True(GameObject.Find(hp + "TargetPanel") != null, "no boss bar");
+		Assert.True(GameObject.Find(hp + "TargetPanel/BloodUp").GetComponent<UISprite>().fillAmount < 1);
+		Assert.True(banner.transform.Find("HpBar").GetComponent<UISlider>().value < 1);
+		Assert.Equal(1, ComboPanel.instance.combo);
+		Assert.True(Device.Until(() => GameObject.Find(hp + "TargetPanel") == null, 200), "the boss bar stays");
+
+		// A toast tip shows for a while.
+		UIManager.getInstance().showTips("hello", Color.white);
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() != null, 30));
+		Assert.Equal("hello", GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>().text);
+		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() == null, 150), "the tip stays");
 	}
 }
