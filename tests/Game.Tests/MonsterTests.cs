@@ -64,6 +64,22 @@ public class MonsterTests
 		m.animator_fsm.change("ready");
 	}
 
+	// A monster beside the hero, its AI held, strikes once with its skill.
+	static MonsterController Strike(int id, int skill)
+	{
+		MonsterController m = Spawn(id, 1.5f);
+		m.ai.stop();
+		m.animator_fsm.board.add<int>("skill", skill);
+		m.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		m.animator_fsm.change("skill");
+		return m;
+	}
+
+	static bool Shows(BaseController c, string clip)
+	{
+		return c.animator.GetCurrentAnimatorStateInfo(0).IsName(c.animator.GetLayerName(0) + "." + clip);
+	}
+
 	// Hits until the hero's slash lands on m (the monster's HP falls).
 	static void Slash(MonsterController m)
 	{
@@ -129,6 +145,18 @@ public class MonsterTests
 	public void MonsterReactsDiesAndDropsWhatTheHeroPicksUp()
 	{
 		InStage(1001);
+		// The combo's third blow throws a soldier (an id from 300 up) into the air; it falls, lies down, climbs up and stands.
+		MonsterController soldier = Spawn(301, 1.5f);
+		Hold(soldier);
+		Assert.True(Device.Until(() => { Press(Atk); return soldier.animator_fsm.current_state_name == "float"; }, 30), "not launched");
+		Assert.Equal("1003", Hero.GetComponentInChildren<SpriteManualSequenceAction>().current_skill_id);
+		Assert.True(Device.Until(() => Shows(soldier, "down"), 120), "not down");
+		Assert.True(Device.Until(() => Shows(soldier, "climb"), 60), "no climb");
+		Assert.True(Device.Until(() => Shows(soldier, "ready"), 60), "not up");
+		Assert.NotEqual("float", soldier.animator_fsm.current_state_name);
+		Monsters.Remove(soldier);
+		GameObject.Destroy(soldier.gameObject);
+
 		// A slash knocks an ant (defence type 1) back; the boss (type 3) shrugs the first blows off.
 		MonsterController ant = Spawn(201, 1.5f);
 		Hold(ant);
@@ -184,11 +212,7 @@ public class MonsterTests
 	static void Die()
 	{
 		Hero.attr.CurHp = 1;
-		MonsterController boss = Spawn(203, 1.5f);
-		boss.ai.stop();
-		boss.animator_fsm.board.add<int>("skill", 20301);
-		boss.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
-		boss.animator_fsm.change("skill");
+		Strike(203, 20301);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "Dead", 90), "the hero lives");
 	}
 
@@ -197,16 +221,24 @@ public class MonsterTests
 	{
 		InStage(1001);
 		// A bite hurts and pushes the hero, and flashes it.
-		MonsterController ant = Spawn(201, 1.5f);
-		ant.ai.stop();
 		int hp = Hero.attr.CurHp;
-		ant.animator_fsm.board.add<int>("skill", 20101);
-		ant.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
-		ant.animator_fsm.change("skill");
+		Strike(201, 20101);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "hurt", 60), "no hurt");
 		Assert.True(Hero.attr.CurHp < hp);
 		Assert.True(GameObject.Find("/UI Root/Container/HpPanel/Panel/HpBar").GetComponent<UISlider>().value < 1);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 90));
+
+		// The brute's slam throws the hero up; it lands, lies down and gets up.
+		Hero.attr.CurHp = Hero.attr.MaxHp;
+		float y = Hero.cachedTransform.localPosition.y;
+		MonsterController brute = Strike(202, 20201);
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "float", 60), "not thrown up");
+		Assert.True(Device.Until(() => Hero.cachedTransform.localPosition.y > y + 1, 30), "not in the air");
+		Assert.True(Device.Until(() => Hero.animator.GetBool("down"), 90), "no landing");
+		Assert.Equal(y, Hero.cachedTransform.localPosition.y);
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 60), "did not get up");
+		Monsters.Remove(brute);
+		GameObject.Destroy(brute.gameObject);
 
 		// Dead: grey and slow, then the death panel; without a revive stone the message leads to the shop.
 		Die();
