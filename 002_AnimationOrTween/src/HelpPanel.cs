@@ -307,7 +307,8 @@ public class HelpPanelControl : MonoBehaviour
         if (panelName != String.Empty)
         {
             UIManager.getInstance().activePanel(panelName, true);
-       
+            // Reopened once; help opened later from the menu has no panel behind it.
+            oldPanel = String.Empty;
         }
     }
     /// <summary>

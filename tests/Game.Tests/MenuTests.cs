@@ -257,6 +257,17 @@ public class MenuTests
 		Engine.Tick();
 		Assert.True(Open("EquipPanel"));
 		Assert.Equal(0, Time.timeScale);
+
+		// Help opened later from the menu reopens no earlier panel when it closes.
+		Device.Click(C + "EquipPanel/RoleInfoPanel/CloseButton");
+		Engine.Tick();
+		NavigatorPanel.openPanel();
+		Engine.Tick();
+		Device.Click(Menu + "/ButtonGrid/HelpButton");
+		Engine.Tick();
+		Device.Click(C + "HelpPanel/RoleInfoPanel/CloseButton");
+		Engine.Tick();
+		Assert.False(Open("EquipPanel"));
 	}
 
 	[Fact]
