@@ -31,7 +31,6 @@ public class ClientControl
 
 	public void initClient(string host, int port)
 	{
-		close();
 		try {
 			client = new TcpClient();
 			client.Connect(host, port);
@@ -98,7 +97,7 @@ public class ClientControl
 			byte[] head = new byte[4];
 			while (readFull(input, head)) {
 				byte[] data = new byte[MsgPacketUtil.readInt(head)];
-				if (data.Length < 3 || !readFull(input, data)) {
+				if (!readFull(input, data)) {
 					break;
 				}
 				short proto = MsgPacketUtil.readShort(new byte[] { data[0], data[1] });

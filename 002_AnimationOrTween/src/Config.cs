@@ -20,7 +20,7 @@ public class Config
 	{
 		get {
 			string url = Environment.GetEnvironmentVariable("GAME_RES_URL");
-			return string.IsNullOrEmpty(url) ? "http://127.0.0.1:8080" : url.TrimEnd('/');
+			return string.IsNullOrEmpty(url) ? "http://127.0.0.1:8080" : url;
 		}
 	}
 
@@ -74,22 +74,21 @@ public class Config
 	}
 
 	/// <summary>
-	/// Numbers use the invariant culture; vectors are "x,y" or "x,y,z" (brackets and spaces are
-	/// allowed, as Vector3.ToString() writes them).
+	/// Numbers use the invariant culture; vectors are "x,y" or "x,y,z".
 	/// </summary>
 	public static object stringToObject(Type t, string s)
 	{
 		if (t == typeof(string))
 			return s;
 		if (t == typeof(Vector2) || t == typeof(Vector3)) {
-			string[] p = s.Trim('(', ')', ' ').Split(',');
+			string[] p = s.Split(',');
 			float x = float.Parse(p[0], CultureInfo.InvariantCulture);
 			float y = float.Parse(p[1], CultureInfo.InvariantCulture);
 			if (t == typeof(Vector2))
 				return new Vector2(x, y);
 			return new Vector3(x, y, float.Parse(p[2], CultureInfo.InvariantCulture));
 		}
-		return Convert.ChangeType(s.Trim(), t, CultureInfo.InvariantCulture);
+		return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>

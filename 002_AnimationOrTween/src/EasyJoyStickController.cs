@@ -16,13 +16,6 @@ public class EasyJoyStickController : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this) {
-			instance = null;
-		}
-	}
-
 	void OnDrag(Vector2 delta)
 	{
 		offset += delta;

@@ -1,6 +1,6 @@
-using Schemas;
 using System;
 using UnityEngine;
+using Schemas;
 
 
 /// <summary>

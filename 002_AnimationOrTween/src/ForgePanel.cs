@@ -1,6 +1,6 @@
-using Schemas;
 using System.Collections.Generic;
 using UnityEngine;
+using Schemas;
 
 
 /// <summary>

@@ -11,38 +11,20 @@ public class CraftTests
 	static GameItemManager Items { get { return GameItemManager.getInstance(); } }
 	static PlayerInfo Player { get { return GamePlayerManager.getInstance().CurPlayer; } }
 
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	static bool On(string path) { return GameObject.Find(path).GetComponent<UIButton>().isEnabled; }
-
-	// The main menu (top menu's drop button), then one of its buttons.
-	static void FromMenu(string button)
-	{
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Device.Click(C + "NavigatorPanel/ButtonGrid/" + button);
-	}
 
 	// Leaves the tutorial for the village (scene 1001), stands beside that NPC, talks (attack key), then the ring's button.
 	static void FromNpc(int npcId, string button)
 	{
 		GuidePanel.instance.clickNoBtn();
 		NpcController npc = null;
-		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && (npc = Npc(npcId)) != null), "no NPC " + npcId);
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && (npc = Device.Npc(npcId)) != null), "no NPC " + npcId);
 		Game.hero.transform.position = npc.transform.position + new Vector3(1, 0, 0);
 		Engine.Tick();
-		Engine.SetKey(KeyCode.JoystickButton0, true);
-		Engine.Tick();
-		Engine.SetKey(KeyCode.JoystickButton0, false);
+		Device.Press(KeyCode.JoystickButton0, 1);
 		Assert.True(Device.Until(() => GameObject.Find(C + "NpcPanel/Panel/Btns/" + button) != null), "no ring button " + button);
 		Device.Click(C + "NpcPanel/Panel/Btns/" + button);
 		Engine.Run(60);
-	}
-
-	static NpcController Npc(int id)
-	{
-		foreach (GameObject root in Engine.Roots())
-			foreach (NpcController n in root.GetComponentsInChildren<NpcController>())
-				if (n.npc_data.Id == id) return n;
-		return null;
 	}
 
 	[Fact]
@@ -52,18 +34,18 @@ public class CraftTests
 		Items.addItemInBag(Sword);
 		Items.addItemInBag(UpStone1, 9);
 		ItemInfo sword = Items.getItemListByType(BackpackType.Equip)[0];
-		FromMenu("StrengthenButton");
+		Device.FromMenu("StrengthenButton");
 		string p = C + "StrengthenPanel/MainPanel/";
 		// +0 -> +1: one stone, 200 x 100% gold, no 神石.
-		Assert.Equal("9/1", Text(p + "ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
-		Assert.Equal("200", Text(p + "ListPanel/LingShi/Value"));
-		Assert.Equal("0", Text(p + "ListPanel/ShenShi/Value"));
+		Assert.Equal("9/1", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
+		Assert.Equal("200", Device.Text(p + "ListPanel/LingShi/Value"));
+		Assert.Equal("0", Device.Text(p + "ListPanel/ShenShi/Value"));
 		Device.Click(p + "StrengthenBtn");
 		Assert.Equal(1, sword.Strengthen);
 		Assert.Equal(21, sword.itemAttr.PhyAtk);
 		Assert.Equal(99800, Player.mGold);
 		Assert.Equal(8, Items.getSameItemNum(UpStone1));
-		Assert.Equal("+1", Text(p + "StrengthenList/ScrollView/Grid/EquipItem0/CountLabel"));
+		Assert.Equal("+1", Device.Text(p + "StrengthenList/ScrollView/Grid/EquipItem0/CountLabel"));
 		// +2 (200, 1 stone), +3 (400, 2), +4 (400, 5 神石, 2), +5 (600, 5 神石, 3).
 		for (int i = 0; i < 4; i++) Device.Click(p + "StrengthenBtn");
 		Assert.Equal(5, sword.Strengthen);
@@ -74,7 +56,7 @@ public class CraftTests
 		// At the top level nothing more is offered.
 		Assert.False(On(p + "StrengthenBtn"));
 		Assert.Equal(0, GameObject.Find(p + "ListPanel/ScrollView/Grid").transform.childCount);
-		Assert.Equal("", Text(p + "ListPanel/LingShi/Value"));
+		Assert.Equal("", Device.Text(p + "ListPanel/LingShi/Value"));
 	}
 
 	[Fact]
@@ -85,12 +67,12 @@ public class CraftTests
 		string p = C + "StrengthenPanel/MainPanel/";
 		FromNpc(401, "StrengthenButton");
 		Assert.False(On(p + "StrengthenBtn"));
-		Assert.Equal("0/1", Text(p + "ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
+		Assert.Equal("0/1", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
 		Device.Click(C + "StrengthenPanel/RoleInfoPanel/CloseButton");
 
 		Items.addItemInBag(UpStone1, 2);
 		Player.mGold = 199;
-		FromMenu("StrengthenButton");
+		Device.FromMenu("StrengthenButton");
 		Assert.False(On(p + "StrengthenBtn"));
 		Device.Click(C + "StrengthenPanel/RoleInfoPanel/CloseButton");
 
@@ -98,12 +80,12 @@ public class CraftTests
 		Items.getItemListByType(BackpackType.Equip)[0].Strengthen = 3;
 		Player.mGold = 400;
 		Player.mPriceRmb = 4;
-		FromMenu("StrengthenButton");
-		Assert.Equal("5", Text(p + "ListPanel/ShenShi/Value"));
+		Device.FromMenu("StrengthenButton");
+		Assert.Equal("5", Device.Text(p + "ListPanel/ShenShi/Value"));
 		Assert.False(On(p + "StrengthenBtn"));
 		Player.mPriceRmb = 5;
 		Device.Click(C + "StrengthenPanel/RoleInfoPanel/CloseButton");
-		FromMenu("StrengthenButton");
+		Device.FromMenu("StrengthenButton");
 		Assert.True(On(p + "StrengthenBtn"));
 	}
 
@@ -113,12 +95,12 @@ public class CraftTests
 		Device.NewPlayerInStage();
 		Items.addItemInBag(10510201); // 青铜剑图谱: 2 铁矿石 -> 青铜剑
 		Items.addItemInBag(IronOre, 3);
-		FromMenu("ForgeButton");
+		Device.FromMenu("ForgeButton");
 		string p = C + "ForgePanel/MainPanel/";
-		Assert.Equal("青铜剑", Text(p + "InfoPanel/NameLabel"));
-		Assert.Equal("铁矿石", Text(p + "ListPanel/ScrollView/Grid/EquipItem0/NameLabel"));
-		Assert.Equal("3/2", Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
-		Assert.Equal("20", Text(p + "ListPanel/LingShi/Value"));
+		Assert.Equal("青铜剑", Device.Text(p + "InfoPanel/NameLabel"));
+		Assert.Equal("铁矿石", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem0/NameLabel"));
+		Assert.Equal("3/2", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
+		Assert.Equal("20", Device.Text(p + "ListPanel/LingShi/Value"));
 		Device.Click(p + "ForgeBtn");
 		Assert.Equal(0, Items.getSameItemNum(10510201));
 		Assert.Equal(1, Items.getSameItemNum(IronOre));
@@ -139,11 +121,11 @@ public class CraftTests
 		Device.Click(C + "ForgePanel/RoleInfoPanel/CloseButton");
 		Items.addItemInBag(IronOre);
 		Player.mPriceRmb = 79;
-		FromMenu("ForgeButton");
+		Device.FromMenu("ForgeButton");
 		Assert.False(On(p + "ForgeBtn"));
 		Device.Click(C + "ForgePanel/RoleInfoPanel/CloseButton");
 		Player.mPriceRmb = 80;
-		FromMenu("ForgeButton");
+		Device.FromMenu("ForgeButton");
 		Assert.True(On(p + "ForgeBtn"));
 	}
 
@@ -155,8 +137,8 @@ public class CraftTests
 		Items.addItemInBag(Herb, 2);
 		FromNpc(402, "propsForgeButton");
 		string p = C + "DrugMakePanel/MainPanel/";
-		Assert.Equal("回春丹", Text(p + "InfoPanel/NameLabel"));
-		Assert.Equal("2/2", Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
+		Assert.Equal("回春丹", Device.Text(p + "InfoPanel/NameLabel"));
+		Assert.Equal("2/2", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
 		Device.Click(p + "DrugMakeBtn");
 		Assert.Equal(0, Items.getSameItemNum(10530101));
 		Assert.Equal(0, Items.getSameItemNum(Herb));
@@ -170,9 +152,9 @@ public class CraftTests
 		Items.addItemInBag(UpStone1, 4);
 		FromNpc(401, "HechengButton");
 		string p = C + "CompositePanel/MainPanel/";
-		Assert.Equal("二级强化石", Text(p + "InfoPanel/NameLabel"));
-		Assert.Equal("一级强化石   X3", Text(p + "InfoPanel/ItemLabel1"));
-		Assert.Equal("灵石 100", Text(p + "InfoPanel/LingShi"));
+		Assert.Equal("二级强化石", Device.Text(p + "InfoPanel/NameLabel"));
+		Assert.Equal("一级强化石   X3", Device.Text(p + "InfoPanel/ItemLabel1"));
+		Assert.Equal("灵石 100", Device.Text(p + "InfoPanel/LingShi"));
 		Device.Click(p + "CompositeBtn");
 		Assert.Equal(1, Items.getSameItemNum(UpStone1));
 		Assert.Equal(1, Items.getSameItemNum(UpStone2));
@@ -189,9 +171,9 @@ public class CraftTests
 		Player.mGold = 15;
 		FromNpc(403, "SplitgoodsButton");
 		string p = C + "ExplodePanel/MainPanel/";
-		Assert.Equal("精钢剑", Text(p + "InfoPanel/NameLabel"));
-		Assert.Equal("2~3", Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
-		Assert.Equal("16", Text(p + "ListPanel/LingShi/Value"));
+		Assert.Equal("精钢剑", Device.Text(p + "InfoPanel/NameLabel"));
+		Assert.Equal("2~3", Device.Text(p + "ListPanel/ScrollView/Grid/EquipItem0/CountLabel"));
+		Assert.Equal("16", Device.Text(p + "ListPanel/LingShi/Value"));
 		// Short of the fee: off.
 		Assert.False(On(p + "ExplodeBtn"));
 		Player.mGold = 100;
@@ -203,22 +185,24 @@ public class CraftTests
 	}
 
 	[Fact]
-	public void RaiseQualityAtTheElderToTheTop()
+	public void RaiseQualityAtTheElderToTheTopCountingForItsQuest()
 	{
 		Device.NewPlayerInStage();
+		TaskInfo quest = Array.Find(GameTaskManager.getInstance().getCurrentGrowUpTask(), t => t.id == 2007);   // UseFunction UpQuality
 		Items.addItemInBag(Sword);
 		Items.addItemInBag(QualityStone, 6);
 		ItemInfo sword = Items.getItemListByType(BackpackType.Equip)[0];
 		FromNpc(403, "GoodsRefineButton");
 		string p = C + "UpQualityPanel/";
 		// Quality 2: 1 洗练石, 200 x 100%.
-		Assert.Equal("6/1", Text(p + "MainPanel/ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
-		Assert.Equal("200", Text(p + "MainPanel/ListPanel/LingShi/Value"));
+		Assert.Equal("6/1", Device.Text(p + "MainPanel/ListPanel/ScrollView/Grid/EquipItem1/CountLabel"));
+		Assert.Equal("200", Device.Text(p + "MainPanel/ListPanel/LingShi/Value"));
 		Device.Click(p + "UpQualityBtn");
 		Assert.Equal(QualityType.Two, sword.Quality);
 		Assert.Equal(22, sword.itemAttr.PhyAtk);
 		Assert.Equal(99800, Player.mGold);
 		Assert.Equal(5, Items.getSameItemNum(QualityStone));
+		Assert.Equal(1, quest.progress);
 		// Quality 3 (400, 2 stones), 4 (600, 3 stones), then it stops.
 		Device.Click(p + "UpQualityBtn");
 		Device.Click(p + "UpQualityBtn");
@@ -228,22 +212,5 @@ public class CraftTests
 		Assert.Equal(0, Items.getSameItemNum(QualityStone));
 		Assert.False(On(p + "UpQualityBtn"));
 		Assert.NotNull(GameObject.Find(p + "MainPanel/TipsLabel"));
-	}
-
-	[Fact]
-	public void RaisingQualityCountsForItsQuest()
-	{
-		Device.NewPlayerInStage();
-		GameTaskManager tasks = GameTaskManager.getInstance();
-		TaskInfo quest = tasks.mGrowUpInfoList.Find(t => {
-			Schemas.TaskConfigGrowUpFinishUseFunction f = TaskConfigData.getInstance().findGrowUp(t.id).Finish.Items[0] as Schemas.TaskConfigGrowUpFinishUseFunction;
-			return f != null && f.Id == "UpQuality";
-		});
-		Assert.True(quest != null, "no open growth quest for UseFunction UpQuality in TaskConfig.xml");
-		Items.addItemInBag(Sword);
-		Items.addItemInBag(QualityStone);
-		FromNpc(403, "GoodsRefineButton");
-		Device.Click(C + "UpQualityPanel/UpQualityBtn");
-		Assert.Equal(1, quest.progress);
 	}
 }

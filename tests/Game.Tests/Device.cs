@@ -64,6 +64,75 @@ public static class Device
 		return run;
 	}
 
+	// A new player saved in that scene starts the game again and stands in it.
+	public static string ReturnToStage(int scene)
+	{
+		string run = NewPlayerInStage();
+		GamePlayerManager.getInstance().CurPlayer.mIsceneID = scene;
+		GameDataManager.getInstance().Save();
+		Start(run);
+		Assert.True(Until(() => GameObject.Find(Title) != null), "no title");
+		Click(Title + "/Panel/List/1StartGameBtn");
+		Assert.True(Until(() => Game.hero != null && GameObject.Find("stage") != null && SceneCore.instance.scene.Id == scene, 600), "no stage " + scene);
+		return run;
+	}
+
+	// A key held for the given frames, then let go for one.
+	public static void Press(KeyCode key, int frames = 2)
+	{
+		Engine.SetKey(key, true);
+		Engine.Run(frames);
+		Engine.SetKey(key, false);
+		Engine.Tick();
+	}
+
+	// The main menu (the top menu's drop button), then one of its buttons.
+	public static void FromMenu(string button)
+	{
+		Click("/UI Root/Container/TopMenuPanel/DropButton");
+		Click("/UI Root/Container/NavigatorPanel/ButtonGrid/" + button);
+	}
+
+	public static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+	public static NpcController Npc(int id)
+	{
+		foreach (GameObject root in Engine.Roots())
+			foreach (NpcController n in root.GetComponentsInChildren<NpcController>())
+				if (n.npc_data.Id == id) return n;
+		return null;
+	}
+
+	// A monster made as SceneCore.createMonster makes one, dx in front of the hero; the hero faces it.
+	public static MonsterController Spawn(int id, float dx, int lv = 1)
+	{
+		BaseController hero = Game.heroController;
+		GameObject kernal = new GameObject("monster");
+		kernal.transform.parent = SceneCore.land_root.transform;
+		kernal.transform.localPosition = hero.cachedTransform.localPosition + new Vector3(hero.left ? -dx : dx, 0, 0);
+		GameObject body = ObjPool.Instantiate(Resources.Load("monster/" + MonsterConfigData.getInstance().getMonsterInfoByID(id).Model));
+		body.name = "body";
+		body.transform.parent = kernal.transform;
+		body.transform.localPosition = Vector3.zero;
+		MonsterController cntl = kernal.AddComponent<MonsterController>();
+		cntl.attr = new MonsterInfo(id, lv, false);
+		cntl.updateLand();
+		SceneCore.instance.monsters.Add(cntl);
+		Engine.Tick();
+		return cntl;
+	}
+
+	// A monster beside the hero, its AI held, strikes once with its skill.
+	public static MonsterController Strike(int id, int skill)
+	{
+		MonsterController m = Spawn(id, 1.5f);
+		m.ai.stop();
+		m.animator_fsm.board.add<int>("skill", skill);
+		m.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		m.animator_fsm.change("skill");
+		return m;
+	}
+
 	// Each static field of the game and the plug-ins with its first value (and a collection's first content).
 	static List<Tuple<FieldInfo, object, object[]>> firstStatics;
 

@@ -14,15 +14,6 @@ public class HeroTests
 		return a.GetCurrentAnimatorStateInfo(layer).IsName(a.GetLayerName(layer) + "." + clip);
 	}
 
-	// A joystick button held for the given frames, then let go for one.
-	static void Tap(KeyCode button, int frames)
-	{
-		Engine.SetKey(button, true);
-		Engine.Run(frames);
-		Engine.SetKey(button, false);
-		Engine.Tick();
-	}
-
 	[Fact]
 	public void RunsJumpsDoubleJumpsAndLandsUnderTheJoystick()
 	{
@@ -38,13 +29,13 @@ public class HeroTests
 		Assert.Equal("ready", State);
 		float x1 = Pos.x;
 
-		Tap(KeyCode.JoystickButton2, 2);
+		Device.Press(KeyCode.JoystickButton2);
 		Engine.Run(5);
 		Assert.Equal("jump", State);
 		Assert.True(Playing(2, "State_jump"));
 		float y1 = Pos.y;
 		Assert.True(y1 > 1.5f);
-		Tap(KeyCode.JoystickButton2, 2);
+		Device.Press(KeyCode.JoystickButton2);
 		Engine.Run(5);
 		Assert.Equal("doublejump", State);
 		Assert.True(Pos.y > y1 + 1f);
@@ -56,7 +47,7 @@ public class HeroTests
 		Assert.True(Camera.main.transform.position.x > x0 + 1f);
 
 		// A jump from the ground again is a first jump: the key's down edge is read once.
-		Tap(KeyCode.JoystickButton2, 2);
+		Device.Press(KeyCode.JoystickButton2);
 		Assert.Equal("jump", State);
 	}
 

@@ -11,34 +11,12 @@ public class MenuTests
 	static GameItemManager Items { get { return GameItemManager.getInstance(); } }
 	static PlayerInfo Player { get { return GamePlayerManager.getInstance().CurPlayer; } }
 	static bool Open(string panel) { return GameObject.Find(C + panel) != null; }
-	static string Label(string path) { return GameObject.Find(C + path).GetComponent<UILabel>().text; }
-
-	// A pad button (JoystickButton0 atk, 1 prop, 3 y, 6 select) pressed for a frame and released.
-	static void Pad(string button)
-	{
-		Engine.SetKey(button, true);
-		Engine.Tick();
-		Engine.SetKey(button, false);
-		Engine.Tick();
-	}
-
-	// A new player in the stage with the main menu opened from the top bar, then its button clicked.
-	static string FromMenu(string button)
-	{
-		string run = Device.NewPlayerInStage();
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Engine.Tick();
-		if (button != null) {
-			Device.Click(Menu + "/ButtonGrid/" + button);
-			Engine.Tick();
-		}
-		return run;
-	}
 
 	[Fact]
 	public void MainMenuOpensEachPanelPausesAndSavesOnClose()
 	{
-		string run = FromMenu(null);
+		string run = Device.NewPlayerInStage();
+		Device.Click(C + "TopMenuPanel/DropButton");
 		Assert.True(Open("NavigatorPanel"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(SignInPanel.checkCanSignIn() || WeekCardPanel.checkCanRecieveWeekCard(),
@@ -66,10 +44,10 @@ public class MenuTests
 		Assert.False(Open("NavigatorPanel"));
 		Assert.Equal(Game.timeScale, Time.timeScale);
 		Assert.Contains("<gold>4321</gold>", File.ReadAllText(Path.Combine(run, "cache", "gamedb.dat")));
-		Pad("JoystickButton6");
+		Device.Press(KeyCode.JoystickButton6, 1);
 		Engine.Tick();
 		Assert.True(Open("NavigatorPanel"));
-		Pad("JoystickButton6");
+		Device.Press(KeyCode.JoystickButton6, 1);
 		Assert.False(Open("NavigatorPanel"));
 		Assert.Equal(Game.timeScale, Time.timeScale);
 	}
@@ -77,16 +55,15 @@ public class MenuTests
 	[Fact]
 	public void BagListsByTabAndUsesPackagesCardsPropsAndPotions()
 	{
-		FromMenu(null);
+		Device.NewPlayerInStage();
 		foreach (int id in new[] { 10310101, 10330201, 10610101, 10640101, 10110101 }) Items.addItemInBag(id);
 		Player.energy = 10;
-		Device.Click(Menu + "/ButtonGrid/BagButton");
-		Engine.Tick();
+		Device.FromMenu("BagButton");
 		string bag = "BagPanel/MainPanel/";
-		Assert.Equal("青铜剑", Label(bag + "ItemInfo/NameLabel"));
+		Assert.Equal("青铜剑", Device.Text(C + bag + "ItemInfo/NameLabel"));
 		Device.Click(C + bag + "MagicList/TabGrid/PropsToggle");
 		Assert.Equal(4, GameObject.Find(C + bag + "MagicList/ScrollView/Grid").transform.childCount);
-		Assert.Equal("回春丹", Label(bag + "ItemInfo/NameLabel"));
+		Assert.Equal("回春丹", Device.Text(C + bag + "ItemInfo/NameLabel"));
 
 		// The gift package: purse up, its goods in the bag, one tip per goods.
 		int gold = Player.mGold, stones = Player.mPriceRmb;
@@ -102,7 +79,7 @@ public class MenuTests
 
 		// The week card starts seven days; the potion refills energy; the prop is cast.
 		Device.Click(C + bag + "MagicList/ScrollView/Grid/EquipItem2");
-		Assert.Equal("周卡", Label(bag + "ItemInfo/NameLabel"));
+		Assert.Equal("周卡", Device.Text(C + bag + "ItemInfo/NameLabel"));
 		Device.Click(C + bag + "BtnPanel/UseBtn");
 		Assert.Equal(7, GameDataManager.getInstance().gameData.mHeroInfo.wekCrd.effectDay);
 		Assert.Equal(stones + 110, Player.mPriceRmb);
@@ -128,10 +105,7 @@ public class MenuTests
 		Device.NewPlayerInStage();
 		foreach (int id in new[] { 10110101, 10110201, 10120101 }) Items.addItemInBag(id);
 		Items.useEquip(Items.getItem(10120101));
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Engine.Tick();
-		Device.Click(Menu + "/ButtonGrid/EquipButton");
-		Engine.Tick();
+		Device.FromMenu("EquipButton");
 		string list = C + "EquipPanel/MainPanel/ListPanel/";
 		int atk = Player.PhyAtk;
 
@@ -144,7 +118,7 @@ public class MenuTests
 		Device.Click(list + "EquipBtn");
 		Assert.Equal(LocalType.Role, Items.getItem(10110101).Local);
 		Assert.Equal(atk + 20, Player.PhyAtk);
-		Assert.Equal("青铜剑", Label("EquipPanel/MainPanel/EquipedGrid/EquipItem0/NameLabel"));
+		Assert.Equal("青铜剑", Device.Text(C + "EquipPanel/MainPanel/EquipedGrid/EquipItem0/NameLabel"));
 
 		// Another weapon takes the slot and sends the worn one back to the bag.
 		Player.Lv = 5;
@@ -156,7 +130,7 @@ public class MenuTests
 		Device.Click(list + "ScrollView/Grid/EquipItem2");
 		Device.Click(list + "UnEquipBtn");
 		Assert.Equal(LocalType.Backpack, Items.getItem(10120101).Local);
-		Assert.Equal(" 空", Label("EquipPanel/MainPanel/EquipedGrid/EquipItem1/NameLabel"));
+		Assert.Equal(" 空", Device.Text(C + "EquipPanel/MainPanel/EquipedGrid/EquipItem1/NameLabel"));
 	}
 
 	[Fact]
@@ -165,16 +139,13 @@ public class MenuTests
 		Device.NewPlayerInStage();
 		Items.addItemInBag(10210101);
 		Items.addItemInBag(10210201);
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Engine.Tick();
-		Device.Click(Menu + "/ButtonGrid/MagicButton");
-		Engine.Tick();
+		Device.FromMenu("MagicButton");
 		string panel = C + "MagicPanel/MainPanel/";
 		Device.Click(panel + "EquipedGrid/EquipItem2");
 		Device.Click(panel + "ListPanel/ScrollView/Grid/EquipItem1");
 		Device.Click(panel + "ListPanel/EquipBtn");
 		Assert.Equal(Items.getItem(10210201), Items.getEquipedMagicByIndex(2));
-		Assert.Equal("寒冰心法", Label("MagicPanel/MainPanel/EquipedGrid/EquipItem2/NameLabel"));
+		Assert.Equal("寒冰心法", Device.Text(C + "MagicPanel/MainPanel/EquipedGrid/EquipItem2/NameLabel"));
 
 		Device.Click(panel + "ListPanel/ScrollView/Grid/EquipItem1");
 		Device.Click(panel + "ListPanel/UnEquipBtn");
@@ -188,18 +159,15 @@ public class MenuTests
 		Device.NewPlayerInStage();
 		Items.addItemInBag(10310101, 5);
 		Items.addItemInBag(10310201, 5);
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Engine.Tick();
-		Device.Click(Menu + "/ButtonGrid/PropButton");
-		Engine.Tick();
+		Device.FromMenu("PropButton");
 		PropsPanel props = PropsPanel.instance;
 
 		// atk on slot 0, then on the first prop: the item list stays reachable, the button is next.
-		Pad("JoystickButton0");
-		Pad("JoystickButton0");
+		Device.Press(KeyCode.JoystickButton0, 1);
+		Device.Press(KeyCode.JoystickButton0, 1);
 		Assert.Equal(new[] { "EquipItem0", "EquipItem1" }, props.all_options[1].ConvertAll(t => t.name));
 		Assert.Equal(new[] { "EquipBtn" }, props.all_options[2].ConvertAll(t => t.name));
-		Pad("JoystickButton0");
+		Device.Press(KeyCode.JoystickButton0, 1);
 		Assert.Equal(Items.getItem(10310101), Items.getEquipedPropsByIndex(0));
 
 		string panel = C + "PropsPanel/MainPanel/";
@@ -215,14 +183,11 @@ public class MenuTests
 		Device.NewPlayerInStage();
 		Items.addItemInBag(10110101);
 		Items.useEquip(Items.getItem(10110101));
-		Device.Click(C + "TopMenuPanel/DropButton");
-		Engine.Tick();
-		Device.Click(Menu + "/ButtonGrid/RoleButton");
-		Engine.Tick();
-		Assert.Equal("物攻", Label("RoleIntroPanel/InfoPanel/Attr5/Type"));
-		Assert.Equal(Player.PhyAtk.ToString(), Label("RoleIntroPanel/InfoPanel/Attr5/Value"));
-		Assert.Equal(Player.MaxHp.ToString(), Label("RoleIntroPanel/InfoPanel/Attr1/Value"));
-		Assert.Equal("青铜剑", Label("RoleIntroPanel/MainPanel/EquipedGrid/Grid/EquipItem20/NameLabel"));
+		Device.FromMenu("RoleButton");
+		Assert.Equal("物攻", Device.Text(C + "RoleIntroPanel/InfoPanel/Attr5/Type"));
+		Assert.Equal(Player.PhyAtk.ToString(), Device.Text(C + "RoleIntroPanel/InfoPanel/Attr5/Value"));
+		Assert.Equal(Player.MaxHp.ToString(), Device.Text(C + "RoleIntroPanel/InfoPanel/Attr1/Value"));
+		Assert.Equal("青铜剑", Device.Text(C + "RoleIntroPanel/MainPanel/EquipedGrid/Grid/EquipItem20/NameLabel"));
 		Device.Click(C + "RoleIntroPanel/RoleInfoPanel/CloseButton");
 		Engine.Tick();
 		Assert.True(Open("NavigatorPanel"));
@@ -231,13 +196,14 @@ public class MenuTests
 	[Fact]
 	public void HelpFromTheMenuAndFromAPanelsHelpKey()
 	{
-		FromMenu("HelpButton");
+		Device.NewPlayerInStage();
+		Device.FromMenu("HelpButton");
 		Assert.Equal(0, Time.timeScale);
 		string help = "HelpPanel/MainPanel/";
-		Assert.Equal("操作说明", Label(help + "ItemList/ScrollView/Grid/HelpItem0/Panel/Name"));
-		Assert.Equal("移动", Label(help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
+		Assert.Equal("操作说明", Device.Text(C + help + "ItemList/ScrollView/Grid/HelpItem0/Panel/Name"));
+		Assert.Equal("移动", Device.Text(C + help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
 		Device.Click(C + help + "ItemList/ScrollView/Grid/HelpItem2");
-		Assert.Equal("穿戴", Label(help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
+		Assert.Equal("穿戴", Device.Text(C + help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
 		Device.Click(C + "HelpPanel/RoleInfoPanel/CloseButton");
 		Engine.Tick();
 		Assert.False(Open("HelpPanel"));
@@ -248,10 +214,10 @@ public class MenuTests
 		Engine.Tick();
 		Device.Click(Menu + "/ButtonGrid/EquipButton");
 		Engine.Tick();
-		Pad("JoystickButton3");
+		Device.Press(KeyCode.JoystickButton3, 1);
 		Engine.Tick();
 		Assert.False(Open("EquipPanel"));
-		Assert.Equal("穿戴", Label(help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
+		Assert.Equal("穿戴", Device.Text(C + help + "DescList/ScrollView/Grid/HelpDesc000/DescLabel"));
 		Assert.Equal(0, Time.timeScale);
 		Device.Click(C + "HelpPanel/RoleInfoPanel/CloseButton");
 		Engine.Tick();
@@ -273,7 +239,8 @@ public class MenuTests
 	[Fact]
 	public void SettingsSwitchMusicAndSoundShowPadHelpAndQuit()
 	{
-		string run = FromMenu("SetButton");
+		string run = Device.NewPlayerInStage();
+		Device.FromMenu("SetButton");
 		string set = C + "SystemSettingPanel/Panel/";
 		GameData data = GameDataManager.getInstance().gameData;
 		Device.Click(set + "MusicBtn");
@@ -291,7 +258,7 @@ public class MenuTests
 		// Pad help replaces the buttons until a pad key closes the panel.
 		Device.Click(set + "PadTipsBtn");
 		Assert.NotNull(GameObject.Find(C + "SystemSettingPanel/NibiruGuide"));
-		Pad("JoystickButton0");
+		Device.Press(KeyCode.JoystickButton0, 1);
 		Assert.False(Open("SystemSettingPanel"));
 		Engine.Tick();
 		Assert.True(Open("NavigatorPanel"));
@@ -322,7 +289,7 @@ public class MenuTests
 		MessagePanel.delegateCancelButtonClick = () => answer = "no";
 		MessagePanel.openPanel();
 		Engine.Tick();
-		Assert.Equal("Sure?", Label("MessagePanel/TitleLabel"));
+		Assert.Equal("Sure?", Device.Text(C + "MessagePanel/TitleLabel"));
 		Assert.Equal(0, Time.timeScale);
 		Device.Click(C + "MessagePanel/BtnPanel/NoButton");
 		Assert.Equal("no", answer);
@@ -339,7 +306,7 @@ public class MenuTests
 		Engine.Tick();
 		Engine.SetKey(KeyCode.Escape, false);
 		Engine.Run(2);
-		Assert.Equal("是否确定退出游戏?", Label("MessagePanel/TitleLabel"));
+		Assert.Equal("是否确定退出游戏?", Device.Text(C + "MessagePanel/TitleLabel"));
 		Device.Click(C + "MessagePanel/BtnPanel/NoButton");
 		Assert.False(Engine.QuitRequested);
 		Engine.SetKey(KeyCode.Escape, true);

@@ -6,7 +6,7 @@ using Xunit;
 // Jobs 12, 13, 14 and 16: monster waves and AI; hit reactions, death and drops; the hero's death; the HUD.
 public class MonsterTests
 {
-	const KeyCode Atk = KeyCode.JoystickButton0, Jump = KeyCode.JoystickButton2;
+	const KeyCode Atk = KeyCode.JoystickButton0;
 	const string Dead = "/UI Root/Container/RoleDeadPanel/Panel/List/";
 
 	static BaseController Hero { get { return Game.heroController; } }
@@ -15,46 +15,6 @@ public class MonsterTests
 
 	static List<BaseController> Monsters { get { return SceneCore.instance.monsters; } }
 
-	static void Press(KeyCode key)
-	{
-		Engine.SetKey(key, true);
-		Engine.Tick();
-		Engine.Tick();
-		Engine.SetKey(key, false);
-		Engine.Tick();
-	}
-
-	// A new player saved in that scene starts the game again and stands in it.
-	static string InStage(int scene)
-	{
-		string run = Device.NewPlayerInStage();
-		Player.mIsceneID = scene;
-		GameDataManager.getInstance().Save();
-		Device.Start(run);
-		Assert.True(Device.Until(() => GameObject.Find(Device.Title) != null), "no title");
-		Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
-		Assert.True(Device.Until(() => Game.hero != null && GameObject.Find("stage") != null && SceneCore.instance.scene.Id == scene, 600), "no stage " + scene);
-		return run;
-	}
-
-	// A monster made as SceneCore.createMonster makes one, dx in front of the hero; the hero faces it.
-	static MonsterController Spawn(int id, float dx, int lv = 1)
-	{
-		GameObject kernal = new GameObject("monster");
-		kernal.transform.parent = SceneCore.land_root.transform;
-		kernal.transform.localPosition = Hero.cachedTransform.localPosition + new Vector3(Hero.left ? -dx : dx, 0, 0);
-		GameObject body = ObjPool.Instantiate(Resources.Load("monster/" + MonsterConfigData.getInstance().getMonsterInfoByID(id).Model));
-		body.name = "body";
-		body.transform.parent = kernal.transform;
-		body.transform.localPosition = Vector3.zero;
-		MonsterController cntl = kernal.AddComponent<MonsterController>();
-		cntl.attr = new MonsterInfo(id, lv, false);
-		cntl.updateLand();
-		Monsters.Add(cntl);
-		Engine.Tick();
-		return cntl;
-	}
-
 	// The monster's AI held, standing still, so that the hero's blows land as aimed.
 	static void Hold(MonsterController m)
 	{
@@ -62,17 +22,6 @@ public class MonsterTests
 		m.animator_fsm.board.add<float>("delay", 1000f);
 		m.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
 		m.animator_fsm.change("ready");
-	}
-
-	// A monster beside the hero, its AI held, strikes once with its skill.
-	static MonsterController Strike(int id, int skill)
-	{
-		MonsterController m = Spawn(id, 1.5f);
-		m.ai.stop();
-		m.animator_fsm.board.add<int>("skill", skill);
-		m.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
-		m.animator_fsm.change("skill");
-		return m;
 	}
 
 	static bool Shows(BaseController c, string clip)
@@ -85,14 +34,14 @@ public class MonsterTests
 	{
 		int hp = m.attr.CurHp;
 		Assert.True(Device.Until(() => Hero.locked == 0 && Hero.animator_fsm.current_state_name == "ready", 90), "the hero is busy: " + Hero.animator_fsm.current_state_name);
-		Press(Atk);
+		Device.Press(Atk);
 		Assert.True(Device.Until(() => m == null || m.attr.CurHp < hp, 30), "the slash did not hit");
 	}
 
 	[Fact]
 	public void WavesSpawnAndTheAiWalksAttacksAndFlees()
 	{
-		InStage(1002);
+		Device.ReturnToStage(1002);
 		// Wave 1: two ants and a moth, at the scene's level (hero level 1 adds nothing), with the wave warning.
 		Assert.True(Device.Until(() => Monsters.Count == 3, 120), "no wave 1");
 		Assert.Equal(new[] { 201, 201, 204 }, Monsters.ConvertAll(m => ((MonsterInfo)m.attr).monsterId).ToArray());
@@ -124,7 +73,7 @@ public class MonsterTests
 	[Fact]
 	public void BossWaitsOutItsCooldown()
 	{
-		InStage(1002);
+		Device.ReturnToStage(1002);
 		GameTaskManager.getInstance().mBossBornDeadList.Add(new BossBornDead { id = 203, dead_time = TimeUtil.getNowTicket(true) });
 		ChangeSceneAction act = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
 		act.next_id = "1003";
@@ -144,11 +93,11 @@ public class MonsterTests
 	[Fact]
 	public void MonsterReactsDiesAndDropsWhatTheHeroPicksUp()
 	{
-		InStage(1001);
+		Device.ReturnToStage(1001);
 		// The combo's third blow throws a soldier (an id from 300 up) into the air; it falls, lies down, climbs up and stands.
-		MonsterController soldier = Spawn(301, 1.5f);
+		MonsterController soldier = Device.Spawn(301, 1.5f);
 		Hold(soldier);
-		Assert.True(Device.Until(() => { Press(Atk); return soldier.animator_fsm.current_state_name == "float"; }, 30), "not launched");
+		Assert.True(Device.Until(() => { Device.Press(Atk); return soldier.animator_fsm.current_state_name == "float"; }, 30), "not launched");
 		Assert.Equal("1003", Hero.GetComponentInChildren<SpriteManualSequenceAction>().current_skill_id);
 		Assert.True(Device.Until(() => Shows(soldier, "down"), 120), "not down");
 		Assert.True(Device.Until(() => Shows(soldier, "climb"), 60), "no climb");
@@ -158,7 +107,7 @@ public class MonsterTests
 		GameObject.Destroy(soldier.gameObject);
 
 		// A slash knocks an ant (defence type 1) back; the boss (type 3) shrugs the first blows off.
-		MonsterController ant = Spawn(201, 1.5f);
+		MonsterController ant = Device.Spawn(201, 1.5f);
 		Hold(ant);
 		float x = ant.cachedTransform.localPosition.x;
 		Slash(ant);
@@ -185,7 +134,7 @@ public class MonsterTests
 		Assert.Equal(energy - 1, Player.Energy);
 
 		// A felled boss drops from its own table; the hero walks onto a drop and it goes into the bag.
-		MonsterController boss = Spawn(203, 1.5f);
+		MonsterController boss = Device.Spawn(203, 1.5f);
 		Hold(boss);
 		boss.attr.CurHp = 1;
 		Slash(boss);
@@ -212,17 +161,17 @@ public class MonsterTests
 	static void Die()
 	{
 		Hero.attr.CurHp = 1;
-		Strike(203, 20301);
+		Device.Strike(203, 20301);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "Dead", 90), "the hero lives");
 	}
 
 	[Fact]
 	public void HeroIsHurtDiesAndRevivesOrGoesHomeOrLeaves()
 	{
-		InStage(1001);
+		Device.ReturnToStage(1001);
 		// A bite hurts and pushes the hero, and flashes it.
 		int hp = Hero.attr.CurHp;
-		Strike(201, 20101);
+		Device.Strike(201, 20101);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "hurt", 60), "no hurt");
 		Assert.True(Hero.attr.CurHp < hp);
 		Assert.True(GameObject.Find("/UI Root/Container/HpPanel/Panel/HpBar").GetComponent<UISlider>().value < 1);
@@ -231,7 +180,7 @@ public class MonsterTests
 		// The brute's slam throws the hero up; it lands, lies down and gets up.
 		Hero.attr.CurHp = Hero.attr.MaxHp;
 		float y = Hero.cachedTransform.localPosition.y;
-		MonsterController brute = Strike(202, 20201);
+		MonsterController brute = Device.Strike(202, 20201);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "float", 60), "not thrown up");
 		Assert.True(Device.Until(() => Hero.cachedTransform.localPosition.y > y + 1, 30), "not in the air");
 		Assert.True(Device.Until(() => Hero.animator.GetBool("down"), 90), "no landing");
@@ -287,14 +236,14 @@ public class MonsterTests
 	[Fact]
 	public void HudShowsBarsBossBarBannersAndTips()
 	{
-		InStage(1001);
+		Device.ReturnToStage(1001);
 		const string hp = "/UI Root/Container/HpPanel/";
 		Assert.Equal("1", GameObject.Find(hp + "Panel/LvLabel").GetComponent<UILabel>().text);
 		Assert.Equal(Hero.attr.PhyAtk.ToString(), GameObject.Find(hp + "Panel/AttackLabel").GetComponent<UILabel>().text);
 		Assert.Equal(1f, GameObject.Find(hp + "Panel/HpBar").GetComponent<UISlider>().value);
 
 		// The boss's name banner rides above it; a blow shows its bar on the HUD and counts the combo.
-		MonsterController boss = Spawn(203, 1.5f);
+		MonsterController boss = Device.Spawn(203, 1.5f);
 		Hold(boss);
 		TitleBannerPanel banner = HUDPanel.instance.GetComponentInChildren<TitleBannerPanel>();
 		Assert.Same(boss, banner.monster_controller);

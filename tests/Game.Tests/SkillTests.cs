@@ -13,34 +13,11 @@ public class SkillTests
 
 	static SpriteManualSequenceAction Skill() { return Hero.GetComponentInChildren<SpriteManualSequenceAction>(); }
 
-	// A key pressed for two frames, then released.
-	static void Press(KeyCode key)
-	{
-		Engine.SetKey(key, true);
-		Engine.Tick();
-		Engine.Tick();
-		Engine.SetKey(key, false);
-		Engine.Tick();
-	}
-
-	// A player saved in stage 1002 (no tutorial; a wave of two monsters 201 and a moth 204) starts the game again. (A boss stage such
-	// as 1003 is left on loading for its first exit's stage.)
-	static void ReturnToStage()
-	{
-		string run = Device.NewPlayerInStage();
-		GamePlayerManager.getInstance().CurPlayer.mIsceneID = 1002;
-		GameDataManager.getInstance().Save();
-		Device.Start(run);
-		Assert.True(Device.Until(() => GameObject.Find(Device.Title) != null), "no title");
-		Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
-		Assert.True(Device.Until(() => Game.hero != null && GameObject.Find("stage") != null, 600), "no stage");
-		Assert.Null(GuidePanel.instance);
-	}
-
-	// The hero walks right up to the first monster of the wave and stands facing it.
+	// The hero walks right up to the first monster of the wave and stands facing it: in the beginner stage, or in stage 1002
+	// (no tutorial; a wave of two monsters 201 and a moth 204).
 	static MonsterController WalkToMonster(bool tutorial = true)
 	{
-		if (tutorial) Device.NewPlayerInStage(); else ReturnToStage();
+		if (tutorial) Device.NewPlayerInStage(); else Device.ReturnToStage(1002);
 		MonsterController target = null;
 		Engine.SetAxis("Axis 1", 1);
 		Assert.True(Device.Until(() => (target = Array.Find(Monsters(), m => Mathf.Abs(m.cachedTransform.localPosition.x - Hero.cachedTransform.localPosition.x) < 1.8f)) != null, 600), "no monster reached");
@@ -57,7 +34,7 @@ public class SkillTests
 		MonsterController target = WalkToMonster();
 		int hp = target.attr.CurHp;
 
-		Press(Atk);
+		Device.Press(Atk);
 		Assert.Equal("skill", Hero.animator_fsm.current_state_name);
 		SpriteManualSequenceAction skill = Skill();
 		Assert.Equal(10101, skill.skilld_config_id);
@@ -69,14 +46,14 @@ public class SkillTests
 		Assert.True(ShakeCamera.instance != null);
 
 		// The next press inside the clip chains the second strike.
-		Press(Atk);
+		Device.Press(Atk);
 		Assert.Equal("1002", Skill().current_skill_id);
 		Assert.True(Device.Until(() => ComboPanel.instance.combo == 2, 30), "the second strike did not hit");
 		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 90));
 
 		// Jump, then attack in the air: the air combo, then a landing into ready.
-		Press(Jump);
-		Press(Atk);
+		Device.Press(Jump);
+		Device.Press(Atk);
 		Assert.Equal("air_skill", Hero.animator_fsm.current_state_name);
 		Assert.Equal(10102, Skill().skilld_config_id);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 120), "no landing after the air skill");
@@ -93,12 +70,12 @@ public class SkillTests
 		// A magic first, to have mana to win back.
 		items.addItemInBag(10210101);
 		Assert.True(items.useMagic(items.getItem(10210101), 0));
-		Press(L1);
+		Device.Press(L1);
 		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 90));
 		int mp = Hero.attr.CurMp;
 		Assert.True(mp < Hero.attr.MaxMp);
 
-		Press(Prop);
+		Device.Press(Prop);
 		Assert.Equal("prop", Hero.animator_fsm.current_state_name);
 		Assert.Equal(50202, Skill().skilld_config_id);
 		Assert.Equal(1, items.getItem(10310201).Number);
@@ -109,7 +86,7 @@ public class SkillTests
 	[Fact]
 	public void BuffsLandOnTheirTargetsAndAirMagicUsesItsSlot()
 	{
-		ReturnToStage();
+		Device.ReturnToStage(1002);
 		GameItemManager items = GameItemManager.getInstance();
 		items.addItemInBag(10210101);
 		items.addItemInBag(10210201);
@@ -121,7 +98,7 @@ public class SkillTests
 		Engine.SetAxis("Axis 1", 1);
 		Assert.True(Device.Until(() => Array.Exists(Monsters(), m => Mathf.Abs(m.cachedTransform.localPosition.x - Hero.cachedTransform.localPosition.x - 3.5f) < 0.5f), 600), "no monster ahead");
 		Engine.SetAxis("Axis 1", 0);
-		Press(R1);
+		Device.Press(R1);
 		Assert.Equal(40402, Skill().skilld_config_id);
 		MonsterController target = null;
 		Assert.True(Device.Until(() => (target = Array.Find(Monsters(), m => m.GetComponent<ChangeMoveSpeedBuf>() != null)) != null, 60), "no slow on a monster");
@@ -132,19 +109,14 @@ public class SkillTests
 		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 60));
 
 		// In the air, magic slot 1 is the fire.
-		Press(Jump);
-		Press(L1);
+		Device.Press(Jump);
+		Device.Press(L1);
 		Assert.Equal("air_skill", Hero.animator_fsm.current_state_name);
 		Assert.Equal(40401, Skill().skilld_config_id);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 150));
 
-		// The poison claws of boss 203 (made as SceneCore.createMonster makes a monster) wear the hero's HP down, not the boss's.
-		MonsterController boss = SpawnMonster(203, Hero.cachedTransform.localPosition + new Vector3(Hero.left ? -1.5f : 1.5f, 0, 0));
-		Engine.Tick();
-		boss.ai.stop();
-		boss.animator_fsm.board.add<int>("skill", 20301);
-		boss.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
-		boss.animator_fsm.change("skill");
+		// The poison claws of boss 203 wear the hero's HP down, not the boss's.
+		MonsterController boss = Device.Strike(203, 20301);
 		ChangeHpBuf dot = null;
 		Assert.True(Device.Until(() => (dot = Hero.GetComponent<ChangeHpBuf>()) != null, 60), "no poison on the hero");
 		Assert.Same(Hero, dot.cntl);
@@ -152,20 +124,5 @@ public class SkillTests
 		Engine.Run(40);
 		Assert.True(Hero.attr.CurHp < hp);
 		Assert.Equal(bossHp, boss.attr.CurHp);
-	}
-
-	static MonsterController SpawnMonster(int id, Vector3 localPosition)
-	{
-		GameObject kernal = new GameObject("monster");
-		kernal.transform.parent = SceneCore.land_root.transform;
-		kernal.transform.localPosition = localPosition;
-		GameObject body = ObjPool.Instantiate(Resources.Load("monster/" + MonsterConfigData.getInstance().getMonsterInfoByID(id).Model));
-		body.name = "body";
-		body.transform.parent = kernal.transform;
-		body.transform.localPosition = Vector3.zero;
-		MonsterController cntl = kernal.AddComponent<MonsterController>();
-		cntl.attr = new MonsterInfo(id, 1, false);
-		cntl.updateLand();
-		return cntl;
 	}
 }

@@ -13,21 +13,9 @@ public class TradeTests
 
 	static GameTaskManager Tasks { get { return GameTaskManager.getInstance(); } }
 
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	static bool Shown(string path)
 	{
 		return GameObject.Find(path) != null;
-	}
-
-	// A button of the main menu, opened from the top menu.
-	static void FromMenu(string button)
-	{
-		Device.Click(UI + "TopMenuPanel/DropButton");
-		Device.Click(UI + "NavigatorPanel/ButtonGrid/" + button);
 	}
 
 	// What the NPC ring's SellGood/BuyGood buttons do (NpcPanel.openSellAndGoodPanel).
@@ -47,10 +35,10 @@ public class TradeTests
 		Bag.addItemInBag(10410101, 2);
 		OpenNpcShop(SellAndBuyPanelType.SELLPANEL, 0);
 		Device.Click(p + "GoodList/TabGrid/MaterialToggle");
-		Assert.Equal("10", Text(p + "ItemInfo/Price/Value"));
+		Assert.Equal("10", Device.Text(p + "ItemInfo/Price/Value"));
 		Device.Click(p + "BtnPanel/BuyBtn");
 		Assert.Equal(100010, Player.mGold);
-		Assert.Equal("X1", Text(p + "GoodList/ScrollView/Grid/00sellBuyItem/Count"));
+		Assert.Equal("X1", Device.Text(p + "GoodList/ScrollView/Grid/00sellBuyItem/Count"));
 		Device.Click(p + "BtnPanel/BuyBtn");
 		Assert.Equal(100020, Player.mGold);
 		Assert.Null(Bag.getItem(10410101));
@@ -62,7 +50,7 @@ public class TradeTests
 		Device.Click(p + "GoodList/TabGrid/PropsToggle");
 		Assert.Equal(3, GameObject.Find(p + "GoodList/ScrollView/Grid").transform.childCount);
 		Device.Click(p + "GoodList/ScrollView/Grid/02sellBuyItem");
-		Assert.Equal("150", Text(p + "ItemInfo/Price/Value"));
+		Assert.Equal("150", Device.Text(p + "ItemInfo/Price/Value"));
 		Device.Click(p + "BtnPanel/BuyBtn");
 		Assert.Equal(100020 - 150, Player.mGold);
 		Assert.Equal(1, Bag.getSameItemNum(10330201));
@@ -80,22 +68,22 @@ public class TradeTests
 	{
 		Device.NewPlayerInStage();
 		string p = UI + "ShopPanel/MainPanel/";
-		FromMenu("ShopButton");
+		Device.FromMenu("ShopButton");
 		Assert.True(Shown(p + "ItemList/ScrollView/Grid/Shop00401"));
 		Assert.False(Shown(p + "ItemList/ScrollView/Grid/Shop00402"));   // Lv 5
 		Device.Click(p + "ItemList/TabGrid/ItemToggle");
 		Device.Click(p + "ItemList/ScrollView/Grid/Shop00202");
 		Device.Click(p + "ItemInfo/BuyCountPanel/RightBtn");
-		Assert.Equal("10 神石", Text(p + "ItemInfo/Price/Value"));
+		Assert.Equal("10 神石", Device.Text(p + "ItemInfo/Price/Value"));
 		Device.Click(p + "BuyBtn");
-		Assert.Equal("是否购买体力药水,需要花费10神石", Text(UI + "MessagePanel/TitleLabel"));
+		Assert.Equal("是否购买体力药水,需要花费10神石", Device.Text(UI + "MessagePanel/TitleLabel"));
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
 		Assert.Equal(90, Player.mPriceRmb);
 		Assert.Equal(2, Bag.getSameItemNum(10330201));
-		Assert.Equal("90", Text(p + "ItemList/Gold/Value"));
-		Assert.Equal("2/5", Text(p + "ItemInfo/Limit/Value"));
+		Assert.Equal("90", Device.Text(p + "ItemList/Gold/Value"));
+		Assert.Equal("2/5", Device.Text(p + "ItemInfo/Limit/Value"));
 		for (int i = 0; i < 9; i++) Device.Click(p + "ItemInfo/BuyCountPanel/RightBtn");
-		Assert.Equal("3", Text(p + "ItemInfo/BuyCountPanel/Value"));      // 5 a day
+		Assert.Equal("3", Device.Text(p + "ItemInfo/BuyCountPanel/Value"));      // 5 a day
 		Device.Click(p + "BuyBtn");
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
 		Assert.Equal(75, Player.mPriceRmb);
@@ -104,22 +92,22 @@ public class TradeTests
 		Player.mPriceRmb = 5;
 		Device.Click(p + "ItemList/ScrollView/Grid/Shop00201");
 		Device.Click(p + "ItemInfo/BuyCountPanel/LeftBtn");
-		Assert.Equal("1", Text(p + "ItemInfo/BuyCountPanel/Value"));
+		Assert.Equal("1", Device.Text(p + "ItemInfo/BuyCountPanel/Value"));
 		ShopPanel.instance.changeCount(5000);                           // the stick held right
-		Assert.Equal("999", Text(p + "ItemInfo/BuyCountPanel/Value"));
+		Assert.Equal("999", Device.Text(p + "ItemInfo/BuyCountPanel/Value"));
 		Device.Click(p + "BuyBtn");
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
-		Assert.Equal("神石不够,请充值", Text(UI + "MessagePanel/TitleLabel"));
+		Assert.Equal("神石不够,请充值", Device.Text(UI + "MessagePanel/TitleLabel"));
 		Assert.Equal(5, Player.mPriceRmb);
 		Assert.Equal(0, Bag.getSameItemNum(10330301));
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
 
 		Device.Click(p + "ItemList/TabGrid/StoneToggle");
 		Device.Click(p + "ItemList/ScrollView/Grid/Shop00101");
-		Assert.Equal("30 人民币", Text(p + "ItemInfo/Price/Value"));
+		Assert.Equal("30 人民币", Device.Text(p + "ItemInfo/Price/Value"));
 		Device.Click(p + "BuyBtn");
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
-		Assert.Equal("购买周卡失败", Text(UI + "MessagePanel/TitleLabel"));
+		Assert.Equal("购买周卡失败", Device.Text(UI + "MessagePanel/TitleLabel"));
 		Assert.Equal(0, Bag.getSameItemNum(10640101));
 	}
 
@@ -128,11 +116,11 @@ public class TradeTests
 	{
 		Device.NewPlayerInStage();
 		string p = UI + "ShopPanel/MainPanel/";
-		FromMenu("ShopButton");
+		Device.FromMenu("ShopButton");
 		Device.Click(p + "ItemList/TabGrid/StoneToggle");
 		Device.Click(p + "ItemList/ScrollView/Grid/Shop00108");
 		Device.Click(p + "ItemInfo/BuyCountPanel/RightBtn");
-		Assert.Equal("1", Text(p + "ItemInfo/BuyCountPanel/Value"));
+		Assert.Equal("1", Device.Text(p + "ItemInfo/BuyCountPanel/Value"));
 		PaySDK.TestPays = true;
 		Device.Click(p + "BuyBtn");
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
@@ -148,7 +136,7 @@ public class TradeTests
 		Device.NewPlayerInStage();
 		string p = UI + "TaskPanel/MainPanel/";
 		Tasks.talkTo(403);                        // TalkPanel with the elder
-		FromMenu("TaskButton");
+		Device.FromMenu("TaskButton");
 		Assert.True(Shown(p + "TaskList/ScrollView/Grid/0TaskItem1001"));
 		Assert.True(GameObject.Find(p + "RewardBtn").GetComponent<UIButton>().isEnabled);
 		Device.Click(p + "RewardBtn");
@@ -164,7 +152,7 @@ public class TradeTests
 		for (int i = 0; i < 10; i++) Tasks.taskKillMonster(201);
 		Device.Click(p + "TabGrid/GrowUpToggle");
 		Device.Click(p + "TaskList/ScrollView/Grid/0TaskItem2002");
-		Assert.Equal("杀死[ff0000ff]小蚁魔[-]10/10只", Text(p + "Desc/TargetValue"));
+		Assert.Equal("杀死[ff0000ff]小蚁魔[-]10/10只", Device.Text(p + "Desc/TargetValue"));
 		Device.Click(p + "RewardBtn");
 		Assert.Equal(101100, Player.mGold);
 		Assert.False(Shown(p + "TaskList/ScrollView/Grid/0TaskItem2002"));
@@ -203,73 +191,67 @@ public class TradeTests
 	{
 		Device.NewPlayerInStage();
 		string p = UI + "WeekPanel/Panel/PanelTabs/SignInPanel/";
-		FromMenu("8_PackageCenterButton");
+		Device.FromMenu("8_PackageCenterButton");
 		Assert.True(Shown(UI + "WeekPanel/Panel/BtnTabs/SignInBtn/RedPoint"));
 		Device.Click(p + "ReceiveBtn");
 		Assert.Equal(1, Bag.getSameItemNum(10330201));
 		Assert.True(Player.signList[0]);
-		Assert.Equal("这周已累计登录天数：1天", Text(p + "Tips"));
+		Assert.Equal("这周已累计登录天数：1天", Device.Text(p + "Tips"));
 		Assert.False(Shown(p + "ReceiveBtn"));
 		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/SignInBtn/RedPoint"));
 		Device.Click(p + "Scroll View/Grid/02SignInItem");
-		Assert.Equal("还差1天可以领取", Text(p + "ReceiveOffDay"));
+		Assert.Equal("还差1天可以领取", Device.Text(p + "ReceiveOffDay"));
 		Assert.False(Shown(p + "ReceiveBtn"));
 
 		Device.Click(UI + "WeekPanel/RoleInfoPanel/CloseButton");
 		Assert.False(Shown(UI + "WeekPanel"));
-		FromMenu("8_PackageCenterButton");
-		Assert.Equal("这周已累计登录天数：1天", Text(p + "Tips"));
-		Assert.Equal("已领取", Text(p + "ReceiveOffDay"));
+		Device.FromMenu("8_PackageCenterButton");
+		Assert.Equal("这周已累计登录天数：1天", Device.Text(p + "Tips"));
+		Assert.Equal("已领取", Device.Text(p + "ReceiveOffDay"));
 		Assert.Equal(1, Bag.getSameItemNum(10330201));
 
-		// The next day the next reward is due; a Monday starts a new week.
+		// The next day the next reward is due, except on a Monday: the panel (reading today's weekday) starts a new week then.
 		Device.Click(UI + "WeekPanel/RoleInfoPanel/CloseButton");
 		Player.SignInDayTime = DateTime.Now.AddDays(-1).ToLongDateString();
-		FromMenu("8_PackageCenterButton");
-		Device.Click(p + "ReceiveBtn");
 		int days = DateTime.Now.DayOfWeek == DayOfWeek.Monday ? 1 : 2;
-		Assert.Equal("这周已累计登录天数：" + days + "天", Text(p + "Tips"));
+		Device.FromMenu("8_PackageCenterButton");
+		Device.Click(p + "ReceiveBtn");
+		Assert.Equal("这周已累计登录天数：" + days + "天", Device.Text(p + "Tips"));
 	}
 
 	[Fact]
-	public void WeekCardStonesOncePerDay()
+	public void WeekCardStonesOncePerDayAndTheLastDayPaysItsOwn()
 	{
 		Device.NewPlayerInStage();
 		string p = UI + "WeekPanel/Panel/PanelTabs/WeekCardPanel/";
 		WeekCard card = Player.wekCrd;            // as the bag activates a week card
 		card.effectDate = DateTime.Now;
 		card.effectDay = 7;
-		FromMenu("8_PackageCenterButton");
+		Device.FromMenu("8_PackageCenterButton");
 		Assert.True(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
 		Device.Click(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn");
-		Assert.Equal("20", Text(p + "GodStone/Value"));
-		Assert.Equal("剩余可领取神石天数: 7", Text(p + "GetGodStoneOffDay/Tips"));
+		Assert.Equal("20", Device.Text(p + "GodStone/Value"));
+		Assert.Equal("剩余可领取神石天数: 7", Device.Text(p + "GetGodStoneOffDay/Tips"));
 		Device.Click(p + "GodStone/ReceiveBtn");
 		Assert.Equal(120, Player.mPriceRmb);
-		Assert.Equal("剩余可领取神石天数: 6", Text(p + "GetGodStoneOffDay/Tips"));
+		Assert.Equal("剩余可领取神石天数: 6", Device.Text(p + "GetGodStoneOffDay/Tips"));
 		Assert.False(GameObject.Find(p + "GodStone/ReceiveBtn").GetComponent<UIButton>().isEnabled);
+		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
+		Device.Click(UI + "WeekPanel/RoleInfoPanel/CloseButton");
+
+		// Six days on, with yesterday's stones claimed, the last day pays its own.
+		card.effectDate = DateTime.Now.AddDays(-6).AddMinutes(-1);
+		card.receiveDate = DateTime.Now.AddDays(-1).AddMinutes(-1);
+		Device.FromMenu("8_PackageCenterButton");
+		Assert.True(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
+		Device.Click(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn");
+		Assert.Equal("30", Device.Text(p + "GodStone/Value"));
+		Device.Click(p + "GodStone/ReceiveBtn");
+		Assert.Equal(150, Player.mPriceRmb);
 		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
 
 		Device.Click(p + "GetGodStoneOffDay/BuyBtn");
 		Assert.True(Shown(UI + "ShopPanel"));
 		Assert.False(Shown(UI + "WeekPanel"));
-	}
-
-	[Fact]
-	public void WeekCardLastDayPaysItsOwnStones()
-	{
-		Device.NewPlayerInStage();
-		string p = UI + "WeekPanel/Panel/PanelTabs/WeekCardPanel/";
-		WeekCard card = Player.wekCrd;
-		card.effectDate = DateTime.Now.AddDays(-6).AddMinutes(-1);
-		card.receiveDate = DateTime.Now.AddDays(-1).AddMinutes(-1);
-		card.effectDay = 7;
-		FromMenu("8_PackageCenterButton");
-		Assert.True(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
-		Device.Click(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn");
-		Assert.Equal("30", Text(p + "GodStone/Value"));
-		Device.Click(p + "GodStone/ReceiveBtn");
-		Assert.Equal(130, Player.mPriceRmb);
-		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
 	}
 }

@@ -9,15 +9,12 @@ public class WorldTests
 
 	static PlayerInfo Player { get { return GamePlayerManager.getInstance().CurPlayer; } }
 
-	static void Tap(KeyCode key)
+	// A key held for the given frames, then let go for two.
+	static void Tap(KeyCode key, int frames = 2)
 	{
-		Engine.SetKey(key, true);
-		Engine.Run(2);
-		Engine.SetKey(key, false);
-		Engine.Run(2);
+		Device.Press(key, frames);
+		Engine.Tick();
 	}
-
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
 	// Leaves the stage for scene id with the hero at x, as an exit's callback does (TeleportTrigger).
 	static void Go(string id, float x)
@@ -54,7 +51,7 @@ public class WorldTests
 		Device.NewPlayerInStage();
 		GuidePanel.instance.clickNoBtn();
 		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && Player.mIsceneID == 1001), "not in the village");
-		Transform elder = GameObject.Find("Land").GetComponentsInChildren<NpcController>().Single(n => n.npc_data.Id == 403).transform;
+		Transform elder = Device.Npc(403).transform;
 		Engine.SetAxis("Axis 1", 1);
 		Assert.True(Device.Until(() => elder.position.x - Game.hero.transform.position.x < 1.5f, 200), "never near the elder");
 		Engine.SetAxis("Axis 1", 0);
@@ -66,10 +63,10 @@ public class WorldTests
 		Assert.Null(GameObject.Find(ring + "ForgeButton"));
 		Device.Click(ring + "TalkButton");
 		Assert.Null(GameObject.Find(UI + "NpcPanel"));
-		Assert.Equal("年轻人，你终于来了。", Text(UI + "TalkPanel/Panel/ContentLabel"));
+		Assert.Equal("年轻人，你终于来了。", Device.Text(UI + "TalkPanel/Panel/ContentLabel"));
 		Assert.Contains(GameTaskManager.getInstance().getCurrentStoryTask(), t => t.id == 1001 && t.finished);
 		Device.Click(UI + "TalkPanel/Control/NextButton");
-		Assert.Equal("森林深处的蚁魔越来越多，村子需要你的帮助。", Text(UI + "TalkPanel/Panel/ContentLabel"));
+		Assert.Equal("森林深处的蚁魔越来越多，村子需要你的帮助。", Device.Text(UI + "TalkPanel/Panel/ContentLabel"));
 		Device.Click(UI + "TalkPanel/Control/NextButton");
 		Assert.Null(GameObject.Find(UI + "TalkPanel"));
 	}
@@ -133,14 +130,6 @@ public class WorldTests
 
 	static int Step { get { return GuidePanel.instance.mGuideIndex - 2; } }
 
-	static void Hold(KeyCode key, int frames)
-	{
-		Engine.SetKey(key, true);
-		Engine.Run(frames);
-		Engine.SetKey(key, false);
-		Engine.Run(2);
-	}
-
 	// Runs the input, then frames; the guide must have moved on to step next.
 	static void Does(int next, Action input)
 	{
@@ -160,17 +149,17 @@ public class WorldTests
 	{
 		Device.NewPlayerInStage();
 		string talk = UI + "GuidePanel/TalkPanel/";
-		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Text(talk + "ContentLabel"));
+		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Device.Text(talk + "ContentLabel"));
 		Device.Click(talk + "NextButton");
 		Assert.Equal(3, Step);
-		Assert.Equal("左右推动摇杆移动。", Text(talk + "ContentLabel"));
+		Assert.Equal("左右推动摇杆移动。", Device.Text(talk + "ContentLabel"));
 		Assert.Null(GameObject.Find(talk + "NextButton"));
 		Does(5, () => Push("Axis 1", 1, 3));
 		Does(7, () => Push("Axis 2", 1, 5));
 		Engine.Run(15);
 		Does(9, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton2); });
 		Engine.Run(30);
-		Does(11, () => { Tap(KeyCode.JoystickButton2); Hold(KeyCode.JoystickButton2, 30); });
+		Does(11, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton2, 30); });
 		Assert.True(Device.Until(() => Game.heroController.animator_fsm.current_state_name == AnimatorFSMStandState.STATE_NAME, 150), "never landed");
 		Does(13, () => { Engine.SetAxis("Axis 2", 1); Engine.Run(5); Tap(KeyCode.JoystickButton2); Engine.SetAxis("Axis 2", 0); });
 		Engine.Run(20);
@@ -183,7 +172,7 @@ public class WorldTests
 		Assert.Equal(0f, Time.timeScale);
 		Device.Click(UI + "GuidePanel/OverPanel/BtnPanel/YesButton");
 		Assert.Equal(Game.timeScale, Time.timeScale);
-		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Text(talk + "ContentLabel"));
+		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Device.Text(talk + "ContentLabel"));
 		GuidePanel.instance.mGuideIndex = 33;
 		GuidePanel.instance.next();
 		Engine.Tick();

@@ -1,42 +1,19 @@
 // Stands in for NGUI's EventDelegate: a callback kept in a list (UIButton.onClick …) and run when the event fires.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using UnityEngine;
 
 [Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    [SerializeField] MonoBehaviour mTarget;
-    [SerializeField] string mMethodName;
     [NonSerialized] Callback mCallback;
 
     public EventDelegate(Callback call) { mCallback = call; }
 
-    public EventDelegate(MonoBehaviour target, string methodName)
+    public void Execute()
     {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
-    public MonoBehaviour target { get { return mTarget; } }
-    public string methodName { get { return mMethodName; } }
-
-    public bool Execute()
-    {
-        if (mCallback != null)
-        {
-            mCallback();
-            return true;
-        }
-        if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-        MethodInfo method = mTarget.GetType().GetMethod(mMethodName,
-            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-        if (method == null) return false;
-        method.Invoke(mTarget, null);
-        return true;
+        if (mCallback != null) mCallback();
     }
 
     bool Same(Callback call)

@@ -4,12 +4,10 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    public enum ClickNotification { None, Always, BasedOnDelta }
+    public enum ClickNotification { None, Always }
 
     public class MouseOrTouch
     {
-        public GameObject current;
-        public GameObject pressed;
         public ClickNotification clickNotification = ClickNotification.Always;
     }
 
@@ -18,7 +16,6 @@ public class UICamera : MonoBehaviour
 
     // The touch being handled (a handler may set its clickNotification to None to cancel the click).
     public static MouseOrTouch currentTouch = new MouseOrTouch();
-    public static Camera currentCamera;
 
     public static Camera mainCamera
     {
@@ -38,8 +35,7 @@ public class UICamera : MonoBehaviour
 
     static void Begin(GameObject go)
     {
-        currentTouch = new MouseOrTouch { current = go, pressed = go };
-        currentCamera = mainCamera;
+        currentTouch = new MouseOrTouch();
     }
 
     // Taps the object: sends it OnClick as a touch would. False when the touch cannot reach it.

@@ -1,14 +1,10 @@
-// Stands in for NGUI's UIInput: a text field whose value change and submit run the bound delegates.
+// Stands in for NGUI's UIInput: a text field whose value change and submit run the bound methods.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
-
     // A view's binding of onChange / onSubmit to a method by name (what the inspector sets): when the event fires,
     // the method runs on the first component that has it, on this object or up its parents.
     public string onChangeMethod;
@@ -24,18 +20,17 @@ public class UIInput : MonoBehaviour
             if (value == null) value = "";
             if (mValue == value) return;
             mValue = value;
-            Fire(onChange, onChangeMethod);
+            Fire(onChangeMethod);
         }
     }
 
     public void Submit()
     {
-        Fire(onSubmit, onSubmitMethod);
+        Fire(onSubmitMethod);
     }
 
-    void Fire(List<EventDelegate> list, string methodName)
+    void Fire(string methodName)
     {
-        EventDelegate.Execute(list);
         if (string.IsNullOrEmpty(methodName)) return;
         for (Transform t = transform; t != null; t = t.parent)
         {

@@ -9,7 +9,6 @@ public class UIToggle : MonoBehaviour
 
     public int group = 0;
     public bool startsActive = false;
-    public bool optionCanBeNone = false;
 
     bool mIsActive;
     bool mStarted;
@@ -21,7 +20,7 @@ public class UIToggle : MonoBehaviour
         set
         {
             if (!mStarted) startsActive = value;
-            else if (group == 0 || value || optionCanBeNone) Set(value);
+            else if (group == 0 || value) Set(value);
         }
     }
 

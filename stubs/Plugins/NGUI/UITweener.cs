@@ -2,25 +2,18 @@
 using UnityEngine;
 
 // Plays while enabled: each Update moves the factor on by the elapsed time / duration and applies the value.
-// ignoreTimeScale (the default) runs on real time, so tweens play while the game is paused.
+// It plays once, on real time (NGUI's default ignoreTimeScale), so tweens play while the game is paused.
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style = Style.Once;
     public float delay = 0f;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
 
     bool mStarted;
     float mStartTime;
     float mLastTime;
     float mFactor;
-    float mDirection = 1f;
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    float Now { get { return ignoreTimeScale ? Time.realtimeSinceStartup : Time.time; } }
+    float Now { get { return Time.realtimeSinceStartup; } }
 
     void OnEnable()
     {
@@ -44,17 +37,8 @@ public abstract class UITweener : MonoBehaviour
         }
         if (now < mStartTime) return;
 
-        mFactor += (duration > 0f ? 1f / duration : 1000f) * mDirection * delta;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f) { mFactor = 1f - (mFactor - 1f); mDirection = -1f; }
-            else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
-        }
-        if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+        mFactor += (duration > 0f ? 1f / duration : 1000f) * delta;
+        if (duration == 0f || mFactor > 1f || mFactor < 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
@@ -67,7 +51,6 @@ public abstract class UITweener : MonoBehaviour
     public void ResetToBeginning()
     {
         mStarted = false;
-        mDirection = 1f;
         mFactor = 0f;
         Sample(mFactor, false);
     }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIRect and UIWidget: what its panels and widgets share (colour, alpha, size, depth).
+// Stands in for NGUI's UIRect and UIWidget: what its panels and widgets share (colour, alpha, size).
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -21,22 +21,17 @@ public class UIWidget : UIRect
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
-    [SerializeField] protected int mDepth = 0;
 
     public Color color { get { return mColor; } set { mColor = value; } }
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
     public int width { get { return mWidth; } set { mWidth = Mathf.Max(value, 2); } }
     public int height { get { return mHeight; } set { mHeight = Mathf.Max(value, 2); } }
-    public int depth { get { return mDepth; } set { mDepth = value; } }
 
     // Drawn rectangle in local coordinates (left, bottom, right, top), the widget centred on its pivot.
     public virtual Vector4 drawingDimensions
     {
         get { return new Vector4(-mWidth * 0.5f, -mHeight * 0.5f, mWidth * 0.5f, mHeight * 0.5f); }
     }
-
-    // Shown when enabled, active and not faded out.
-    public bool isVisible { get { return enabled && gameObject.activeInHierarchy && finalAlpha > 0.001f; } }
 
     // Snaps the widget to whole pixels with a unit scale (the size stays as set).
     public virtual void MakePixelPerfect()

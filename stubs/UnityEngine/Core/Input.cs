@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Escape = 27,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Escape = 27, A = 97, I = 105, U = 117,
         JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
         JoystickButton5, JoystickButton6, JoystickButton7,
     }

@@ -35,7 +35,6 @@ namespace UnityEngine
 
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && IsNull(this); }
         public override int GetHashCode() { return instanceId; }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 

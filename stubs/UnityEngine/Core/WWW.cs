@@ -64,9 +64,7 @@ namespace UnityEngine
         }
 
         // Blank placeholders named after the file, as the game finds clips by name.
-        public Texture2D texture { get { return new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url) }; } }
-        public AudioClip audioClip { get { return GetAudioClip(true); } }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
+        public Texture2D texture { get { return new Texture2D() { name = Path.GetFileNameWithoutExtension(url) }; } }
         public AudioClip GetAudioClip(bool threeD, bool stream)
         {
             return AudioClip.Create(Path.GetFileNameWithoutExtension(url), 0, 1, 44100, threeD, stream);

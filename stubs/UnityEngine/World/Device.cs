@@ -1,7 +1,7 @@
 // Stands in for Unity's device services: full-screen movies (logged, not shown) and SystemInfo.
 namespace UnityEngine
 {
-    public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+    public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 
     public static class Handheld
     {

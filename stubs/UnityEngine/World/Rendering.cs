@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SkinQuality { Auto = 0, Bone1 = 1, Bone2 = 2, Bone4 = 4 }
+    public enum SkinQuality { Auto = 0 }
 
     public class Shader : Object
     {
@@ -19,16 +19,9 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
+    public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class Material : Object
     {
@@ -80,7 +73,7 @@ namespace UnityEngine
             get
             {
                 if (m_Materials == null || m_Materials.Length == 0)
-                    m_Materials = new[] { new Material(Shader.Find("Diffuse")) { name = "Default-Material", mainTexture = new Texture2D(1, 1) } };
+                    m_Materials = new[] { new Material(Shader.Find("Diffuse")) { name = "Default-Material", mainTexture = new Texture2D() } };
                 return (Material[])m_Materials.Clone();
             }
             set { m_Materials = value == null ? null : (Material[])value.Clone(); m_Instanced = false; }
