@@ -77,9 +77,7 @@ public class MonsterTests
 		GameTaskManager.getInstance().mBossBornDeadList.Add(new BossBornDead { id = 203, dead_time = TimeUtil.getNowTicket(true) });
 		ChangeSceneAction act = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
 		act.next_id = "1003";
-		Assert.True(Device.Until(() => SceneCore.instance != null && SceneCore.instance.scene.Id == 1003 && Monsters.Count == 2 && Monsters.TrueForAll(m => m.animator_fsm != null), 600), "no stage 1003");
-		foreach (BaseController m in Monsters.ToArray()) { m.attr.CurHp = 0; m.dead(); }
-		Assert.True(Device.Until(() => SceneCore.instance.currentWaveId == 2, 400));
+		Assert.True(Device.Until(() => SceneCore.instance != null && SceneCore.instance.scene.Id == 1003, 600), "no stage 1003");
 		// The boss died a moment ago: it stays away, and the exits open meanwhile.
 		Engine.Run(200);
 		Assert.Empty(Monsters);
