@@ -211,10 +211,12 @@ public class TradeTests
 		Assert.Equal(1, Bag.getSameItemNum(10330201));
 
 		// The next day the next reward is due, except on a Monday: the panel (reading today's weekday) starts a new week then.
+		// As a player would, choose the due day before claiming it.
 		Device.Click(UI + "WeekPanel/RoleInfoPanel/CloseButton");
 		Player.SignInDayTime = DateTime.Now.AddDays(-1).ToLongDateString();
 		int days = DateTime.Now.DayOfWeek == DayOfWeek.Monday ? 1 : 2;
 		Device.FromMenu("8_PackageCenterButton");
+		Device.Click(p + "Scroll View/Grid/0" + days + "SignInItem");
 		Device.Click(p + "ReceiveBtn");
 		Assert.Equal("这周已累计登录天数：" + days + "天", Device.Text(p + "Tips"));
 	}
