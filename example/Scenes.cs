@@ -27,7 +27,9 @@ public static class Scenes
 		if (start == "NetTestMain") new GameObject("Net").AddComponent<Net>();
 	}
 
-	// The editor stage test: the camera rig and Land holding the hero model named 101.
+	// The editor stage test: the camera rig and Land holding the hero model named 101, EditCore, then its test
+	// controllers: the hurt test on the hero (after EditCore, whose Start gives the hero its controller) and the AI
+	// test on a monster with its model as "body".
 	static void BuildEditCoreScene()
 	{
 		GameObject rig = new GameObject("CameraObject");
@@ -40,6 +42,15 @@ public static class Scenes
 		hero.name = "101";
 		hero.transform.parent = new GameObject("Land").transform;
 		new GameObject("EditCore").AddComponent<EditCore>();
+		hero.AddComponent<TestHurtAndFloatController>();
+		GameObject monster = Child(hero.transform.parent.gameObject, "monster");
+		GameObject body = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("monster/201"));
+		body.name = "body";
+		body.transform.parent = monster.transform;
+		monster.transform.localPosition = new Vector3(4, 0, 0);
+		TestAiController ai = monster.AddComponent<TestAiController>();
+		ai.monster_id = 201;
+		ai.monster_lv = 1;
 	}
 
 	// The resource test: a UI root with no panels and a hero model.

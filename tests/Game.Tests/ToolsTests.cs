@@ -219,7 +219,7 @@ public class ToolsTests
 		Assert.Equal(new[] { "gold 100", "GOLD_CHANGE 100", "EXP_CHANGE 5", "gold 7" }, calls);
 	}
 
-	// The editor's stage-test scene: the camera rig and Land with the hero model 101 placed in it, then EditCore.
+	// The editor's stage-test scene: the camera rig and Land with the hero model 101 and a monster, EditCore, then the test controllers.
 	[Fact]
 	public void EditCoreStageWithTestControllers()
 	{
@@ -230,21 +230,11 @@ public class ToolsTests
 		Assert.Equal("default error", GamePlayerManager.getInstance().CurPlayer.mSname);
 		Assert.Same(Game.hero.transform, GameObject.Find("CameraObject").GetComponent<LockTransform>().locked_trans);
 
-		// The AI test swaps in a monster controller for the id and level set on it (a monster with its model as "body").
-		GameObject monster = new GameObject("monster");
-		monster.transform.parent = GameObject.Find("Land").transform;
-		GameObject body = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("monster/201"));
-		body.name = "body";
-		body.transform.parent = monster.transform;
-		body.SetActive(true);
-		TestAiController ai = monster.AddComponent<TestAiController>();
-		ai.monster_id = 203;
-		ai.monster_lv = 2;
-		// The hurt test: u launches the hero, i hurts it.
-		Game.hero.AddComponent<TestHurtAndFloatController>();
-		Engine.Run(2);
+		// The AI test has swapped in a monster controller for the id and level set on it.
+		GameObject monster = GameObject.Find("Land/monster");
 		Assert.True(monster.GetComponent<TestAiController>() == null);
-		Assert.Equal(203, ((MonsterInfo)monster.GetComponent<MonsterController>().attr).monsterId);
+		Assert.Equal(201, ((MonsterInfo)monster.GetComponent<MonsterController>().attr).monsterId);
+		// The hurt test: u launches the hero, i hurts it.
 		Engine.SetKey("u", true);
 		Engine.Tick();
 		Engine.SetKey("u", false);
@@ -253,6 +243,13 @@ public class ToolsTests
 		Engine.Run(30);
 		Engine.SetKey("i", true);
 		Engine.Tick();
+		Engine.SetKey("i", false);
+		Assert.Equal(AnimatorFSMHurtState.STATE_NAME, Game.heroController.animator_fsm.current_state_name);
+
+		// The monster comes and strikes: the hero loses HP and is hurt (its hurt effect shown).
+		Assert.True(Device.Until(() => Game.heroController.animator_fsm.current_state_name != AnimatorFSMHurtState.STATE_NAME));
+		int hp = Game.heroController.attr.CurHp;
+		Assert.True(Device.Until(() => Game.heroController.attr.CurHp < hp));
 		Assert.Equal(AnimatorFSMHurtState.STATE_NAME, Game.heroController.animator_fsm.current_state_name);
 	}
 
