@@ -45,6 +45,8 @@ public class HeroTests
 		Assert.True(Device.Until(() => State == "ready", 30));
 		Assert.Equal(x1, Pos.x, 3);
 		Assert.True(Camera.main.transform.position.x > x0 + 1f);
+		// The forest stage's parallax layer scrolls by the camera's share of the scrollable width (40 less the 15-unit view).
+		Assert.Equal(Camera.main.transform.position.x * 25 / 40, GameObject.Find("stage/background").transform.localPosition.x, 3);
 
 		// A jump from the ground again is a first jump: the key's down edge is read once.
 		Device.Press(KeyCode.JoystickButton2);
