@@ -65,7 +65,7 @@ public static class Program
 			break;
 		case "hero": {
 			GameObject hero = Game.hero;
-			Console.WriteLine(hero == null ? "no hero" : "hero " + hero.GetComponent<PlayerController>().animator_fsm.current_state_name + " at " + hero.transform.localPosition);
+			Console.WriteLine(hero == null ? "no hero" : "hero " + (hero.GetComponent<PlayerController>()?.animator_fsm.current_state_name ?? "(no PlayerController)") + " at " + hero.transform.localPosition);
 			break;
 		}
 		case "gui":

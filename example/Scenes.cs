@@ -73,7 +73,7 @@ public static class Scenes
 		camera.AddComponent<UICamera>();
 		camera.AddComponent<UICameraAdjustor>();
 		GameObject container = Child(root, "Container");
-		Child(container, "TipsPanel");
+		Child(container, "TipsPanel").AddComponent<UIPanel>();
 		Child(container, "Overlay").AddComponent<UITexture>();
 		UIManager manager = root.AddComponent<UIManager>();
 		manager.container = container;
@@ -81,9 +81,11 @@ public static class Scenes
 		new GameObject("HelpPanelControl").AddComponent<HelpPanelControl>();
 	}
 
-	// The title scene: the UI with the title panel, and Net, which keeps itself through later scene loads.
+	// The title scene: the hardware joystick, the UI with the title panel, and Net, which keeps itself through
+	// later scene loads.
 	static void BuildLoginScene()
 	{
+		new GameObject("StandardJoyStickController").AddComponent<StandardJoyStickController>().enabled = RocketPad.getInstance()._padType != PadType.Virtual;
 		BuildUI("StartGamePanel");
 		new GameObject("Net").AddComponent<Net>();
 	}
@@ -138,7 +140,7 @@ public static class Scenes
 		return true;
 	}
 
-	// The open panels with their visible labels and buttons, then the IMGUI text.
+	// The open panels with their visible labels, sliders and buttons, then the IMGUI text.
 	public static string Screen()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -148,6 +150,9 @@ public static class Scenes
 				foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
 					if (label.enabled && Owner(label.transform) == panel && !string.IsNullOrEmpty(label.text))
 						sb.AppendLine("  label " + label.name + ": " + label.text);
+				foreach (UISlider slider in panel.GetComponentsInChildren<UISlider>())
+					if (Owner(slider.transform) == panel)
+						sb.AppendLine("  slider " + slider.name + ": " + slider.value);
 				foreach (UIButton button in panel.GetComponentsInChildren<UIButton>())
 					if (Owner(button.transform) == panel)
 						sb.AppendLine("  button " + PathOf(button.transform) + (button.isEnabled ? "" : " (off)"));

@@ -68,8 +68,7 @@ public class GameDataManager
 		{
 			string xml = this.xs.LoadXML(text);
 			GameData gameData = this.xs.DeserializeObject(xml, typeof(GameData)) as GameData;
-			// A file from another device is ignored; daily tasks are initialised and energy is set
-			// to full instead.
+			// A file from another device is ignored; daily tasks are initialised as for a new player.
 			if (gameData.key == this.gameData.key)
 			{
 				this.gameData = gameData;
@@ -97,7 +96,6 @@ public class GameDataManager
 			else
 			{
 				GameTaskManager.getInstance().initialize();
-				GamePlayerManager.getInstance().CurPlayer.energy = EnergyConfigData.getInstance().getRaw().Base.Max;
 				this.hasSaved = false;
 			}
 		}

@@ -87,7 +87,7 @@ public class MusicManager : MonoBehaviour
                 AudioClip ac = obj as AudioClip;
                 audio.clip = ac;
                 audio.loop = loop;
-                audio.volume = volume;
+                audio.volume = GameDataManager.getInstance().gameData.music == 0 ? 0 : volume;
                 audio.Play();
             }
         }, false, true);

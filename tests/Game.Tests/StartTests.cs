@@ -115,7 +115,8 @@ public class StartTests
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
 		try {
-			Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
+			Device.Press(KeyCode.JoystickButton0);   // the pad's A on the first option
+			Engine.Tick();
 		} finally {
 			Console.SetOut(stdout);
 		}
@@ -223,6 +224,14 @@ public class StartTests
 		Assert.True(Device.Until(InTitle));
 		Assert.Equal(LocalType.Backpack, GameItemManager.getInstance().getItem(10110101).Local);
 		Assert.Equal(2, GameItemManager.getInstance().mItemList.FindAll(i => i.Id == 10310101).Count);
+
+		// A save copied from another device is ignored: the title starts a new player.
+		File.WriteAllText(Path.Combine(run, "cache", "gamedb.dat"), Save(run).Replace(SystemInfo.deviceUniqueIdentifier, "another"));
+		Device.Start(run);
+		Assert.True(Device.Until(InTitle));
+		Assert.False(GameDataManager.getInstance().hasSaved);
+		Device.Click(Device.Title + "/Panel/List/1StartGameBtn");
+		Assert.NotNull(GameObject.Find(Device.Creation));
 	}
 
 	[Fact]
@@ -242,11 +251,16 @@ public class StartTests
 	}
 
 	[Fact]
-	public void StageMusicPlaysAndEffectsFollowTheSoundSetting()
+	public void StageMusicPlaysAndMusicAndEffectsFollowTheirSettings()
 	{
 		Device.NewPlayerInStage();
 		Assert.True(Device.Until(() => GameObject.Find("Music").audio != null));
 		Assert.Equal("forest", GameObject.Find("Music").audio.clip.name);
+		GameDataManager.getInstance().gameData.music = 0;
+		SceneLoader.unprepare();
+		SceneLoader.prepare("2010");
+		Assert.True(Device.Until(() => GameObject.Find("Music").audio.clip.name == "mount"));
+		Assert.Equal(0, GameObject.Find("Music").audio.volume);
 		GameObject sounds = GameObject.Find("_Sound");
 		SoundManager.getInstance().play("select");
 		Engine.Tick();
