@@ -290,11 +290,13 @@ public class DrugMakePanel : RoleInfoPanel
                 itemManager.deleteItem(needId, needNum);
             }
             GameTaskManager.getInstance().taskUseFunction("propsForge");
+            GamePlayerManager.getInstance().CurPlayer.addGold(-from.PriceGold);
             itemManager.addItemInBag(from.MakeGoods, from.Num);
             GoodsConfigGoods toConfig = EquipConfigData.getInstance().getGoodsById(from.MakeGoods);
             UIManager.getInstance().showTips(String.Format(StringDefine.GET_ITEM_TIPS, toConfig.Name), Color.yellow);
             // Rebuilds and reselects the first material, because the counts have changed.
             initPanel();
+            refreshRoleAttr();
             finishTips(transform.Find("TipsPanel/FinishTips"));
 
         }

@@ -289,6 +289,7 @@ public class ForgePanel : RoleInfoPanel
             }
 
             GameTaskManager.getInstance().taskUseFunction("Forge");
+            GamePlayerManager.getInstance().CurPlayer.addGold(-configGood.PriceGold);
 
             // Grants configGood.Num of the made item in a single call.
             itemManager.addItemInBag(configGood.MakeGoods, configGood.Num);
@@ -298,6 +299,7 @@ public class ForgePanel : RoleInfoPanel
             UIManager.getInstance().showTips(string.Format(StringDefine.GET_ITEM_TIPS, goodData.Name), Color.yellow);
             
             initPanel();
+            refreshRoleAttr();
             finishTips(transform.Find("TipsPanel/FinishTips"));
         }
 

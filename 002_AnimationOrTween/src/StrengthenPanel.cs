@@ -243,6 +243,7 @@ public class StrengthenPanel : RoleInfoPanel
             PlayerInfo player = GamePlayerManager.getInstance().CurPlayer;
             player.mGold -= mNeedGold;
             player.mPriceRmb -= mNeedRmd;
+            player.updateHeroAttr();
 		GameTaskManager.getInstance().taskUseFunction("Strengthen");
             //扣除材料
             itemManager.deleteItem(mNeedGoodId, mNeedNum);

@@ -206,8 +206,8 @@ public class UpQualityPanel : RoleInfoPanel
 				PanelBase.clearListChildGameObjects(mItemList);
 				mItemList.GetComponent<UIGrid>().Reposition();
 				
-				this.setChildLabelText("MainPanel/ListPanel/LingShi",string.Empty);
-				this.setChildLabelText("MainPanel/ListPanel/ShenShi",string.Empty);
+				this.setChildLabelText("MainPanel/ListPanel/LingShi/Value",string.Empty);
+				this.setChildLabelText("MainPanel/ListPanel/ShenShi/Value",string.Empty);
 				
 				mEquipBtn.isEnabled = false;
 				this.transform.Find("MainPanel/TipsLabel").gameObject.SetActive(true);
@@ -216,6 +216,7 @@ public class UpQualityPanel : RoleInfoPanel
 			}
 			else
 			{
+				this.transform.Find("MainPanel/TipsLabel").gameObject.SetActive(false);
 				Schemas.GoodsRefineConfigRefine refine = EquipConfigData.getInstance().getGoodsRefine(mSelectItemData.Quality + 1);
 				PlayerInfo curPlayer = GamePlayerManager.getInstance().CurPlayer;
 				
@@ -309,6 +310,7 @@ public class UpQualityPanel : RoleInfoPanel
 			PlayerInfo curPlayer = GamePlayerManager.getInstance().CurPlayer;
 			curPlayer.mGold -= mNeedGold;
 			curPlayer.mPriceRmb -= mNeedRmd;
+			curPlayer.updateHeroAttr();
 			GameTaskManager.getInstance().taskUseFunction("UpQuality");
 			itemManager.deleteItem(mNeedGoodId,mNeedNum);
 			// Rebuild before refreshing attributes so the list, costs and button state reflect the

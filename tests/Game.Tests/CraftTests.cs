@@ -34,6 +34,8 @@ public class CraftTests
 		Items.addItemInBag(Sword);
 		Items.addItemInBag(UpStone1, 9);
 		ItemInfo sword = Items.getItemListByType(BackpackType.Equip)[0];
+		Items.useEquip(sword);
+		int atk = Player.PhyAtk;
 		Device.FromMenu("StrengthenButton");
 		string p = C + "StrengthenPanel/MainPanel/";
 		// +0 -> +1: one stone, 200 x 100% gold, no 神石.
@@ -50,6 +52,7 @@ public class CraftTests
 		for (int i = 0; i < 4; i++) Device.Click(p + "StrengthenBtn");
 		Assert.Equal(5, sword.Strengthen);
 		Assert.Equal(26, sword.itemAttr.PhyAtk);
+		Assert.Equal(atk + 6, Player.PhyAtk);
 		Assert.Equal(98200, Player.mGold);
 		Assert.Equal(90, Player.mPriceRmb);
 		Assert.Equal(0, Items.getSameItemNum(UpStone1));
@@ -105,6 +108,7 @@ public class CraftTests
 		Assert.Equal(0, Items.getSameItemNum(10510201));
 		Assert.Equal(1, Items.getSameItemNum(IronOre));
 		Assert.Equal(1, Items.getSameItemNum(Sword));
+		Assert.Equal("99980", Device.Text(C + "ForgePanel/RoleInfoPanel/Panel/LingShiLabel"));
 		// Nothing left to forge.
 		Assert.False(On(p + "ForgeBtn"));
 	}
@@ -143,6 +147,7 @@ public class CraftTests
 		Assert.Equal(0, Items.getSameItemNum(10530101));
 		Assert.Equal(0, Items.getSameItemNum(Herb));
 		Assert.Equal(2, Items.getSameItemNum(10310101));
+		Assert.Equal("99980", Device.Text(C + "DrugMakePanel/RoleInfoPanel/Panel/LingShiLabel"));
 	}
 
 	[Fact]
@@ -190,8 +195,11 @@ public class CraftTests
 		Device.NewPlayerInStage();
 		TaskInfo quest = Array.Find(GameTaskManager.getInstance().getCurrentGrowUpTask(), t => t.id == 2007);   // UseFunction UpQuality
 		Items.addItemInBag(Sword);
+		Items.addItemInBag(Sword);
 		Items.addItemInBag(QualityStone, 6);
 		ItemInfo sword = Items.getItemListByType(BackpackType.Equip)[0];
+		Items.useEquip(sword);
+		int atk = Player.PhyAtk;
 		FromNpc(403, "GoodsRefineButton");
 		string p = C + "UpQualityPanel/";
 		// Quality 2: 1 洗练石, 200 x 100%.
@@ -208,9 +216,14 @@ public class CraftTests
 		Device.Click(p + "UpQualityBtn");
 		Assert.Equal(QualityType.Four, sword.Quality);
 		Assert.Equal(27, sword.itemAttr.PhyAtk);
+		Assert.Equal(atk + 7, Player.PhyAtk);
 		Assert.Equal(98800, Player.mGold);
 		Assert.Equal(0, Items.getSameItemNum(QualityStone));
 		Assert.False(On(p + "UpQualityBtn"));
 		Assert.NotNull(GameObject.Find(p + "MainPanel/TipsLabel"));
+		Assert.Equal("", Device.Text(p + "MainPanel/ListPanel/LingShi/Value"));
+		// The other sword, at quality 1, drops the full mark.
+		Device.Click(p + "MainPanel/UpQualityList/ScrollView/Grid/EquipItem1");
+		Assert.Null(GameObject.Find(p + "MainPanel/TipsLabel"));
 	}
 }
