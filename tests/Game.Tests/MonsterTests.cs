@@ -136,6 +136,7 @@ public class MonsterTests
 		Hold(boss);
 		boss.attr.CurHp = 1;
 		Slash(boss);
+		Assert.True(Device.Until(() => Time.timeScale == Game.timeScale, 30), "still slowed");
 		Assert.True(Device.Until(() => boss == null, 300), "the boss stays");
 		DropItem drop = null;
 		Assert.True(Device.Until(() => (drop = SceneCore.land_root.GetComponentInChildren<DropItem>()) != null, 600), "no drops");

@@ -52,6 +52,7 @@ namespace UnityEngine
         {
             public int from = -1, to;          // from -1: Any State
             public float exit = -1f;           // normalized exit time, -1: none
+            public float duration;             // blend seconds: the state left stays the current one meanwhile
             public readonly List<KeyValuePair<string, bool>> conditions = new List<KeyValuePair<string, bool>>();
         }
 
@@ -62,6 +63,8 @@ namespace UnityEngine
         int[] m_State = new int[0];
         float[] m_Time = new float[0];
         float[] m_Weight = new float[0];
+        float[] m_Blend = new float[0];
+        int[] m_Next = new int[0];
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         float m_Speed = 1f;
 
@@ -100,11 +103,14 @@ namespace UnityEngine
             m_State = new int[n];
             m_Time = new float[n];
             m_Weight = new float[n];
+            m_Blend = new float[n];
+            m_Next = new int[n];
             for (int i = 0; i < n; i++) m_Weight[i] = c.layers[i].weight;
         }
 
         // One frame: advance every layer's state time, then take at most one transition per layer
-        // (Any State transitions first, then the current state's, in the order written).
+        // (Any State transitions first, then the current state's, in the order written); a transition
+        // with a duration changes the current state when its blend ends, taking none meanwhile.
         internal void Step(float dt)
         {
             if (!enabled || m_Controller == null) return;
@@ -113,13 +119,19 @@ namespace UnityEngine
                 LayerDef l = m_Controller.layers[i];
                 if (l.states.Count == 0) continue;
                 m_Time[i] += dt * m_Speed;
+                if (m_Blend[i] > 0f)
+                {
+                    if ((m_Blend[i] -= dt * m_Speed) <= 0f) { m_State[i] = m_Next[i]; m_Time[i] = 0f; }
+                    continue;
+                }
                 TransitionDef fire = null;
                 foreach (TransitionDef t in l.transitions)
                     if (t.from == -1 && t.to != m_State[i] && Holds(t, l, i)) { fire = t; break; }
                 if (fire == null)
                     foreach (TransitionDef t in l.transitions)
                         if (t.from == m_State[i] && Holds(t, l, i)) { fire = t; break; }
-                if (fire != null) { m_State[i] = fire.to; m_Time[i] = 0f; }
+                if (fire != null && fire.duration > 0f) { m_Next[i] = fire.to; m_Blend[i] = fire.duration; }
+                else if (fire != null) { m_State[i] = fire.to; m_Time[i] = 0f; }
             }
         }
 
@@ -158,7 +170,8 @@ namespace UnityEngine
                     {
                         from = from == "Any" ? -1 : FindState(l, from),
                         to = FindState(l, te.GetAttribute("to")),
-                        exit = Num(te, "exit", -1f)
+                        exit = Num(te, "exit", -1f),
+                        duration = Num(te, "duration", 0f)
                     };
                     if ((t.from < 0 && from != "Any") || t.to < 0)
                         throw new XmlException("Animator transition names an unknown state: " + te.OuterXml);
