@@ -653,7 +653,6 @@ public class SceneCore : MonoBehaviour
                 {
                     GameDataManager.getInstance().gameData.unlocked_area_flag |= 1 << (area_id - 1);
                 }
-                triggers[i].warnning_msg = string.Empty;
                 // This saves once for each trigger, whether or not its bit changed.
                 Game.save();
 			}

@@ -83,17 +83,26 @@ public class WorldTests
 		Assert.Equal(1001, Player.mIsceneID);
 		Assert.Equal(18f, Game.hero.transform.position.x, 1);
 
-		// The boss stage: its exits stay shut while monsters live, the one into area 20 names the boss to beat.
+		// The way into area 20 starts in the village: while the area is locked its exit names the boss to beat.
+		Go("1001", -19.5f);
+		Engine.SetAxis("Axis 1", -1);
+		Assert.True(Device.Until(() => GameObject.Find(UI + "TipsPanel")?.GetComponentInChildren<UILabel>()?.text == string.Format(StringDefine.OPEN_ZONE_NEED_KILL_TIPS, "蚁魔王"), 60), "no warning");
+		Engine.Run(30);
+		Assert.Equal(1001, Player.mIsceneID);
+		Engine.SetAxis("Axis 1", 0);
+
+		// The boss stage: its exit stays shut while the boss lives; the boss's death opens it and area 20, and says so.
 		Go("1003", -15);
-		TeleportTrigger[] exits = GameObject.Find("stage").GetComponentsInChildren<TeleportTrigger>();
-		Assert.All(exits, t => Assert.False(t.enabled));
-		Assert.Equal(string.Format(StringDefine.OPEN_ZONE_NEED_KILL_TIPS, "蚁魔王"), exits.Single(t => t.next_id == "2010").warnning_msg);
+		TeleportTrigger exit = GameObject.Find("stage").GetComponentInChildren<TeleportTrigger>();
+		Assert.False(exit.enabled);
 		Assert.True(Device.Until(() => SceneCore.instance.monsters.Count > 0), "no monsters");
 		foreach (MonsterController m in SceneCore.instance.monsters.ToArray()) SceneCore.instance.onMonsterDead(m);
-		Assert.Equal(3, GameDataManager.getInstance().gameData.unlocked_area_flag);
-		Assert.All(exits, t => Assert.True(t.enabled));
-		Game.hero.transform.localPosition = new Vector3(17, Game.hero.transform.localPosition.y, 0);
-		Assert.True(WalkIntoTheRightExit(), "the open exit shut");
+		Assert.True(exit.enabled);
+		Assert.Equal(string.Format(StringDefine.OPEN_ZONE_TIPS, "落霞山脉"), MessagePanel.title);
+		Assert.True(Device.Until(() => MessagePanel.instance != null, 10));
+		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
+		Go("1001", -19.5f);
+		Engine.SetAxis("Axis 1", -1);
 		Assert.True(Device.Until(() => Player.mIsceneID == 2010 && ChangeSceneAction.instance == null), "the exit did not lead to 2010");
 	}
 
