@@ -134,6 +134,7 @@ public class SceneLoader : MonoBehaviour
                         TeleportTrigger ctl = trigger.AddComponent<TeleportTrigger>();
                         ctl.next_id = scene.Change[i].GoToScene.ToString();
                         ctl.type = scene.Change[i].Type;
+                        ctl.areaID = scene.Change[i].GoToArea;
                         // The first exit sets the spawn point, 0.5 units to its right. A level
                         // with no exits leaves the spawn point at zero.
                         if (i == 0)

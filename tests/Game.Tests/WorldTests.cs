@@ -99,6 +99,7 @@ public class WorldTests
 		foreach (MonsterController m in SceneCore.instance.monsters.ToArray()) SceneCore.instance.onMonsterDead(m);
 		Assert.True(exit.enabled);
 		Assert.Equal(string.Format(StringDefine.OPEN_ZONE_TIPS, "落霞山脉"), MessagePanel.title);
+		Assert.Equal(3, GameDataManager.getInstance().gameData.unlocked_area_flag);   // the exits' own area, and area 20
 		Assert.True(Device.Until(() => MessagePanel.instance != null, 10));
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
 		Go("1001", -19.5f);
