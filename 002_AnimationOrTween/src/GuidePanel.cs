@@ -67,8 +67,6 @@ public class GuidePanel : JoyPanelBase
             mCurGuide.Check();
         }
 
-        onUpdate();
-
         // While the closing question is shown the game is paused; Update still runs because it
         // does not depend on timeScale.
         if (transform.Find("OverPanel").gameObject.activeSelf)

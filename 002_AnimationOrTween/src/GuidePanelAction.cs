@@ -10,10 +10,6 @@ public class GuidePanelAction : MonoBehaviour
         // NextButton, so attack does not advance them.
         if (RocketPad.getInstance().isKeyUp("atk"))
         {
-            if (transform.name == "YesButton")
-            {
-                GuidePanel.instance.clickYesBtn();
-            }
             if (transform.name == "NextButton")
             {
                 GuidePanel.instance.clickNextBtn();

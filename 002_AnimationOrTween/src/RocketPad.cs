@@ -13,7 +13,9 @@ public class RocketPad
 	/// The device's hardware pad (StandardJoyStickController) unless a scene says otherwise.
 	/// </summary>
 	public PadType _padType = PadType.StandardJoy;
-	public Vector2 axis = Vector2.zero;
+	private Vector2 stick = Vector2.zero;
+	private Vector2 readAxis = Vector2.zero;
+	public Vector2 axis { get { readAxis = stick; return stick; } set { stick = value; } }
 	public Vector2 lastAxis = Vector2.zero;
 
 	private Dictionary<string, float> keyTimes = new Dictionary<string, float>();
@@ -21,8 +23,9 @@ public class RocketPad
 	private int frame = -1;
 
 	/// <summary>
-	/// The first call of a frame first copies the values the last frame ended with into the "last"
-	/// ones, so the writers and readers of one frame all see the same previous frame.
+	/// The first call of a frame first copies the keys the last frame ended with, and the stick as
+	/// it was last read, into the "last" ones, so the writers and readers of one frame all see the
+	/// same previous frame and a stick moved between frames (the on-screen stick's drag) is a change.
 	/// </summary>
 	public static RocketPad getInstance()
 	{
@@ -31,7 +34,7 @@ public class RocketPad
 		}
 		if (instance.frame != Time.frameCount) {
 			instance.frame = Time.frameCount;
-			instance.lastAxis = instance.axis;
+			instance.lastAxis = instance.readAxis;
 			instance.lastKeyTimes = new Dictionary<string, float>(instance.keyTimes);
 		}
 		return instance;

@@ -81,6 +81,24 @@ public class HeroTests
 		UICamera.Press(stick, false);
 		Engine.Run(2);
 		Assert.Equal("ready", State);
+
+		// Rules on entering a range fire as under the joystick: down while running squats, down high up fast-falls.
+		UICamera.Drag(stick, new Vector2(100, 0));
+		Engine.Run(5);
+		Assert.Equal("move", State);
+		UICamera.Drag(stick, new Vector2(-100, -100));
+		Engine.Run(2);
+		Assert.Equal("squat", State);
+		UICamera.Press(stick, false);
+		Engine.Run(2);
+		UICamera.Press(skill, true);
+		Engine.Run(2);
+		UICamera.Press(skill, false);
+		Engine.Run(4);
+		Assert.Equal("jump", State);
+		UICamera.Drag(stick, new Vector2(0, -100));
+		Engine.Run(2);
+		Assert.Equal("fastfall", State);
 	}
 
 	[Fact]

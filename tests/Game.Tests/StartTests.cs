@@ -173,9 +173,8 @@ public class StartTests
 		string run = Device.NewPlayerInStage();
 		GameObject stage = GameObject.Find("stage");
 		Assert.Equal(1, stage.GetComponent<SceneCore>().scene.Id);
-		TeleportTrigger exit = GameObject.Find("stage/TELEPORT_0").GetComponent<TeleportTrigger>();
-		Assert.Equal(new Vector3(20, 0, 0), exit.transform.position);
-		Assert.Equal("1001", exit.next_id);
+		// The beginner stage has no exit: the tutorial's closing question is its way out.
+		Assert.Null(GameObject.Find("stage/TELEPORT_0"));
 		Assert.Equal(GameObject.Find("Land").transform, Game.hero.transform.parent);
 		Assert.Equal(Vector3.zero, Game.hero.transform.position);
 		Assert.NotNull(Game.hero.GetComponent<PlayerController>());
@@ -189,6 +188,9 @@ public class StartTests
 		SceneLoader.unprepare();
 		SceneLoader.prepare("1002");
 		Assert.Equal(1002, GameObject.Find("stage").GetComponent<SceneCore>().scene.Id);
+		TeleportTrigger exit = GameObject.Find("stage/TELEPORT_0").GetComponent<TeleportTrigger>();
+		Assert.Equal(new Vector3(-20, 0, 0), exit.transform.position);
+		Assert.Equal("1001", exit.next_id);
 		Assert.Contains("<mIsceneID>1002</mIsceneID>", Save(run));
 	}
 

@@ -74,14 +74,14 @@ public class WorldTests
 	[Fact]
 	public void ExitFadesIntoTheNextStageAndABossClearUnlocksTheNextArea()
 	{
-		Device.NewPlayerInStage();
+		Device.ReturnToStage(1001);
 		UITexture overlay = GameObject.Find(UI + "Overlay").GetComponent<UITexture>();
 		Assert.True(WalkIntoTheRightExit(), "never left by the exit");
 		Assert.True(Device.Until(() => overlay.alpha >= 1f), "no fade out");
 		Assert.True(Device.Until(() => ChangeSceneAction.instance == null), "no fade in");
 		Assert.False(overlay.enabled);
-		Assert.Equal(1001, Player.mIsceneID);
-		Assert.Equal(18f, Game.hero.transform.position.x, 1);
+		Assert.Equal(1002, Player.mIsceneID);
+		Assert.Equal(-18f, Game.hero.transform.position.x, 1);
 
 		// The way into area 20 starts in the village: while the area is locked its exit names the boss to beat.
 		Go("1001", -19.5f);
@@ -154,8 +154,18 @@ public class WorldTests
 		Engine.SetAxis(axis, 0);
 	}
 
+	static string HeroState { get { return Game.heroController.animator_fsm.current_state_name; } }
+
+	// Waits for the hero to stand; the guide must still wait on step (no step passes by itself).
+	static void Stands(int step)
+	{
+		Assert.True(Device.Until(() => HeroState == AnimatorFSMStandState.STATE_NAME, 150), "never stood");
+		Engine.Run(5);
+		Assert.Equal(step, Step);
+	}
+
 	[Fact]
-	public void TutorialStepsThroughPagesAndMovesThenReplaysOrLeavesForTheVillage()
+	public void TutorialStepsThroughEveryMoveThenReplaysOrLeavesForTheVillage()
 	{
 		Device.NewPlayerInStage();
 		string talk = UI + "GuidePanel/TalkPanel/";
@@ -170,26 +180,54 @@ public class WorldTests
 		Does(9, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton2); });
 		Engine.Run(30);
 		Does(11, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton2, 30); });
-		Assert.True(Device.Until(() => Game.heroController.animator_fsm.current_state_name == AnimatorFSMStandState.STATE_NAME, 150), "never landed");
+		Stands(11);
 		Does(13, () => { Engine.SetAxis("Axis 2", 1); Engine.Run(5); Tap(KeyCode.JoystickButton2); Engine.SetAxis("Axis 2", 0); });
-		Engine.Run(20);
+		Stands(13);
 		Does(15, () => Tap(KeyCode.JoystickButton0));
+		Stands(15);
+		Does(17, () => Tap(KeyCode.JoystickButton4));
+		Stands(17);
+		Does(19, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton0); });
+		Stands(19);
+		Does(21, () => { Engine.SetAxis("Axis 2", -1); Tap(KeyCode.JoystickButton0); Engine.SetAxis("Axis 2", 0); });
+		Stands(21);
+		Does(23, () => { Tap(KeyCode.JoystickButton2); Engine.SetAxis("Axis 2", 1); Tap(KeyCode.JoystickButton0); Engine.SetAxis("Axis 2", 0); });
+		Stands(23);
+		Does(25, () => Tap(KeyCode.JoystickButton0));
+		Stands(25);
+		Does(27, () => { Tap(KeyCode.JoystickButton2); Tap(KeyCode.JoystickButton0); });
+		Stands(27);
+		Does(29, () => Tap(KeyCode.JoystickButton1, 10));
+		Stands(29);
+		Does(31, () => Tap(KeyCode.JoystickButton4));
+		Stands(31);
+		Does(33, () => Tap(KeyCode.JoystickButton1));
+		Assert.Equal("prop", HeroState);
 
-		// The closing question, reached as the last step's done() reaches it.
-		GuidePanel.instance.mGuideIndex = 33;
-		GuidePanel.instance.next();
+		// The closing question: attack answers the button the stick highlights, prop answers No.
 		Engine.Tick();
 		Assert.Equal(0f, Time.timeScale);
-		Device.Click(UI + "GuidePanel/OverPanel/BtnPanel/YesButton");
-		Assert.Equal(Game.timeScale, Time.timeScale);
-		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Device.Text(talk + "ContentLabel"));
-		GuidePanel.instance.mGuideIndex = 33;
-		GuidePanel.instance.next();
-		Engine.Tick();
-		Device.Click(UI + "GuidePanel/OverPanel/BtnPanel/NoButton");
+		Push("Axis 2", -1, 2);
+		Push("Axis 2", 1, 2);
+		Tap(KeyCode.JoystickButton0);
 		Assert.Null(GameObject.Find(UI + "GuidePanel"));
 		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && Player.mIsceneID == 1001), "not in the village");
 		Assert.Equal(-12f, Game.hero.transform.position.x, 1);
 		Assert.False(Game.heroController.left);
+
+		// Again on a new player: Yes (stick up, attack) replays; prop answers No even with Yes highlighted.
+		Device.NewPlayerInStage();
+		GuidePanel.instance.mGuideIndex = 33;
+		GuidePanel.instance.next();
+		Engine.Tick();
+		Push("Axis 2", -1, 2);
+		Tap(KeyCode.JoystickButton0);
+		Assert.Equal(Game.timeScale, Time.timeScale);
+		Assert.Equal("欢迎来到启芒森林！跟着提示学习基本操作吧。", Device.Text(talk + "ContentLabel"));
+		GuidePanel.instance.mGuideIndex = 33;
+		GuidePanel.instance.next();
+		Push("Axis 2", -1, 2);
+		Tap(KeyCode.JoystickButton1);
+		Assert.Null(GameObject.Find(UI + "GuidePanel"));
 	}
 }
