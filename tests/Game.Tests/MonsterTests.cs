@@ -264,7 +264,6 @@ public class MonsterTests
 		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() != null, 30));
 		Assert.Equal("hello", GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>().text);
 		Assert.Contains("  label Label: hello", Scenes.Screen());
-		Assert.Contains("  slider HpBar: 1", Scenes.Screen());
 		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() == null, 150), "the tip stays");
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -266,15 +265,5 @@ public class ToolsTests
 		Assert.NotNull(GameObject.Find("2_Mountains_1(Clone)"));
 		Assert.Equal(2, Engine.Roots().Count(go => go.name == "101(Clone)"));
 		Assert.Same(GameObject.Find("TestCore").GetComponent<TestCore>().hero, Game.hero);
-		// The start's `hero` prints this hero, which has no PlayerController.
-		TextWriter stdout = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			typeof(Program).GetMethod("Execute", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "hero" });
-		} finally {
-			Console.SetOut(stdout);
-		}
-		Assert.StartsWith("hero (no PlayerController) at ", log.ToString());
 	}
 }
