@@ -236,8 +236,6 @@ public class DrugMakePanel : RoleInfoPanel
             mItemList.GetComponent<UIGrid>().Reposition();
 
             mNeedGold = from.PriceGold;
-            // mNeedRmd is set from PriceGold, so coins are checked against the gold price.
-            mNeedRmd = from.PriceGold;
             setChildLabelText("MainPanel/ListPanel/LingShi/Value", mNeedGold.ToString());
             setChildLabelText("MainPanel/ListPanel/ShenShi/Value", string.Empty);
             Transform t = transform.Find("MainPanel/ListPanel");

@@ -225,9 +225,7 @@ public class ForgePanel : RoleInfoPanel
             }
             mItemList.GetComponent<UIGrid>().Reposition();
 
-            // Both the gold cost and the premium-currency check use the recipe's gold price.
             mNeedGold = configGood.PriceGold ;
-            mNeedRmd = configGood.PriceGold ;
 
             setChildLabelText("MainPanel/ListPanel/LingShi/Value", mNeedGold.ToString());
             setChildLabelText("MainPanel/ListPanel/ShenShi/Value", string.Empty);

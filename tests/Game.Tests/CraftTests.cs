@@ -126,10 +126,6 @@ public class CraftTests
 		Items.addItemInBag(IronOre);
 		Player.mPriceRmb = 79;
 		Device.FromMenu("ForgeButton");
-		Assert.False(On(p + "ForgeBtn"));
-		Device.Click(C + "ForgePanel/RoleInfoPanel/CloseButton");
-		Player.mPriceRmb = 80;
-		Device.FromMenu("ForgeButton");
 		Assert.True(On(p + "ForgeBtn"));
 	}
 
