@@ -62,6 +62,7 @@ public class AnimatorFSMFallState : AnimatorFSMState
 		this_fsm.board.add<float> ("speed",jump_speed_x);
 		this_fsm.board.add<float> ("speed_y",jump_speed_y);
         this_fsm.cntl.animator.SetLayerWeight(2, 0);
+        this_fsm.cntl.animator.SetBool(FLAG_NAME, false);
 	}
 
     public override bool canChangeTo(string next_state)

@@ -73,6 +73,8 @@ public class AnimatorFSMFloatState : AnimatorFSMState
 	{
 		base.exit (fsm);
         running = false;
+        this.CancelInvoke("climb");
+        this_fsm.cntl.animator.SetBool(DOWN_FLAG_NAME, false);
         this_fsm.cntl.turnBounds(0);
         this_fsm.cntl.animator.SetLayerWeight(3, 0);
         this_fsm.cntl.animator.SetBool(FLAG_NAME, false);

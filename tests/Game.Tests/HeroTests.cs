@@ -51,6 +51,24 @@ public class HeroTests
 		// A jump from the ground again is a first jump: the key's down edge is read once.
 		Device.Press(KeyCode.JoystickButton2);
 		Assert.Equal("jump", State);
+		// Jumping again on the way down leaves the fall behind: the double jump does not play under the fall flag.
+		Assert.True(Device.Until(() => State == "fall", 30));
+		Device.Press(KeyCode.JoystickButton2);
+		Assert.Equal("doublejump", State);
+		Assert.False(Hero.animator.GetBool("fall"));
+
+		// Thrown up again while lying after a throw: the first landing's getting up does not cut the second flight short.
+		Assert.True(Device.Until(() => State == "ready", 120));
+		Hero.animator_fsm.board.add<float>("float_speed", 10f);
+		Hero.animator_fsm.board.add<float>("float_g", 20f);
+		Hero.animator_fsm.board.add<float>("float_angle", 88f);
+		Hero.animator_fsm.change("float");
+		Assert.True(Device.Until(() => Hero.animator.GetBool("down"), 60));
+		Engine.Run(15);
+		Hero.animator_fsm.change("float");
+		Engine.Run(20);
+		Assert.Equal("float", State);
+		Assert.True(Device.Until(() => State == "ready", 90));
 	}
 
 	[Fact]
