@@ -225,9 +225,18 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
 			current_name = "next";
 		}
 		if (current_name != "next") {
+			// A "magic:N" param is resolved through equipped magic slot N, as on entry; an empty
+			// slot refuses the replacement.
+			if (current_name.StartsWith ("magic:")) {
+				ItemInfo itemInfo = GameItemManager.getInstance().getEquipedMagicByIndex(int.Parse(current_name.Substring(6)) - 1);
+				if (itemInfo == null) {
+					return false;
+				}
+				current_name = itemInfo.EffectId.ToString ();
+			}
 			// Any other repeat of the same skill is refused, as is interrupting a sequence that
 			// cannot be destroyed.
-			if (manual_seq.skilld_config_id == int.Parse (this_fsm.board.get<string> ("param"))) {
+			if (manual_seq.skilld_config_id == int.Parse (current_name)) {
 				return false;
 			}
             if (manual_seq.can_destroy == false)
@@ -244,8 +253,8 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
 					return false;
 				}
 			}
-			manual_seq.skilld_config_id = int.Parse (this_fsm.board.get<string> ("param"));
-			SkillConfigSkillsSkillGroupQuality skilldData = SkillDataConfig.getInstance().findSkillConfigSkillsSkillGroupSkillQuality(int.Parse(this_fsm.board.get<string> ("param")), 1);
+			manual_seq.skilld_config_id = int.Parse (current_name);
+			SkillConfigSkillsSkillGroupQuality skilldData = SkillDataConfig.getInstance().findSkillConfigSkillsSkillGroupSkillQuality(int.Parse(current_name), 1);
 			manual_seq.skill_id_list.Clear ();
 			for (int i = 0; i < skilldData.KidSkill.Length; i++) {
 				manual_seq.skill_id_list.Add (skilldData.KidSkill [i].Spirit.ToString ());

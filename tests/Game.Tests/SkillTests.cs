@@ -57,6 +57,17 @@ public class SkillTests
 		Assert.Equal("air_skill", Hero.animator_fsm.current_state_name);
 		Assert.Equal(10102, Skill().skilld_config_id);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 120), "no landing after the air skill");
+
+		// A magic slot asked for while an air combo runs replaces the combo with the slot's magic.
+		GameItemManager items = GameItemManager.getInstance();
+		items.addItemInBag(10210101);
+		Assert.True(items.useMagic(items.getItem(10210101), 0));
+		Device.Press(Jump);
+		Device.Press(Atk);
+		Assert.True(Device.Until(() => Skill().can_destroy, 30));
+		Hero.animator_fsm.board.add<string>("param", "magic:1");
+		Hero.animator_fsm.change("air_skill");
+		Assert.Equal(40401, Skill().skilld_config_id);
 	}
 
 	[Fact]
