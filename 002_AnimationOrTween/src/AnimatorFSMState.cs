@@ -145,6 +145,9 @@ public class AnimatorFSMState: FSMState
 							this_fsm.change(operate_status.Rocker [i].Trigger);
 							return true;
 						}
+					} else if (cur_check) {
+						// The stick has just entered the range: the hold starts over.
+						rocketStatusIdxStartTime = 0;
 					}
 				} else if (operate_status.Rocker [i].RockerStatus == "up") {
 					if (last_check &&
@@ -213,6 +216,10 @@ public class AnimatorFSMState: FSMState
 						return true;
 					}
 				} 
+				else if(cur_check)
+				{
+					rocketStatusIdxStartTime = 0;
+				}
 			}
 			else if(operate_status.Rocker[i].RockerStatus == "up")
 			{

@@ -53,7 +53,7 @@ public class LockTransform : MonoBehaviour
 			left_x = -SceneCore.instance.data.width / 2 + getHalfWidth();
 			right_x = SceneCore.instance.data.width / 2 - getHalfWidth();
 			// Only a top clamp exists; the camera may go below the map.
-			top_x = SceneCore.instance.data.height / 2 + getHalfHeight();
+			top_x = SceneCore.instance.data.height / 2 - getHalfHeight();
 			
 		}
 		// Camera follows the lagging origin, not the hero itself, and keeps its own z.

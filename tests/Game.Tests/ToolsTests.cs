@@ -109,12 +109,12 @@ public class ToolsTests
 		Assert.Equal(-2f, far.transform.Find("cell3").localPosition.x);
 		Assert.False(layer.repositionNow);
 
-		hero.transform.localPosition = new Vector3(5, 3, 0);
+		hero.transform.localPosition = new Vector3(5, 0.5f, 0);
 		Engine.Tick();
-		Assert.Equal(new Vector3(5, 3, 0), rig.transform.position);
+		Assert.Equal(new Vector3(5, 0.5f, 0), rig.transform.position);
 		// The scrollable width is 40 less the 15-unit view; the layer moves by half its share, y by a fifth of the camera's.
 		Near(5f / 40 * 0.5f * 25, far.transform.localPosition.x);
-		Near(3 * 0.2f + 2, far.transform.localPosition.y);
+		Near(0.5f * 0.2f + 2, far.transform.localPosition.y);
 
 		// Far right: the lagging origin is 1 unit behind the hero, the camera stops half a view from the edge.
 		hero.transform.localPosition = new Vector3(20, 0, 0);
