@@ -45,14 +45,11 @@ public class ChangeHpBuf : MonoBehaviour {
 			CancelInvoke();
 			Object.Destroy(this);
 		}
-		else
+		// A death check is made on every tick, the last one too.
+		if(cntl.attr.CurHp <= 0)
 		{
-			// A death check is only made on ticks that do not end the buff.
-			if(cntl.attr.CurHp <= 0)
-			{
-				cntl.animator_fsm.change(AnimatorFSMDeadState.STATE_NAME);
-				Object.Destroy(this);			
-			}
+			cntl.animator_fsm.change(AnimatorFSMDeadState.STATE_NAME);
+			Object.Destroy(this);
 		}
 		
 	}

@@ -18,9 +18,8 @@ public class DelayDestroyWaitForTrackFinish : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
-		// With the flag set, a track action that is null on the first frame also counts as
-		// finished.
-		if (elem == null || (track_finish_destroy && elem.track_action == null)) {
+		// With the flag set, the object waits until the track action has run and is gone.
+		if (elem == null) {
 			ObjPool.add(gameObject);
 			Destroy (this);
 		}

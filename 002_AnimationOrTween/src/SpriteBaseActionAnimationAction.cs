@@ -41,8 +41,8 @@ public class SpriteBaseActionAnimationAction : BaseSpriteAction
     }
     
     /// <summary>
-    /// This undoes what init did, but only when needSetFlag is true. init increments locked
-    /// regardless of needSetFlag, so without the flag the lock is not released here.
+    /// This undoes what init did: the flag and layer weight only when needSetFlag is true, the
+    /// lock that init takes in any case.
     /// </summary>
     void OnDestroy ()
     {
@@ -52,9 +52,9 @@ public class SpriteBaseActionAnimationAction : BaseSpriteAction
 
             cntl.animator.SetBool (flagName, false);
             cntl.animator.SetLayerWeight (layerIndex, 0f);
-
-            cntl.locked--;
         }
+
+        cntl.locked--;
     }
 
     void unlock()
@@ -276,7 +276,7 @@ public class SpriteBaseActionAnimationAction : BaseSpriteAction
             string[] animSpeeds = animSpeedList.Split(";"[0]);
             for ( int i = 0; i < animSpeeds.Length; i++ ) {
                 string[] animSpeed = animSpeeds[i].Split("="[0]);
-                animSpeedMap.Add(animSpeed[0], System.Single.Parse(animSpeed[1]));
+                animSpeedMap.Add(animSpeed[0], System.Single.Parse(animSpeed[1], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

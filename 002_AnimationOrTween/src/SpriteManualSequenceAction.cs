@@ -115,10 +115,9 @@ public class SpriteManualSequenceAction : MonoBehaviour
                         buf.cntl = cntl;
                         buf.hp = skillCostByLv.Attribute[i].Value[0].BaseValue;
                         // PerSecond and Time are in milliseconds. For example, PerSecond 500 and
-                        // Time 4000 give a tick of 0.5 s and a duration of 0.5 * 4000 / 1000 = 2
-                        // s.
+                        // Time 4000 give a tick of 0.5 s and a duration of 4 s.
                         buf.elapse = skillCostByLv.Attribute[i].CountType.PerSecond / 1000f;
-                        buf.duration = buf.elapse * skillCostByLv.Attribute[i].CountType.Time / 1000f;
+                        buf.duration = skillCostByLv.Attribute[i].CountType.Time / 1000f;
                         buf.enable();
                     } else if ( skillCostByLv.Attribute[i].CountType.ChangeAttr == "mp" && skillCostByLv.Attribute[i].CountType.ChangeType == 1 && skillCostByLv.Attribute[i].CountType.DamageType == "3" ) {
                         // timer, add mp
@@ -126,7 +125,7 @@ public class SpriteManualSequenceAction : MonoBehaviour
                         buf.cntl = cntl;
                         buf.mp = skillCostByLv.Attribute[i].Value[0].BaseValue;
                         buf.elapse = skillCostByLv.Attribute[i].CountType.PerSecond / 1000f;
-                        buf.duration = buf.elapse * skillCostByLv.Attribute[i].CountType.Time / 1000f;
+                        buf.duration = skillCostByLv.Attribute[i].CountType.Time / 1000f;
                         buf.enable();
                     }
                 }

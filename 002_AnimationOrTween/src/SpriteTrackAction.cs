@@ -128,8 +128,8 @@ public class SpriteTrackAction : BaseSpriteAction
     }
 
     /// <summary>
-    /// The direction is reversed and ownership goes to the new controller. The GameObject is still
-    /// destroyed at the end no matter what.
+    /// The direction is reversed and ownership goes to the new controller. A bullet left with no
+    /// speed is destroyed.
     /// </summary>
     public void back(BaseController owner) {
         elem_handler.seq.changeCntl(owner);
@@ -140,8 +140,8 @@ public class SpriteTrackAction : BaseSpriteAction
         track_line_cur_dist = 0;
         if (track_speed == Vector3.zero) {
             forceDestroy();
+            Destroy(gameObject);
         }
-        Destroy(gameObject);
     }
 
     void OnDestroy() {
@@ -185,9 +185,9 @@ public class SpriteTrackAction : BaseSpriteAction
                 Vector3 newPosition = cachedTransform.position + facing_speed;
                 //计算auto attack的加速度
                 if (auto_attack_range != Vector3.zero) {
-                    // An exact match means the target x was reached, so the extra x speed stops
-                    // for the rest of the flight.
-                    if (auto_attack_position.x == newPosition.x) {
+                    // Reaching or passing the target x in the direction of the extra x speed
+                    // stops it for the rest of the flight.
+                    if (auto_attack_speed_x >= 0 ? newPosition.x >= auto_attack_position.x : newPosition.x <= auto_attack_position.x) {
                         auto_attack_range = Vector3.zero;
                     }
                     else if (auto_attack_position.x > newPosition.x) {
@@ -586,8 +586,8 @@ public class SpriteTrackAction : BaseSpriteAction
                         // Spawned objects take their facing and base position from the sequence,
                         // not from cntl.
                         is_left = elem_handler.seq.is_left;
+                        start_offset = start_pos;
                         if (is_left) {
-                            start_offset = start_pos;
                             start_offset.x *= -1;
                         }
                         cachedTransform.position = elem_handler.seq.position + start_offset;
@@ -604,8 +604,8 @@ public class SpriteTrackAction : BaseSpriteAction
             string[] sections = track_line_sections.Split(new string[] { "##" }, System.StringSplitOptions.None);
             for (int i = 0; i < sections.Length; ++i) {
                 string[] param = sections[i].Split(new char[] { ',' });
-                Vector3 speed = new Vector3(float.Parse(param[0]), float.Parse(param[1]), float.Parse(param[2]));
-                float duration = float.Parse(param[3]);
+                Vector3 speed = new Vector3(float.Parse(param[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(param[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(param[2], System.Globalization.CultureInfo.InvariantCulture));
+                float duration = float.Parse(param[3], System.Globalization.CultureInfo.InvariantCulture);
                 if (is_left) {
                     speed.x = -speed.x;
                 }

@@ -304,7 +304,7 @@ public class SpriteTriggerAction:BaseSpriteAction
 				string[] arr = collider_time_sequence.Split(',');
 				for(int i = 0; i < arr.Length ; i++)
 				{
-					collider_time_sequence_values.Add(float.Parse(arr[i]));
+					collider_time_sequence_values.Add(float.Parse(arr[i], System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			else{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,36 @@ public class SkillTests
 		Assert.Equal("air_skill", Hero.animator_fsm.current_state_name);
 		Assert.Equal(10102, Skill().skilld_config_id);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 120), "no landing after the air skill");
+
+		// On a device with a decimal comma a slash hits at its time all the same.
+		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 90));
+		MonsterController ant = Device.Spawn(201, 1.5f);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			hp = ant.attr.CurHp;
+			Device.Press(Atk);
+			Assert.True(Device.Until(() => ant.attr.CurHp < hp, 10), "the slash hit late");
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	// A slash sends a moth's spit back, and it hits the moth (in the village: in the beginner stage the ants crowd the hero).
+	[Fact]
+	public void SlashSendsASpitBackAtItsMoth()
+	{
+		Device.ReturnToStage(1001);
+		MonsterController moth = Device.Spawn(204, 4f);
+		moth.ai.stop();
+		moth.animator_fsm.board.add<int>("skill", 20401);
+		moth.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		moth.animator_fsm.change("skill");
+		SpriteTrackAction spit = null;
+		Assert.True(Device.Until(() => (spit = SpriteTrackAction.bullets_list.Find(b => b.getCntl() == moth)) != null && Mathf.Abs(spit.transform.position.x - Hero.transform.position.x) < 3, 90), "no spit");
+		int hp = moth.attr.CurHp;
+		Device.Press(Atk);
+		Assert.True(Device.Until(() => moth.attr.CurHp < hp, 60), "the spit did not fly back");
 	}
 
 	[Fact]
@@ -124,5 +155,15 @@ public class SkillTests
 		Engine.Run(40);
 		Assert.True(Hero.attr.CurHp < hp);
 		Assert.Equal(bossHp, boss.attr.CurHp);
+
+		// Its last tick kills too: the wave gone, the hero runs on at 1 HP and falls dead as the poison ends.
+		Assert.True(Device.Until(() => dot.duration <= dot.elapse, 60));
+		foreach (MonsterController m in Monsters()) { SceneCore.instance.monsters.Remove(m); GameObject.Destroy(m.gameObject); }
+		Engine.SetAxis("Axis 1", 1);
+		Engine.Run(20);
+		Hero.attr.CurHp = 1;
+		Assert.True(Device.Until(() => dot == null, 30));
+		Assert.Equal("Dead", Hero.animator_fsm.current_state_name);
+		Engine.SetAxis("Axis 1", 0);
 	}
 }
