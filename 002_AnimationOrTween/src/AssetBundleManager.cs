@@ -84,6 +84,10 @@ public class AssetBundleManager : MonoBehaviour
             }
             yield return 0;
         }
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield break;
+        }
         int downloaded = www.bytesDownloaded;
         int size = www.size;
         //保存文件           
@@ -180,6 +184,8 @@ public class AssetBundleManager : MonoBehaviour
     static AssetBundle LoadAssetBundleFromMemoryImmediate(string url)
     {
         url = GetWholePath(url, extensionName);
+        if (!File.Exists(url))
+            return null;
         byte[] bs = File.ReadAllBytes(url);
         return AssetBundle.CreateFromMemoryImmediate(bs); ;
     }
@@ -224,11 +230,12 @@ public class AssetBundleManager : MonoBehaviour
 
                     if (result)//如果资源之前已经加载过了，直接增加引用计数，避免重复加载
                     {
-                        while (referenceItem.state != State.DONE)
+                        while (referenceItem.state == State.LOADING)
                         {
                             yield return null;
                         }
-                        referenceItem.ReferenceIncrement();
+                        if (referenceItem.state == State.DONE)
+                            referenceItem.ReferenceIncrement();
                     }
                     else//第一次加载
                     {
@@ -264,10 +271,12 @@ public class AssetBundleManager : MonoBehaviour
         {
             item = dictionaryItem[mainKey];
 
-            while (item.state != State.DONE)
+            while (item.state == State.LOADING)
             {
                 yield return null;
             }
+            if (item.state != State.DONE)
+                yield break;
 
             item.ReferenceIncrement();
 
@@ -368,6 +377,7 @@ public class AssetBundleManager : MonoBehaviour
             if (item.state != State.DONE)
             {
                 Debug.Log("load main resource unfinished: " + url);
+                return null;
             }
             item.ReferenceIncrement();
 

@@ -95,16 +95,20 @@ public class MusicManager : MonoBehaviour
 
     public void setVolume(float volume = 1f)
     {
-        audio.volume = volume;
+        if ( audio != null )
+            audio.volume = volume;
     }
 
     public float getVolume()
     {
+        if ( audio == null )
+            return 0;
         return audio.volume;
     }
 
     public void stop()
     {
-        audio.Stop();
+        if ( audio != null )
+            audio.Stop();
     }
 }

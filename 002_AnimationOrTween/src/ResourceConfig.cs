@@ -50,6 +50,15 @@ public class ResourceConfig {
             playerConfig = fromXml(resourceVersionDoc);
         }
 
+        if (monster) {
+            XmlDocument resourceVersionDoc = null;
+            if (fromlocal)
+                resourceVersionDoc = Config.getStreamAssetsXmlDoc("/data/MonsterResourceVersion.xml");
+            else
+                resourceVersionDoc = Config.getLocalXmlDoc("/data/MonsterResourceVersion.xml");
+            monsterConfig = fromXml(resourceVersionDoc);
+        }
+
         if (effect) {
             XmlDocument resourceVersionDoc = null;
             if (fromlocal)
@@ -96,7 +105,7 @@ public class ResourceConfig {
 
     public static Schemas.resourceVersionFilter findResource(string url) {
         Schemas.resourceVersionFilter filter = null;
-        if(config.filter!=null)
+        if(config != null && config.filter!=null)
             filter = Array.Find(config.filter, obj => obj.url == url);
 
         if (filter == null) {

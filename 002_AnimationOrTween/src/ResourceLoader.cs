@@ -118,7 +118,7 @@ public class ResourceLoader
         {
             return true;
         }
-        var res_jobs = resources.FindAll(x => x.status == ResourceStatus.RS_LOADING);
+        var res_jobs = resources.FindAll(x => x.status == ResourceStatus.RS_INIT || x.status == ResourceStatus.RS_LOADING);
         foreach (var res in res_jobs)
         {
             res.load();

@@ -47,6 +47,7 @@ public class SkinMeshMerger : MonoBehaviour
         GameObject obj = this.gameObject;
         List<CombineInstance> ci = new List<CombineInstance>();
         List<Material> mats = new List<Material>();
+        List<Material> subMats = new List<Material>();
         List<Transform> bones = new List<Transform>();
 
         Transform[] _objects = obj.GetComponentsInChildren<Transform>();
@@ -69,6 +70,7 @@ public class SkinMeshMerger : MonoBehaviour
                 {
                     mats.Add(smeshR.materials[i]);
                 }
+                subMats.Add(smeshR.materials[i]);
             }
             foreach (string b in subBones[smr])
             {
@@ -94,12 +96,14 @@ public class SkinMeshMerger : MonoBehaviour
         }
 
         _render.sharedMesh = new Mesh();
-        // mergeSubMeshes true yields a single submesh. useMatrices false keeps vertices in each
+        // One main texture merges everything into a single submesh; with several, each source
+        // submesh stays a submesh with its own material. useMatrices false keeps vertices in each
         // source mesh's own space.
-        _render.sharedMesh.CombineMeshes(ci.ToArray(), true, false);
+        bool merge = mats.Count == 1;
+        _render.sharedMesh.CombineMeshes(ci.ToArray(), merge, false);
 
         _render.bones = bones.ToArray();
-        _render.materials = mats.ToArray();
+        _render.materials = merge ? mats.ToArray() : subMats.ToArray();
         
         return obj;
     }

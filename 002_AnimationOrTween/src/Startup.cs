@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 
 
@@ -45,7 +46,7 @@ public class Startup : MonoBehaviour
 	            yield break;
 	        }
 	
-	        this.apkVersion = float.Parse(www.text);
+	        this.apkVersion = float.Parse(www.text, CultureInfo.InvariantCulture);
 	
 	        if (this.apkVersion > Config.version_value)
 	        {
@@ -54,7 +55,7 @@ public class Startup : MonoBehaviour
 
 				UpdaterBehaviour updater = new GameObject("Updater").AddComponent<UpdaterBehaviour>();
 	            updater.StartUpdate("Startup", Config.version_value, Config.version_value, apkVersion,
-	                                            Config.res_url, "client_v" + apkVersion + ".apk");
+	                                            Config.res_url, "client_v" + apkVersion.ToString(CultureInfo.InvariantCulture) + ".apk");
 			} else
 	        {
 	            this.onNotUpdate();
@@ -156,7 +157,7 @@ public class Startup : MonoBehaviour
 	IEnumerator UnzipThen(){
 		if(Application.isEditor){
 			enterGame();
-			yield return true;
+			yield break;
 		}
 		
 		WWW www = new WWW(Config.res_url + "/version.txt");

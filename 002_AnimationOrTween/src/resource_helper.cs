@@ -173,6 +173,11 @@ public class ResourceHelper
         if (res2 == null)
         {
             asset = loadFromFile(full_url);
+            if (asset == null)
+            {
+                cb(name, null);
+                return;
+            }
             res2 = new ResourceReference();
             res2.asset = asset;
             res2.reference = 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -91,6 +92,16 @@ public class StartTests
 			Assert.Equal("3", File.ReadAllText(Persistent(run, "data/patch.txt")));
 			Assert.Equal("3", File.ReadAllLines(Persistent(run, "AssetBundles - version.txt"))[0]);
 		}
+
+		// A patch the server fails to send is neither written nor unpacked.
+		using (UpdateServer server = new UpdateServer(new Dictionary<string, byte[]> {
+			{ "apk_version.txt", Text("1.0") }, { "version.txt", Text("3") }, { "2.zip", Zip("data/patch.txt", "2") } })) {
+			string run = Device.Boot("Startup");
+			Engine.Run(60);
+			Assert.Contains("3.zip", server.asked);
+			Assert.Equal("2", File.ReadAllLines(Persistent(run, "AssetBundles - version.txt"))[0]);
+			Assert.False(File.Exists(Path.Combine(run, "cache", "update.zip")));
+		}
 	}
 
 	[Fact]
@@ -102,6 +113,19 @@ public class StartTests
 			Assert.NotNull(GameObject.Find("Updater").GetComponent<UpdaterBehaviour>());
 			Assert.Contains("client_v2.apk", server.asked);
 			Assert.Equal("", Engine.LoadedLevel);
+		}
+
+		// A device whose language writes a decimal comma reads the version as the server writes it.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			using (UpdateServer server = new UpdateServer(new Dictionary<string, byte[]> { { "apk_version.txt", Text("2.5") } })) {
+				Device.Boot("Startup");
+				Engine.Run(30);
+				Assert.Contains("client_v2.5.apk", server.asked);
+			}
+		} finally {
+			CultureInfo.CurrentCulture = culture;
 		}
 	}
 
@@ -272,5 +296,12 @@ public class StartTests
 		SoundManager.getInstance().play("success");
 		Engine.Tick();
 		Assert.DoesNotContain(sounds.GetComponents<AudioSource>(), s => s.clip.name == "success");
+
+		// A manager whose track has not loaded yet has no source: stopping and volume changes leave it silent.
+		UnityEngine.Object.DestroyImmediate(GameObject.Find("Music"));
+		MusicManager.prepare();
+		MusicManager.getInstance().setVolume(1f);
+		MusicManager.getInstance().stop();
+		Assert.Equal(0f, MusicManager.getInstance().getVolume());
 	}
 }

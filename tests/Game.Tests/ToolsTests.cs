@@ -171,6 +171,20 @@ public class ToolsTests
 		Assert.NotNull(manager.GetResource("common/stage_shared"));
 		manager.UnloadDependencies(mountains);
 		Assert.Null(manager.GetResource("common/stage_shared"));
+
+		// A bundle missing on disk loads as nothing through either loader.
+		bool called = false;
+		ResourceHelper.Instantiate("stages/9_None", "stages/9_None", (name, res) => { called = true; Assert.Null(res); }, true, false, true);
+		Assert.True(called);
+		Assert.Null(manager.LoadResourceImmediate("Resources/stages/9_None$prefab"));
+		// An immediate load of a bundle still loading in a coroutine hands nothing yet; the coroutine's load completes.
+		string land = "Resources/stages/3_Land/3_Land_1$prefab";
+		Directory.CreateDirectory(Path.GetDirectoryName(persistent + "/AssetBundles/" + land));
+		File.Copy(persistent + "/android/" + land + ".assetbundle", persistent + "/AssetBundles/" + land + ".assetbundle");
+		manager.StartCoroutine(manager.LoadResource(land, false, (name, res) => loaded = res));
+		Assert.Null(manager.LoadResourceImmediate(land, false));
+		Engine.Tick();
+		Assert.Equal("3_Land_1", loaded.name);
 	}
 
 	[Fact]
@@ -262,6 +276,10 @@ public class ToolsTests
 		Engine.Run(5);
 		Assert.Equal("stages/2_Mountains/2_Mountains_1", ResourceConfig.findResource("stages/2_Mountains/2_Mountains_1").url);
 		Assert.Null(ResourceConfig.findResource("stages/9_None"));
+		Assert.Equal("monster/202", ResourceConfig.findResource("monster/202").url);
+		// Without the stage list the other lists are still searched.
+		ResourceConfig.config = null;
+		Assert.Equal("player/101", ResourceConfig.findResource("player/101").url);
 		Assert.NotNull(GameObject.Find("2_Mountains_1(Clone)"));
 		Assert.Equal(2, Engine.Roots().Count(go => go.name == "101(Clone)"));
 		Assert.Same(GameObject.Find("TestCore").GetComponent<TestCore>().hero, Game.hero);
