@@ -247,7 +247,8 @@ public class JoyPanelBase : PanelBase
                 if (optionIdx < options.Count)
                 {
                     options[optionIdx].localScale = select_scale;
-                    if (options[optionIdx].GetComponent<UIButton>().isEnabled)
+                    if (options[optionIdx].GetComponent<UIButton>() != null &&
+                        options[optionIdx].GetComponent<UIButton>().isEnabled)
                         options[optionIdx].GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
                     if (options[optionIdx].GetComponent<UIToggle>() != null)
                         options[optionIdx].GetComponent<UIToggle>().value = true;
@@ -264,7 +265,8 @@ public class JoyPanelBase : PanelBase
                 if (optionIdx < options.Count)
                 {
                     options[optionIdx].localScale = select_scale;
-                    if (options[optionIdx].GetComponent<UIButton>().isEnabled)
+                    if (options[optionIdx].GetComponent<UIButton>() != null &&
+                        options[optionIdx].GetComponent<UIButton>().isEnabled)
                         options[optionIdx].GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
                     if (options[optionIdx].GetComponent<UIToggle>() != null)
                         options[optionIdx].GetComponent<UIToggle>().value = true;

@@ -32,9 +32,10 @@ public class NavigatorPanel : RoleInfoPanel
     }
 	
 	public static void openPanel(){
-		// The time scale is restored here, then activePanel sets it to 0 again.
+		// Paused here too: activePanel pauses only when the menu is made, not when it is opened
+		// again while open.
 		UIManager.getInstance().activePanel("NavigatorPanel");
-		Time.timeScale = Game.timeScale;
+		Time.timeScale = 0f;
 	}
 
 	void Awake() {

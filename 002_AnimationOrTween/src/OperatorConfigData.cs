@@ -56,7 +56,7 @@ public class OperatorConfigData
         {
             for (int i = 0; i < status.Key.Length; i++)
             {
-                if (status.Key[i].Delay > 0)
+                if (status.Key[i].Key == key && status.Key[i].KeyStatus == keyStutas && status.Key[i].Delay > 0)
                 {
                     statusK = status.Key[i];
                     break;

@@ -51,7 +51,7 @@ public class WeekCardPanel : PanelBase
 		System.TimeSpan folatD = today - wCard.effectDate;
 		
 		//当日的差值
-		System.TimeSpan receiveD = today - wCard.receiveDate;
+		System.TimeSpan receiveD = today.Date - wCard.receiveDate.Date;
 
 		if(wCard.effectDate.Year != 1)
 		{
@@ -69,8 +69,8 @@ public class WeekCardPanel : PanelBase
 			}
 			else
 			{
-				// After the first claim, a claim is allowed on days 1 to effectDay-1 once a day has
-				// passed since the last claim.
+				// After the first claim, a claim is allowed on days 1 to effectDay-1 once the last
+				// claim lies on an earlier calendar day.
 				if(receiveD.Days >= 1 && folatD.Days >= 1 && folatD.Days <= (wCard.effectDay - 1))
 				{
 					isCan = true;
@@ -127,7 +127,7 @@ public class WeekCardPanel : PanelBase
 		System.TimeSpan folatD = today - wCard.effectDate;
 
 		//当日的差值
-		System.TimeSpan receiveD = today - wCard.receiveDate;
+		System.TimeSpan receiveD = today.Date - wCard.receiveDate.Date;
 		
 		if(wCard.effectDate.Year == 1)
 		{

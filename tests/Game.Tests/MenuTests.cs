@@ -50,6 +50,12 @@ public class MenuTests
 		Device.Press(KeyCode.JoystickButton6, 1);
 		Assert.False(Open("NavigatorPanel"));
 		Assert.Equal(Game.timeScale, Time.timeScale);
+
+		// The menu button tapped again while the menu is open keeps the game paused.
+		Device.Click(C + "TopMenuPanel/DropButton");
+		Device.Click(C + "TopMenuPanel/DropButton");
+		Assert.True(Open("NavigatorPanel"));
+		Assert.Equal(0, Time.timeScale);
 	}
 
 	[Fact]

@@ -252,6 +252,17 @@ public class TradeTests
 		Assert.Equal(150, Player.mPriceRmb);
 		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
 
+		// Claimed late yesterday, less than a day ago: today's stones are due all the same.
+		Device.Click(UI + "WeekPanel/RoleInfoPanel/CloseButton");
+		card.effectDate = DateTime.Now.AddDays(-3);
+		card.receiveDate = DateTime.Today.AddTicks(-1);
+		Device.FromMenu("8_PackageCenterButton");
+		Assert.True(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
+		Device.Click(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn");
+		Device.Click(p + "GodStone/ReceiveBtn");
+		Assert.Equal(170, Player.mPriceRmb);
+		Assert.False(Shown(UI + "WeekPanel/Panel/BtnTabs/WeekCardBtn/RedPoint"));
+
 		Device.Click(p + "GetGodStoneOffDay/BuyBtn");
 		Assert.True(Shown(UI + "ShopPanel"));
 		Assert.False(Shown(UI + "WeekPanel"));

@@ -229,5 +229,8 @@ public class WorldTests
 		Push("Axis 2", -1, 2);
 		Tap(KeyCode.JoystickButton1);
 		Assert.Null(GameObject.Find(UI + "GuidePanel"));
+
+		// The key lookup answers the key and state asked for: a held prop is the block entry, not the tapped one.
+		Assert.Equal("block", OperatorConfigData.getInstance().getKeyByKeyAndKeyStutasAndRock("ready", "prop", "press").Trigger);
 	}
 }
