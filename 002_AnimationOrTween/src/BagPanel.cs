@@ -159,6 +159,11 @@ public class BagPanel:RoleInfoPanel
     {
         clearListChildGameObjects(mItemList);
         List<ItemInfo> itemList = itemManager.getItemListByType(mCurType);
+        // A selection no longer in the list (used up) gives way to the first item.
+        if (!itemList.Contains(mSelectItemData))
+        {
+            mSelectItemData = null;
+        }
         bool hasSelect = false;
         for (int i = 0; i < itemList.Count; i++)
         {

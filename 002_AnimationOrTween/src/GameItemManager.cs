@@ -398,8 +398,8 @@ public class GameItemManager
 	}
 
 	/// <summary>
-	/// Duplicates are checked against mBagList by Uid, but splitItemList rebuilds mBagList from
-	/// mItemList, so the added item does not stay in the lists.
+	/// Duplicates are checked against mBagList by Uid; the item goes into mItemList, from which
+	/// splitItemList rebuilds the other lists.
 	/// </summary>
 	public bool addItemInBag(ItemInfo item)
 	{
@@ -410,7 +410,7 @@ public class GameItemManager
 				return false;
 			}
 		}
-		this.mBagList.Add(item);
+		this.mItemList.Add(item);
 		this.splitItemList();
 		return true;
 	}

@@ -136,6 +136,7 @@ public class PropsPanel : RoleInfoPanel {
 			if (i == 0)
 			{
 				clickItem(child.transform, item);
+				hasSelect = true;
 			}
 		}
 		mItemList.GetComponent<UIGrid>().Reposition();

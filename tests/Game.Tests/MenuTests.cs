@@ -74,6 +74,9 @@ public class MenuTests
 		Assert.Equal(3, Items.getSameItemNum(10330201));
 		Assert.Equal(1, Items.getSameItemNum(10330301));
 		Assert.Null(Items.getItem(10610101));
+		// The used-up package hands the selection to the first item.
+		Assert.Equal("回春丹", Device.Text(C + bag + "ItemInfo/NameLabel"));
+		Assert.True(GameObject.Find(C + bag + "BtnPanel/UseBtn").GetComponent<UIButton>().isEnabled);
 		Engine.Run(20);
 		Assert.Equal(2, GameObject.Find(C + "TipsPanel").transform.childCount);
 
@@ -97,6 +100,10 @@ public class MenuTests
 		Engine.Tick();
 		Assert.False(Open("BagPanel"));
 		Assert.True(Open("EquipPanel"));
+
+		// An item handed over whole stays in the bag.
+		Assert.True(Items.addItemInBag(Items.createNewItem(10410101)));
+		Assert.Equal(1, Items.getSameItemNum(10410101));
 	}
 
 	[Fact]
@@ -175,6 +182,15 @@ public class MenuTests
 		Device.Click(panel + "ListPanel/UnEquipBtn");
 		Assert.Null(Items.getEquipedPropsByIndex(0));
 		Assert.Equal(2, props.all_options[1].Count);
+
+		// After the second prop goes into slot 1, the first prop shown selected goes into slot 2.
+		Device.Click(panel + "ListPanel/ScrollView/Grid/EquipItem1");
+		Device.Click(panel + "EquipedGrid/EquipItem1");
+		Device.Click(panel + "ListPanel/EquipBtn");
+		Assert.Equal(Items.getItem(10310201), Items.getEquipedPropsByIndex(1));
+		Device.Click(panel + "EquipedGrid/EquipItem2");
+		Device.Click(panel + "ListPanel/EquipBtn");
+		Assert.Equal(Items.getItem(10310101), Items.getEquipedPropsByIndex(2));
 	}
 
 	[Fact]
