@@ -84,8 +84,7 @@ public class EquipConfigData
 		GoodsStrengthenConfigLvRangeStrengthen streng = null;
 		if(strenget_range != null)
 		{
-			// Both strengthen lookups use the range of the next level, so the row for streng_lv
-			// itself is only found when it lies in that same range.
+			// The next level's row is looked up in the range that holds the next level.
 			streng = Array.Find(strenget_range.StrengthenConfig, (GoodsStrengthenConfigLvRangeStrengthen pSterngthen) => pSterngthen.StrLv == streng_lv + 1);
 		}
 		return streng;
@@ -93,7 +92,8 @@ public class EquipConfigData
 
 	public GoodsStrengthenConfigLvRangeStrengthen getStrengthenConfigByLv(int streng_lv)
 	{
-		GoodsStrengthenConfigLvRange strenget_range = getStrengthenLvRange(streng_lv);
+		// The level's own row lies in the range that holds the level itself.
+		GoodsStrengthenConfigLvRange strenget_range = getStrengthenLvRange(streng_lv - 1);
 		GoodsStrengthenConfigLvRangeStrengthen streng = null;
 		if(strenget_range != null)
 		{

@@ -301,9 +301,9 @@ public class ExplodePanel : RoleInfoPanel
                 {
                     continue;
                 }
-                // Unity's integer Random.Range excludes its upper bound, so this yields minNum to
-                // endNum - 1; when the two are equal it returns minNum.
-                int num = UnityEngine.Random.Range(minNum, endNum);
+                // Unity's integer Random.Range excludes its upper bound, so endNum + 1 yields
+                // minNum to endNum, the range shown.
+                int num = UnityEngine.Random.Range(minNum, endNum + 1);
                 int Id = configGood.ExchangeGoods[i].Id;
 
 

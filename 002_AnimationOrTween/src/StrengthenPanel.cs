@@ -156,8 +156,8 @@ public class StrengthenPanel : RoleInfoPanel
 
                 PlayerInfo Player = GamePlayerManager.getInstance().CurPlayer;
                 mNeedGoodId = spendBase.Goods;
-                mNeedGold = spendBase.Gold * (int)(spend.GoldRatio / 100f);
-                mNeedRmd = spendBase.Rmb * (int)(spend.RmbRatio / 100f);
+                mNeedGold = (int)(spendBase.Gold * spend.GoldRatio / 100f);
+                mNeedRmd = (int)(spendBase.Rmb * spend.RmbRatio / 100f);
                 mNeedNum = spend.GoodsNum;
 			    int itemNum = itemManager.getSameItemNum(mNeedGoodId);
                 all_options[1].Clear();

@@ -221,10 +221,7 @@ public class UpQualityPanel : RoleInfoPanel
 				PlayerInfo curPlayer = GamePlayerManager.getInstance().CurPlayer;
 				
 				mNeedGoodId = spendBase.Goods;
-				// The ratio is divided by 100 and truncated before multiplying, so 150 gives a
-				// factor of 1, not 1.5; with base gold 200 the cost is 200, and any ratio under
-				// 100 makes it 0.
-				mNeedGold = spendBase.Gold * (int)(refine.GoldRatio / 100f);
+				mNeedGold = (int)(spendBase.Gold * refine.GoldRatio / 100f);
 				mNeedNum = refine.GoodsNum;
 				
 				int haveNum = itemManager.getSameItemNum(mNeedGoodId);

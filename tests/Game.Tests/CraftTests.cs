@@ -60,6 +60,10 @@ public class CraftTests
 		Assert.False(On(p + "StrengthenBtn"));
 		Assert.Equal(0, GameObject.Find(p + "ListPanel/ScrollView/Grid").transform.childCount);
 		Assert.Equal("", Device.Text(p + "ListPanel/LingShi/Value"));
+		// +3, the top of its level range, keeps its own bonus (115%).
+		ItemInfo other = Items.createNewItem(Sword);
+		other.Strengthen = 3;
+		Assert.Equal(23, other.itemAttr.PhyAtk);
 	}
 
 	[Fact]
@@ -90,6 +94,15 @@ public class CraftTests
 		Device.Click(C + "StrengthenPanel/RoleInfoPanel/CloseButton");
 		Device.FromMenu("StrengthenButton");
 		Assert.True(On(p + "StrengthenBtn"));
+
+		// Ratios of 150%: 200 x 1.5 gold and 5 x 1.5 神石.
+		Schemas.GoodsStrengthenConfigLvRangeStrengthen next = EquipConfigData.getInstance().getStrengthenConfigByNextLv(3);
+		next.GoldRatio = 150;
+		next.RmbRatio = 150;
+		Device.Click(C + "StrengthenPanel/RoleInfoPanel/CloseButton");
+		Device.FromMenu("StrengthenButton");
+		Assert.Equal("300", Device.Text(p + "ListPanel/LingShi/Value"));
+		Assert.Equal("7", Device.Text(p + "ListPanel/ShenShi/Value"));
 	}
 
 	[Fact]
@@ -183,6 +196,15 @@ public class CraftTests
 		Assert.Equal(0, Items.getSameItemNum(10110201));
 		Assert.InRange(Items.getSameItemNum(IronOre), 2, 3);
 		Assert.Equal(84, Player.mGold);
+		// Over five more the shown top of 3 comes up as well.
+		int ore = Items.getSameItemNum(IronOre);
+		for (int i = 0; i < 5; i++)
+		{
+			Items.addItemInBag(10110201);
+			Device.Click(p + "TabGrid/EquipToggle");
+			Device.Click(p + "ExplodeBtn");
+		}
+		Assert.InRange(Items.getSameItemNum(IronOre) - ore, 11, 15);
 	}
 
 	[Fact]
@@ -221,5 +243,9 @@ public class CraftTests
 		// The other sword, at quality 1, drops the full mark.
 		Device.Click(p + "MainPanel/UpQualityList/ScrollView/Grid/EquipItem1");
 		Assert.Null(GameObject.Find(p + "MainPanel/TipsLabel"));
+		// A ratio of 150%: 200 x 1.5.
+		EquipConfigData.getInstance().getGoodsRefine(QualityType.Two).GoldRatio = 150;
+		Device.Click(p + "MainPanel/UpQualityList/ScrollView/Grid/EquipItem1");
+		Assert.Equal("300", Device.Text(p + "MainPanel/ListPanel/LingShi/Value"));
 	}
 }
