@@ -281,6 +281,7 @@ public class SellAndBuyPanel : RoleInfoPanel
                         if (itemInfo.uid == mIGoodID)
                         {
                             obj.GetComponent<UIButton>().state = UIButtonColor.State.Hover;
+                            clickSellGoodItem(obj.transform, (int)itemInfo.Uid, itemInfo.goldPrice);
 
                             isFindID = true;
                         }
@@ -338,7 +339,7 @@ public class SellAndBuyPanel : RoleInfoPanel
                     // A null itemInfo never matches, so that row cannot restore the selection.
                     if (itemInfo != null && itemInfo.id == mIGoodID)
                     {
-                        obj.GetComponent<UIToggle>().value = true;
+                        clickGoodItem(obj.transform, item.GoodID, item.Price);
                         isFindID = true;
                     }
                 }

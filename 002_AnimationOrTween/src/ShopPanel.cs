@@ -288,7 +288,7 @@ public class ShopPanel : RoleInfoPanel
 	public void buy()
 	{
 		SoundManager.getInstance().play("equip");
-		if (current_content.PriceRmbSpecified)
+		if (current_content.PriceRmbSpecified && !current_content.RmbSpecified)
 		{
 			MessagePanel.title = string.Format(StringDefine.BUY_TIPS, current_content.Name, current_content.PriceRmb * cnt,StringDefine.STONE_NAME);
 		}
@@ -300,6 +300,7 @@ public class ShopPanel : RoleInfoPanel
 		{
 			if (current_content.RmbSpecified)
 			{
+				int payCnt = cnt;
 				PaySDK.Pay(current_content.Name,current_content.Id.ToString(),current_content.Rmb * 10 * cnt,delegate(bool ret, string productName, string productId, float price)
 				{
 					ShopConfigShopContent buyPackage =  ShopConfig.getInstance().getShopConfigById(int.Parse(productId));
@@ -310,13 +311,13 @@ public class ShopPanel : RoleInfoPanel
 						{
 							if (buyPackage.PurchaseTimes > 0)
 							{
-								GameTaskManager.getInstance().updateShopGoodsLimit(buyPackage.Id, cnt);
+								GameTaskManager.getInstance().updateShopGoodsLimit(buyPackage.Id, payCnt);
 							}
 						}
 
-						GameItemManager.getInstance().addItemInBag(buyPackage.GoodsId, cnt);
+						GameItemManager.getInstance().addItemInBag(buyPackage.GoodsId, payCnt);
 						GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(buyPackage.GoodsId);
-						UIManager.getInstance().showTips(string.Format(StringDefine.GET_ITEM_TIPS, goods.Name + "X" + cnt), Color.yellow);
+						UIManager.getInstance().showTips(string.Format(StringDefine.GET_ITEM_TIPS, goods.Name + "X" + payCnt), Color.yellow);
 						GameDataManager.getInstance().Save();
 					}
 					else

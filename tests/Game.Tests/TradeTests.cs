@@ -61,6 +61,24 @@ public class TradeTests
 		Assert.False(GameObject.Find(p + "BtnPanel/BuyBtn").GetComponent<UIButton>().isEnabled);
 		Device.Click(p + "GoodList/ScrollView/Grid/00sellBuyItem");
 		Assert.True(GameObject.Find(p + "BtnPanel/BuyBtn").GetComponent<UIButton>().isEnabled);
+
+		// Buying with the last of the gold turns the price red and the button off at once.
+		Player.mGold = 150;
+		Device.Click(p + "GoodList/ScrollView/Grid/02sellBuyItem");
+		Device.Click(p + "BtnPanel/BuyBtn");
+		Assert.Equal(0, Player.mGold);
+		Assert.Equal(Color.red, GameObject.Find(p + "ItemInfo/Price/Value").GetComponent<UILabel>().color);
+		Assert.False(GameObject.Find(p + "BtnPanel/BuyBtn").GetComponent<UIButton>().isEnabled);
+
+		// Clicking the open tab again keeps the selected row, and selling counts it down.
+		Device.Click(UI + "SellAndBuyPanel/RoleInfoPanel/CloseButton");
+		Bag.addItemInBag(10410101, 2);
+		OpenNpcShop(SellAndBuyPanelType.SELLPANEL, 0);
+		Device.Click(p + "GoodList/TabGrid/MaterialToggle");
+		Device.Click(p + "GoodList/TabGrid/MaterialToggle");
+		Device.Click(p + "BtnPanel/BuyBtn");
+		Assert.Equal(10, Player.mGold);
+		Assert.Equal("X1", Device.Text(p + "GoodList/ScrollView/Grid/00sellBuyItem/Count"));
 	}
 
 	[Fact]
@@ -109,6 +127,13 @@ public class TradeTests
 		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
 		Assert.Equal("购买周卡失败", Device.Text(UI + "MessagePanel/TitleLabel"));
 		Assert.Equal(0, Bag.getSameItemNum(10640101));
+
+		// Priced both ways, the offer names the real money that confirming asks for.
+		ShopConfig.getInstance().getShopConfigById(101).PriceRmb = 5;
+		ShopConfig.getInstance().getShopConfigById(101).PriceRmbSpecified = true;
+		Device.Click(UI + "MessagePanel/BtnPanel/YesButton");
+		Device.Click(p + "BuyBtn");
+		Assert.Equal("是否购买周卡,需要花费30人民币", Device.Text(UI + "MessagePanel/TitleLabel"));
 	}
 
 	[Fact]
