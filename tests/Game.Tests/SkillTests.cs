@@ -59,6 +59,17 @@ public class SkillTests
 		Assert.Equal(10102, Skill().skilld_config_id);
 		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 120), "no landing after the air skill");
 
+		// A magic slot asked for while an air combo runs replaces the combo with the slot's magic.
+		GameItemManager items = GameItemManager.getInstance();
+		items.addItemInBag(10210101);
+		Assert.True(items.useMagic(items.getItem(10210101), 0));
+		Device.Press(Jump);
+		Device.Press(Atk);
+		Assert.True(Device.Until(() => Skill().can_destroy, 30));
+		Hero.animator_fsm.board.add<string>("param", "magic:1");
+		Hero.animator_fsm.change("air_skill");
+		Assert.Equal(40401, Skill().skilld_config_id);
+
 		// On a device with a decimal comma a slash hits at its time all the same.
 		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 90));
 		MonsterController ant = Device.Spawn(201, 1.5f);
@@ -71,18 +82,6 @@ public class SkillTests
 		} finally {
 			CultureInfo.CurrentCulture = culture;
 		}
-
-		Assert.True(Device.Until(() => Hero.locked == 0 && Skill() == null, 90));
-		// A magic slot asked for while an air combo runs replaces the combo with the slot's magic.
-		GameItemManager items = GameItemManager.getInstance();
-		items.addItemInBag(10210101);
-		Assert.True(items.useMagic(items.getItem(10210101), 0));
-		Device.Press(Jump);
-		Device.Press(Atk);
-		Assert.True(Device.Until(() => Skill().can_destroy, 30));
-		Hero.animator_fsm.board.add<string>("param", "magic:1");
-		Hero.animator_fsm.change("air_skill");
-		Assert.Equal(40401, Skill().skilld_config_id);
 	}
 
 	// A slash sends a moth's spit back, and it hits the moth (in the village: in the beginner stage the ants crowd the hero).
