@@ -107,7 +107,6 @@ public class GameDataManager
 
 	private static string GetDataPath()
 	{
-		// The temporary cache path can be cleared by the OS, which would lose the save.
-		return Application.temporaryCachePath;
+		return Application.persistentDataPath;
 	}
 }

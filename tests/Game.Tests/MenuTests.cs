@@ -43,7 +43,7 @@ public class MenuTests
 		Device.Click(Menu + "/RoleInfoPanel/CloseButton");
 		Assert.False(Open("NavigatorPanel"));
 		Assert.Equal(Game.timeScale, Time.timeScale);
-		Assert.Contains("<gold>4321</gold>", File.ReadAllText(Path.Combine(run, "cache", "gamedb.dat")));
+		Assert.Contains("<gold>4321</gold>", File.ReadAllText(Path.Combine(run, "persistent", "gamedb.dat")));
 		Device.Press(KeyCode.JoystickButton6, 1);
 		Engine.Tick();
 		Assert.True(Open("NavigatorPanel"));
@@ -270,7 +270,7 @@ public class MenuTests
 		Assert.Equal(0, data.music);
 		Assert.Equal(0, data.soundEffect);
 		Assert.Null(GameObject.Find(set + "MusicBtn/Select"));
-		string save = File.ReadAllText(Path.Combine(run, "cache", "gamedb.dat"));
+		string save = File.ReadAllText(Path.Combine(run, "persistent", "gamedb.dat"));
 		Assert.Contains("<music>0</music>", save);
 		Assert.Contains("<soundEffect>0</soundEffect>", save);
 		Device.Click(set + "MusicBtn");

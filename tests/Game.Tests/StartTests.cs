@@ -16,7 +16,7 @@ public class StartTests
 	const string Loading = "/UI Root/Container/LoadingPanel";
 
 	static string Persistent(string run, string file) { return Path.Combine(run, "persistent", file); }
-	static string Save(string run) { return File.ReadAllText(Path.Combine(run, "cache", "gamedb.dat")); }
+	static string Save(string run) { return File.ReadAllText(Path.Combine(run, "persistent", "gamedb.dat")); }
 	static bool InTitle() { return Engine.LoadedLevel == "LoginScene" && GameObject.Find(Device.Title) != null; }
 
 	// The update server: files by name on loopback at Config.res_url; remembers what was asked for.
@@ -246,13 +246,15 @@ public class StartTests
 
 		// The equipped list holds the loaded items themselves, so a change through it is kept.
 		items.unLoadEquip(items.getEquipedEquipByItemType(ItemType.Weapon));
+		// The system clears the cache folder between runs, as it may: the save is not there.
+		foreach (string file in Directory.GetFiles(Path.Combine(run, "cache"))) File.Delete(file);
 		Device.Start(run);
 		Assert.True(Device.Until(InTitle));
 		Assert.Equal(LocalType.Backpack, GameItemManager.getInstance().getItem(10110101).Local);
 		Assert.Equal(2, GameItemManager.getInstance().mItemList.FindAll(i => i.Id == 10310101).Count);
 
 		// A save copied from another device is ignored: the title starts a new player.
-		File.WriteAllText(Path.Combine(run, "cache", "gamedb.dat"), Save(run).Replace(SystemInfo.deviceUniqueIdentifier, "another"));
+		File.WriteAllText(Path.Combine(run, "persistent", "gamedb.dat"), Save(run).Replace(SystemInfo.deviceUniqueIdentifier, "another"));
 		Device.Start(run);
 		Assert.True(Device.Until(InTitle));
 		Assert.False(GameDataManager.getInstance().hasSaved);
