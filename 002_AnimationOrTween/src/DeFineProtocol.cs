@@ -33,10 +33,10 @@ public class AiActionMove : BaseAiAction
         {
             UnityEngine.Debug.LogError(param);
         }
-		x = float.Parse(tp[0]);
-		y = float.Parse(tp[1]);
-		x2 = float.Parse(tp[2]);
-		y2 = float.Parse(tp[3]);
+		x = float.Parse(tp[0], System.Globalization.CultureInfo.InvariantCulture);
+		y = float.Parse(tp[1], System.Globalization.CultureInfo.InvariantCulture);
+		x2 = float.Parse(tp[2], System.Globalization.CultureInfo.InvariantCulture);
+		y2 = float.Parse(tp[3], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public void execute(BaseAi ai){
@@ -64,8 +64,8 @@ public class AiActionGoto : BaseAiAction
 	public float y;
 	public AiActionGoto(string param){
 		string[] tp = param.Split(',');
-		x = float.Parse(tp[0]);
-		y = float.Parse(tp[1]);
+		x = float.Parse(tp[0], System.Globalization.CultureInfo.InvariantCulture);
+		y = float.Parse(tp[1], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public void execute(BaseAi ai){
@@ -88,7 +88,7 @@ public class AiActionIdle : BaseAiAction
 	public AiActionIdle(string param){
 		// The param is in milliseconds, converted to seconds, then stretched by a random factor
 		// from 1 to 1.5 once, when the action is built. Example: "1000" gives 1 to 1.5 seconds.
-		delay_time = float.Parse(param)/1000.0f;
+		delay_time = float.Parse(param, System.Globalization.CultureInfo.InvariantCulture)/1000.0f;
 		delay_time *= UnityEngine.Random.Range(1.0f,1.5f);
 	}
 	
@@ -111,7 +111,7 @@ public class AiActionEscape : BaseAiAction
 {
 	private float delay_time;
 	public AiActionEscape(string param){
-		delay_time = float.Parse(param)/1000.0f;
+		delay_time = float.Parse(param, System.Globalization.CultureInfo.InvariantCulture)/1000.0f;
 	}
 	
 	public void execute(BaseAi ai){

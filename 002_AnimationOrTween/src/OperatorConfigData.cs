@@ -87,8 +87,8 @@ public class OperatorConfigData
 
     /// <summary>
     /// Parses "min,max", so "0.2,0.8" gives 0.2 and 0.8. Input that does not split into exactly two
-    /// parts leaves both values at 0. A part that is not a number throws FormatException. Parsing
-    /// follows the current culture's decimal separator.
+    /// parts leaves both values at 0. A part that is not a number throws FormatException. The
+    /// decimal separator is a point on every device.
     /// </summary>
     public static void fromRockerMinMax(string str, out float min, out float max)
     {
@@ -99,7 +99,7 @@ public class OperatorConfigData
         {
             return;
         }
-        min = float.Parse(sArray[0]);
-        max = float.Parse(sArray[1]);
+        min = float.Parse(sArray[0], System.Globalization.CultureInfo.InvariantCulture);
+        max = float.Parse(sArray[1], System.Globalization.CultureInfo.InvariantCulture);
     }
 }

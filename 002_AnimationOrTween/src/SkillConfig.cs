@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using System.Linq;
+using System.Globalization;
 
 //技能脚本配置的原子脚本
 public class SkillAtomTemplate
@@ -64,7 +65,7 @@ public class SkillConfig
 					SkillAtomTemplate atomTemplate=new SkillAtomTemplate();
 					atomTemplate.name=atomNode.Attributes.GetNamedItem("name").Value;
 					// Parsed with the current culture, the same way saveSkills writes the value.
-					atomTemplate.start_time=float.Parse(atomNode.Attributes.GetNamedItem("start_time").Value);
+					atomTemplate.start_time=float.Parse(atomNode.Attributes.GetNamedItem("start_time").Value, CultureInfo.InvariantCulture);
 					atomTemplate.script_name=atomNode.Attributes.GetNamedItem("script_name").Value;
 					//技能元素属性节点
 					foreach(XmlNode item in atomNode.Attributes)
@@ -150,7 +151,7 @@ public class SkillConfig
 					atomNode.Attributes.Append(nameAttribute);
 
 					XmlAttribute startime = doc.CreateAttribute("start_time");
-					startime.Value = atomTemplate.start_time.ToString();
+					startime.Value = atomTemplate.start_time.ToString(CultureInfo.InvariantCulture);
 					atomNode.Attributes.Append(startime);
 
 					XmlAttribute script_nameAttribut = doc.CreateAttribute("script_name");

@@ -132,7 +132,7 @@ public class SpriteBaseActionLoopAnimationAction : BaseSpriteAction
 
         for (int a = 0; a < strs.Length; ++a)
         {
-            loopTimeList[a] = System.Single.Parse (strs[a]);
+            loopTimeList[a] = System.Single.Parse (strs[a], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         elem_handler.model = cntl.gameObject;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -69,6 +70,18 @@ public class HeroTests
 		Engine.Run(20);
 		Assert.Equal("float", State);
 		Assert.True(Device.Until(() => State == "ready", 90));
+
+		// On a device with a decimal comma the stick moves the hero all the same.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Engine.SetAxis("Axis 1", 1);
+			Engine.Run(10);
+			Assert.Equal("move", State);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+			Engine.SetAxis("Axis 1", 0);
+		}
 	}
 
 	[Fact]
