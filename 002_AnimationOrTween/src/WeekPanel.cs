@@ -68,7 +68,7 @@ public class WeekPanel : RoleInfoPanel
 		if(closeBtn != null)
 		{
 			UIButton btn = closeBtn.GetComponent<UIButton>();
-			btn.onClick.Add(new EventDelegate(closePanel));
+			EventDelegate.Remove(btn.onClick, closePanel);
 		}
 	}
 

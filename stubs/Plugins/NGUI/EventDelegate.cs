@@ -42,4 +42,11 @@ public class EventDelegate
         list.Add(added);
         return added;
     }
+
+    // Removes the callback from the list; true when it was there.
+    public static bool Remove(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null) return false;
+        return list.RemoveAll(del => del != null && del.Same(callback)) > 0;
+    }
 }
