@@ -132,6 +132,7 @@ public class DamagePanel : MonoBehaviour
         transform.Find("PlayerMiss").gameObject.SetActive(false);
         transform.Find("MonsterHurt").gameObject.SetActive(false);
         transform.Find("MonsterMiss").gameObject.SetActive(false);
+        transform.Find("Crit").gameObject.SetActive(false);
         transform.Find("SpriteHP").gameObject.SetActive(false);
         transform.Find("SpriteMP").gameObject.SetActive(false);
         // The component is removed before pooling, so a reused object needs a new DamagePanel

@@ -260,9 +260,10 @@ public class GameTaskManager
                 }
                 return info;
             }
-            // A newly created entry keeps the default accepted value on this path.
+            // A newly created entry is accepted as well.
             info = new TaskInfo();
             info.id = npc_stories[i].Id;
+            info.accepted = true;
             if (npc_stories[i].Finish.Items[0].GetType() == typeof(TaskConfigStoryFinishTalk))
             {
                 info.progress = 1;

@@ -41,13 +41,13 @@ public class HUDPanel : PanelBase
 	}
 
 	/// <summary>
-	/// Always takes child 0 because pooling is expected to detach it, so the next child moves to
-	/// index 0.
+	/// Goes from the last child down, so a child that pooling detaches does not shift the ones
+	/// still to come.
 	/// </summary>
 	public void clean ()
 	{
-		for (int i = 0; i < transform.childCount; i++) {
-			ObjPool.add (transform.GetChild (0).gameObject);
+		for (int i = transform.childCount - 1; i >= 0; i--) {
+			ObjPool.add (transform.GetChild (i).gameObject);
 		}
 	}
 }

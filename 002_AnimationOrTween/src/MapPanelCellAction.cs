@@ -42,8 +42,8 @@ public class MapPanelCellAction : MonoBehaviour
             float boundsCellheight = spriteBg.drawingDimensions.w - spriteBg.drawingDimensions.y;
 
             Transform player = Game.hero.transform;
-            // X is a 0..1 fraction of scene width; Y is shifted by -0.5 so the scene's middle maps
-            // to the cell centre.
+            // X is already a -0.5..0.5 fraction, as the scene runs from -width/2 to width/2; Y is
+            // shifted by -0.5 so the scene's middle maps to the cell centre.
             float posX = player.localPosition.x / SceneCore.instance.data.width;
             float posY = player.localPosition.y / SceneCore.instance.data.height - 0.5f;
 

@@ -365,9 +365,9 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 		Vector3 rangeCenter = this_fsm.cntl.cachedTransform.position;
 		if (this_fsm.cntl.left)
 		{
-			// The origin offset is mirrored by facing; the box is built in world space while the
+			// The origin's x offset is mirrored by facing; the box is built in world space while the
 			// move target below is in local space.
-			rangeCenter -= new Vector3(orign_val[0], orign_val[1], 0);
+			rangeCenter += new Vector3(-orign_val[0], orign_val[1], 0);
 		}
 		else
 		{
@@ -417,6 +417,10 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 			}
 			
 			cur_dist = target_position.x - this_fsm.cntl.cachedTransform.localPosition.x;
+			if (((MonsterInfo) this_fsm.cntl.attr).moveType != 1)
+			{
+				cur_dist = Vector3.Distance(target_position, this_fsm.cntl.cachedTransform.localPosition);
+			}
 			
 			float y;
 			EdgeColliderInfo cur_land = this_fsm.cntl.updateLand();
@@ -630,7 +634,8 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 	{
 		base.exit(fsm);
 
-		// Steel body never outlives the skill state, even if it is left early.
+		// Steel body and a scheduled finish never outlive the skill state, even if it is left early.
 		this_fsm.cntl.bati = false;
+		CancelInvoke("finish");
 	}
 }

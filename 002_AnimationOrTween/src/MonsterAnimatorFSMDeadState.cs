@@ -83,9 +83,6 @@ public class MonsterAnimatorFSMDeadState : AnimatorFSMState
 	// Update is called once per frame
 	void Update()
 	{
-		if (finished)
-			return;
-		
 		if (start_ticket > 0)
 		{
 			// Slow motion set on first entry is undone after the configured delay, measured in
@@ -96,6 +93,9 @@ public class MonsterAnimatorFSMDeadState : AnimatorFSMState
 				start_ticket = 0;
 			}
 		}
+
+		if (finished)
+			return;
 
 		AnimatorStateInfo info = this_fsm.cntl.animator.GetCurrentAnimatorStateInfo(0);
 		// Boss finish is delayed by the die clip's length so the clip plays out before the object

@@ -42,7 +42,7 @@ public class MonsterAnimatorFSMEscapeState : AnimatorFSMState
 			{
 				//先做一次尝试
 				float y;
-				EdgeColliderInfo info_next = this_fsm.cntl.checkLandToLocal(this_fsm.cntl.cachedTransform.TransformPoint(target), out y);
+				EdgeColliderInfo info_next = this_fsm.cntl.checkLandToLocal(target, out y);
 				//移动到峭壁或者空中边缘之后就直接跳
 				if (y < this_fsm.cntl.cachedTransform.localPosition.y - 1.0f) 
 				{

@@ -361,5 +361,7 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		
 		this_fsm.cntl.canBeAttack = true;
 		this_fsm.cntl.animator.SetBool(FLAG_NAME, false);
+		// A landing hand-off still waiting for climb or ready must not change the state later.
+		StopAllCoroutines();
     }
 }

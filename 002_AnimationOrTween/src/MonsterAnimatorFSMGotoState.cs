@@ -45,7 +45,7 @@ public class MonsterAnimatorFSMGotoState : AnimatorFSMState
 		if ((this_fsm.cntl.attr as MonsterInfo).moveType == 1)
 		{
 			float land = 0f;
-			Vector3 newpos = this_fsm.cntl.cachedTransform.TransformPoint(pos);
+			Vector3 newpos = this_fsm.cntl.cachedTransform.parent.TransformPoint(pos);
 			this_fsm.cntl.checkLandToLocal(newpos, out land);
 
 			if (land < (pos.y - 1.0f))

@@ -38,9 +38,10 @@ public class MonsterController : BaseController {
         {
             // Projects the controller onto the ground height baseLandY so the shadow stays on the
             // floor during jumps.
-            Vector3 pos = cachedTransform.parent.TransformPoint(cachedTransform.localPosition.x, baseLandY, cachedTransform.localPosition.y);
+            Vector3 pos = cachedTransform.parent.TransformPoint(cachedTransform.localPosition.x, baseLandY, cachedTransform.localPosition.z);
             Vector3 p = shadow.position;
             p.Set(shadow.position.x, pos.y, shadow.position.z);
+            shadow.position = p;
         }
     }
 

@@ -6,6 +6,7 @@ public class NpcController : BaseController {
     public NpcConfigNpc npc_data;
     public GameObject titleBannerPanel;
     protected bool isInTalking = false;
+    protected bool isNear = false;
 
     // Use this for initialization
     void Start()
@@ -53,10 +54,11 @@ public class NpcController : BaseController {
         if (!UIManager.getInstance().hasModelPanel())
         {
             // The hero counts as near within 3 units; near_npc is reset only once the hero moves
-            // out of range.
+            // out of this NPC's range, so a far NPC leaves another NPC's flag alone.
             if (Vector3.Distance(transform.position, Game.hero.transform.position) < 3f)
             {
                 (Game.heroController as PlayerController).near_npc = true;
+                isNear = true;
 
                 if (!isInTalking)
                 {
@@ -132,9 +134,10 @@ public class NpcController : BaseController {
                     Invoke("talkFinish", 1f);
                 }
             }
-            else
+            else if (isNear)
             {
                 (Game.heroController as PlayerController).near_npc = false;
+                isNear = false;
             }
         }
     }

@@ -68,6 +68,61 @@ public class MonsterTests
 		Assert.All(Monsters, m => Assert.Equal(SceneCore.instance.sceneLevel + 1, ((MonsterInfo)m.attr).monsterLV));
 		Assert.Equal(exp, Player.CurExp);
 		Assert.Null(SceneCore.land_root.GetComponentInChildren<DropItem>());
+
+		// A bite cast by a monster facing left reaches a hero as high above it as one facing right.
+		Engine.Tick();
+		foreach (MonsterController m in Monsters.ToArray()) Hold(m);
+		Assert.True(Device.Until(() => Hero.animator_fsm.current_state_name == "ready", 90));
+		MonsterController biter = Device.Spawn(201, 1.5f);
+		biter.ai.stop();
+		Hero.cachedTransform.localPosition += new Vector3(0, 1.2f, 0);
+		biter.animator_fsm.board.add<int>("skill", 20101);
+		biter.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		biter.animator_fsm.change("skill");
+		MonsterAnimatorFSMAttackState bite = biter.GetComponent<MonsterAnimatorFSMAttackState>();
+		Assert.NotNull(bite.seq);
+		Assert.True(biter.left);
+		// Held just as the bite ends, it is not called back when the bite's finish was due.
+		Assert.True(Device.Until(() => bite.seq == null, 120), "the bite goes on");
+		Engine.Tick();
+		int calls = 0;
+		biter.animator_fsm.board.add<float>("delay", 1000f);
+		biter.animator_fsm.board.add<onFinishCallback>("callback", delegate { calls++; });
+		biter.animator_fsm.change("ready");
+		Engine.Run(30);
+		Assert.Equal(0, calls);
+
+		// A flier casting that bite at a hero out of reach flies over and bites.
+		MonsterController moth = Device.Spawn(204, 6f);
+		moth.ai.stop();
+		moth.animator_fsm.board.add<int>("skill", 20101);
+		moth.animator_fsm.board.add<onFinishCallback>("callback", delegate { });
+		moth.animator_fsm.change("skill");
+		MonsterAnimatorFSMAttackState cast = moth.GetComponent<MonsterAnimatorFSMAttackState>();
+		Assert.Null(cast.seq);
+		Assert.True(Device.Until(() => cast.seq != null, 150), "the moth did not come to bite");
+
+		// On a ledge, an ant fleeing the hero below runs along it.
+		ChangeSceneAction act = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
+		act.next_id = "2011";
+		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && SceneCore.instance.scene.Id == 2011, 600), "no stage 2011");
+		MonsterController runner = Device.Spawn(201, 1.5f);
+		Hold(runner);
+		runner.cachedTransform.localPosition = new Vector3(15, 3, 0);
+		runner.updateLand();
+		Hero.cachedTransform.localPosition = new Vector3(13, 0, 0);
+		runner.animator_fsm.change("Escape");
+		Engine.Run(20);
+		Assert.Equal("Escape", runner.animator_fsm.current_state_name);
+		Assert.True(runner.cachedTransform.localPosition.x > 15.3f, "the ant stays");
+		Assert.Equal(3f, runner.cachedTransform.localPosition.y, 3);
+		// Sent further along the ledge, it walks there.
+		runner.animator_fsm.board.add<float>("x", 19f);
+		runner.animator_fsm.board.add<float>("y", 3f);
+		runner.animator_fsm.change("GoTo");
+		Engine.Run(10);
+		Assert.Equal("GoTo", runner.animator_fsm.current_state_name);
+		Assert.Equal(3f, runner.cachedTransform.localPosition.y, 3);
 	}
 
 	[Fact]
