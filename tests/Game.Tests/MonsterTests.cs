@@ -152,10 +152,17 @@ public class MonsterTests
 		Hold(soldier);
 		Assert.True(Device.Until(() => { Device.Press(Atk); return soldier.animator_fsm.current_state_name == "float"; }, 30), "not launched");
 		Assert.Equal("1003", Hero.GetComponentInChildren<SpriteManualSequenceAction>().current_skill_id);
+		// Its shadow stays on the ground below it.
+		Assert.True(Device.Until(() => soldier.cachedTransform.localPosition.y > soldier.baseLandY + 1, 30), "not in the air");
+		Assert.True(soldier.cachedTransform.Find("body/shadow").position.y < soldier.cachedTransform.position.y - 0.5f, "the shadow rises with it");
 		Assert.True(Device.Until(() => Shows(soldier, "down"), 120), "not down");
 		Assert.True(Device.Until(() => Shows(soldier, "climb"), 60), "no climb");
+		// Sent fleeing while it climbs, it keeps fleeing: its landing does not stand it up afterwards.
+		soldier.animator_fsm.change("Escape");
 		Assert.True(Device.Until(() => Shows(soldier, "ready"), 60), "not up");
 		Assert.NotEqual("float", soldier.animator_fsm.current_state_name);
+		Engine.Run(10);
+		Assert.Equal("Escape", soldier.animator_fsm.current_state_name);
 		Monsters.Remove(soldier);
 		GameObject.Destroy(soldier.gameObject);
 
@@ -190,6 +197,8 @@ public class MonsterTests
 		MonsterController boss = Device.Spawn(203, 1.5f);
 		Hold(boss);
 		boss.attr.CurHp = 1;
+		// Its clips run fast (as a skill clip's speed leaves them), so its die clip comes before the slow motion's delay is out.
+		boss.animator.speed = 3f;
 		Slash(boss);
 		Assert.True(Device.Until(() => Time.timeScale == Game.timeScale, 30), "still slowed");
 		Assert.True(Device.Until(() => boss == null, 300), "the boss stays");
@@ -320,5 +329,14 @@ public class MonsterTests
 		Assert.Equal("hello", GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>().text);
 		Assert.Contains("  label Label: hello", Scenes.Screen());
 		Assert.True(Device.Until(() => GameObject.Find("/UI Root/Container/TipsPanel").GetComponentInChildren<UILabel>() == null, 150), "the tip stays");
+
+		// Cleaned on leaving the stage, the HUD keeps none of its banners and numbers.
+		Device.Spawn(201, 3f);
+		Device.Strike(201, 20101);
+		Assert.True(Device.Until(() => HUDPanel.instance.GetComponentInChildren<DamagePanel>() != null, 60), "no damage number");
+		Assert.True(HUDPanel.instance.transform.childCount >= 4);
+		HUDPanel.instance.clean();
+		Engine.Tick();
+		Assert.Equal(0, HUDPanel.instance.transform.childCount);
 	}
 }

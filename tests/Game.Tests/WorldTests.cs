@@ -53,6 +53,10 @@ public class WorldTests
 		Assert.True(Device.Until(() => ChangeSceneAction.instance == null && Player.mIsceneID == 1001), "not in the village");
 		Transform elder = Device.Npc(403).transform;
 		Engine.SetAxis("Axis 1", 1);
+		// Passing the smith, the first of the village's NPCs, the hero is near an NPC.
+		Transform smith = Device.Npc(401).transform;
+		Assert.True(Device.Until(() => Mathf.Abs(smith.position.x - Game.hero.transform.position.x) < 1f, 200), "never near the smith");
+		Assert.True((Game.heroController as PlayerController).near_npc);
 		Assert.True(Device.Until(() => elder.position.x - Game.hero.transform.position.x < 1.5f, 200), "never near the elder");
 		Engine.SetAxis("Axis 1", 0);
 		Engine.Run(10);
