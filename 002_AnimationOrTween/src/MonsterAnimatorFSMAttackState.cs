@@ -322,13 +322,13 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 			orign_val = new float[origin.Length];
 			for (int i = 0; i < origin.Length; i++)
 			{
-				orign_val[i] = float.Parse(origin[i]);
+				orign_val[i] = float.Parse(origin[i], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			size_val = new float[range.Length];
 			for (int i = 0; i < range.Length; i++)
 			{
-				size_val[i] = float.Parse(range[i]);
+				size_val[i] = float.Parse(range[i], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			updateTargetInRange();
@@ -340,13 +340,13 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 			x_val = new float[xs.Length];
 			for (int i = 0; i < xs.Length; i++)
 			{
-				x_val[i] = float.Parse(xs[i]);
+				x_val[i] = float.Parse(xs[i], System.Globalization.CultureInfo.InvariantCulture);
 			}
 
 			y_val = new float[ys.Length];
 			for (int i = 0; i < ys.Length; i++)
 			{
-				y_val[i] = float.Parse(ys[i]);
+				y_val[i] = float.Parse(ys[i], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			
 			if (((MonsterInfo) this_fsm.cntl.attr).moveType == 1) //如果是地面怪
