@@ -289,7 +289,7 @@ public class SceneLoader : MonoBehaviour
         //effect node clean up
         if (_effectNode != null)
         {
-            for (int cnt = 0; cnt < _effectNode.transform.childCount; cnt++)
+            for (int cnt = _effectNode.transform.childCount - 1; cnt >= 0; cnt--)
             {
                 ObjPool.add(_effectNode.transform.GetChild(cnt).gameObject);
             }

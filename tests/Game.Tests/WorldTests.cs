@@ -86,6 +86,11 @@ public class WorldTests
 		Assert.False(overlay.enabled);
 		Assert.Equal(1002, Player.mIsceneID);
 		Assert.Equal(-18f, Game.hero.transform.position.x, 1);
+		// Effects still showing when the stage changes all go back to the pool.
+		ObjPool.prepare("fx", "drop/drop_01", 3);
+		for (int i = 0; i < 3; i++) ObjPool.get("fx", "drop/drop_01").transform.parent = SceneLoader.effectNode.transform;
+		SceneLoader.unprepare();
+		Assert.Equal(0, SceneLoader.effectNode.transform.childCount);
 
 		// The way into area 20 starts in the village: while the area is locked its exit names the boss to beat.
 		Go("1001", -19.5f);
