@@ -90,6 +90,7 @@ public class WorldTests
 		ObjPool.prepare("fx", "drop/drop_01", 3);
 		for (int i = 0; i < 3; i++) ObjPool.get("fx", "drop/drop_01").transform.parent = SceneLoader.effectNode.transform;
 		SceneLoader.unprepare();
+		Engine.Tick();
 		Assert.Equal(0, SceneLoader.effectNode.transform.childCount);
 
 		// The way into area 20 starts in the village: while the area is locked its exit names the boss to beat.
