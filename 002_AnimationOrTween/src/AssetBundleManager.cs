@@ -160,6 +160,8 @@ public class AssetBundleManager : MonoBehaviour
     IEnumerator LoadAssetBundleFromMemory(string url, LoadAssetBundleFromMemoryCallBack callback)
     {
         url = GetWholePath(url, extensionName);
+        if (!File.Exists(url))
+            yield break;
 
         byte[] bs = File.ReadAllBytes(url);
         AssetBundleCreateRequest request = AssetBundle.CreateFromMemory(bs);
