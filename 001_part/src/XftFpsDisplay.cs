@@ -35,11 +35,10 @@ public class XftFpsDisplay : MonoBehaviour {
 			// The clamp keeps the division finite; for example, 50 frames over 1.25 s gives 40 FPS
 			// and 25.0ms.
 			float ms = 1000.0f / Mathf.Max(fps, 0.00001f);
-			fps_content = ((string) ((ms.ToString ("f1") + "ms ") + fps.ToString ("f2"))) + "FPS";
+			fps_content = ms.ToString ("f1") + "ms " + fps.ToString ("f2") + "FPS";
 			frames = 0;
 			lastInterval = time;
 		}
-		return;
 	}
 	
 	public void Main () {
