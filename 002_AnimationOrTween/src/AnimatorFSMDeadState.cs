@@ -65,13 +65,12 @@ public class AnimatorFSMDeadState : AnimatorFSMState
 
 		// The effect is named "lie_effect" so that exit can find and destroy it.
 		ResourceHelper.Instantiate ("effect/1_lie_01", "effect/1_lie_01", delegate(string name, UnityEngine.Object res) {
-			GameObject go = ObjPool.Instantiate ((UnityEngine.Object)res);
+			GameObject go = ObjPool.Instantiate (res);
 			go.transform.parent = this_fsm.cntl.cachedTransform;
 			go.transform.localScale = (res as GameObject).transform.localScale;
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localEulerAngles = Vector3.zero;
 			go.transform.name = "lie_effect";
-			return;
 		}, false, true, true);
 	}
 	
