@@ -103,8 +103,7 @@ public class AssetBundleManager : MonoBehaviour
 
         //解压文件
         Debug.Log("unzip:" + Application.persistentDataPath);
-        string persistentDataPath = Application.persistentDataPath;
-        ZipUtil.Unzip(path, persistentDataPath);
+        ZipUtil.Unzip(path, Application.persistentDataPath);
         File.Delete(path);
         if (listener != null)
         {
@@ -141,8 +140,7 @@ public class AssetBundleManager : MonoBehaviour
             }
             else
             {
-                string basePath = null;
-                basePath = "jar:file://" + Application.dataPath + "!/assets/";
+                string basePath = "jar:file://" + Application.dataPath + "!/assets/";
                 
                 url = basePath + "AssetBundles/" + url + extensionName;
             }
@@ -189,7 +187,7 @@ public class AssetBundleManager : MonoBehaviour
         if (!File.Exists(url))
             return null;
         byte[] bs = File.ReadAllBytes(url);
-        return AssetBundle.CreateFromMemoryImmediate(bs); ;
+        return AssetBundle.CreateFromMemoryImmediate(bs);
     }
 
     private enum State
@@ -202,8 +200,7 @@ public class AssetBundleManager : MonoBehaviour
 
     private string GenerateKey(string url)
     {
-        string key = Path.GetFileName(url);
-        return key;
+        return Path.GetFileName(url);
     }
 
 
@@ -228,9 +225,7 @@ public class AssetBundleManager : MonoBehaviour
                     string dependenceUrl = dependencies[i];
                     string key = GenerateKey(dependenceUrl);
                     AssetBundleItem referenceItem;
-                    bool result = dictionaryItem.TryGetValue(key, out referenceItem);
-
-                    if (result)//如果资源之前已经加载过了，直接增加引用计数，避免重复加载
+                    if (dictionaryItem.TryGetValue(key, out referenceItem))//如果资源之前已经加载过了，直接增加引用计数，避免重复加载
                     {
                         while (referenceItem.state == State.LOADING)
                         {
@@ -268,8 +263,7 @@ public class AssetBundleManager : MonoBehaviour
 
         string mainKey = GenerateKey(url);
         AssetBundleItem item = null;
-        bool result2 = dictionaryItem.TryGetValue(mainKey, out item);
-        if (result2)
+        if (dictionaryItem.TryGetValue(mainKey, out item))
         {
             item = dictionaryItem[mainKey];
 
@@ -335,8 +329,7 @@ public class AssetBundleManager : MonoBehaviour
                     string dependenceUrl = dependencies[i];
                     string key = GenerateKey(dependenceUrl);
                     AssetBundleItem referenceItem;
-                    bool result = dictionaryItem.TryGetValue(key, out referenceItem);
-                    if (result)
+                    if (dictionaryItem.TryGetValue(key, out referenceItem))
                     {
                         if (referenceItem.state != State.DONE)
                         {
@@ -351,7 +344,7 @@ public class AssetBundleManager : MonoBehaviour
                         dictionaryItem.Add(key, referenceItem);
 
                         referenceItem.state = State.LOADING;
-                        AssetBundle dependenceAssetBundle = LoadAssetBundleFromMemoryImmediate(dependenceUrl); ;
+                        AssetBundle dependenceAssetBundle = LoadAssetBundleFromMemoryImmediate(dependenceUrl);
                         if (dependenceAssetBundle != null)
                         {
                             referenceItem.state = State.DONE;
@@ -371,8 +364,7 @@ public class AssetBundleManager : MonoBehaviour
 
         string mainKey = GenerateKey(url);
         AssetBundleItem item = null;
-        bool result2 = dictionaryItem.TryGetValue(mainKey, out item);
-        if (result2)
+        if (dictionaryItem.TryGetValue(mainKey, out item))
         {
             item = dictionaryItem[mainKey];
 
@@ -422,8 +414,7 @@ public class AssetBundleManager : MonoBehaviour
                 string dependenceUrl = dependencies[i];
                 string key = GenerateKey(dependenceUrl);
                 AssetBundleItem referenceItem;
-                bool result = dictionaryItem.TryGetValue(key, out referenceItem);
-                if (result)
+                if (dictionaryItem.TryGetValue(key, out referenceItem))
                 {
                     referenceItem = dictionaryItem[key];
 
@@ -452,8 +443,7 @@ public class AssetBundleManager : MonoBehaviour
     {
         string mainKey = GenerateKey(url);
         AssetBundleItem item = null;
-        bool result2 = dictionaryItem.TryGetValue(mainKey, out item);
-        if (result2)
+        if (dictionaryItem.TryGetValue(mainKey, out item))
         {
             item = dictionaryItem[mainKey];
 
@@ -462,8 +452,7 @@ public class AssetBundleManager : MonoBehaviour
                 return null;
             }
 
-            UnityEngine.Object res = item.assetBundle.mainAsset;
-            return res;
+            return item.assetBundle.mainAsset;
         }
         return null;
     }
