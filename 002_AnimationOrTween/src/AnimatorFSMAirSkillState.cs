@@ -163,12 +163,11 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
                     GameObject manual_obj = new GameObject("sprite");
                     manual_obj.transform.parent = this_fsm.cntl.transform;
 					manual_seq = manual_obj.AddComponent<SpriteManualSequenceAction> ();
-					Schemas.SkillConfigSkillsSkillGroupQuality skilldGroupData = skilldData;
-					int spriteId = skilldGroupData.KidSkill [0].Spirit;
+					int spriteId = skilldData.KidSkill [0].Spirit;
 					SpriteTemplate st = SpriteConfig.findSprite (spriteId.ToString());
 					manual_seq.cntl = this_fsm.cntl;
 					manual_seq.skilld_config_id = int.Parse (param);
-					manual_seq.skill = skilldGroupData;
+					manual_seq.skill = skilldData;
 					manual_seq.enable();
 
                     if (skillCounts.ContainsKey(manual_seq.skilld_config_id))

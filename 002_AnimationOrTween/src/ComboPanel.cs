@@ -69,7 +69,6 @@ public class ComboPanel : PanelBase
 			return;
 		}
 		
-		GameObject hunLabel = this.hunLabel;
 		hundred.SetActive (true);
 		
 		UILabel Hun_Label = hunLabel.GetComponent<UILabel> ();

@@ -153,7 +153,7 @@ public class CompositePanel : RoleInfoPanel
         }
         bool needTips = itemManager.getItemListByType(ItemType.UpgradeStone).Count == 0;
         mTips.text =needTips? "(空)" : string.Empty;
-        mTips.gameObject.SetActive(needTips ? true : false);
+        mTips.gameObject.SetActive(needTips);
         if (mEquipedList != null)
         {
             mEquipedList.parent.GetComponent<UIScrollView>().ResetPosition(); 

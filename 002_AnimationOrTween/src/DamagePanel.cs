@@ -173,9 +173,8 @@ public class DamagePanel : MonoBehaviour
         //获取TARGET位置
         Vector3 owner_pos = owner.position;
         // The number appears 2 world units above the owner's pivot.
-        float h = size_y;
         //获取UI目标的空间位置
-        Vector3 world_pos = new Vector3(owner_pos.x, owner_pos.y + h, owner_pos.z);
+        Vector3 world_pos = new Vector3(owner_pos.x, owner_pos.y + size_y, owner_pos.z);
         //将世界空间位置转换成屏幕空间位置
         Vector3 screen_pos = Camera.main.WorldToViewportPoint(world_pos);
         //将屏幕空间位置转换成UI位置
