@@ -217,25 +217,25 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
     /// </summary>
     public override bool canBeReEnter()
     {
-		string current_name = this_fsm.board.get<string>("param");
+		string param = this_fsm.board.get<string>("param");
 		// Pressing 10104 again while 10104 is already running is treated as "next", which advances
 		// the combo instead of restarting it.
-		if (current_name == "10104" && manual_seq.skilld_config_id == 10104) {
-			current_name = "next";
+		if (param == "10104" && manual_seq.skilld_config_id == 10104) {
+			param = "next";
 		}
-		if (current_name != "next") {
+		if (param != "next") {
 			// A "magic:N" param is resolved through equipped magic slot N, as on entry; an empty
 			// slot refuses the replacement.
-			if (current_name.StartsWith ("magic:")) {
-				ItemInfo itemInfo = GameItemManager.getInstance().getEquipedMagicByIndex(int.Parse(current_name.Substring(6)) - 1);
+			if (param.StartsWith ("magic:")) {
+				ItemInfo itemInfo = GameItemManager.getInstance().getEquipedMagicByIndex(int.Parse(param.Substring(6)) - 1);
 				if (itemInfo == null) {
 					return false;
 				}
-				current_name = itemInfo.EffectId.ToString ();
+				param = itemInfo.EffectId.ToString ();
 			}
 			// Any other repeat of the same skill is refused, as is interrupting a sequence that
 			// cannot be destroyed.
-			if (manual_seq.skilld_config_id == int.Parse (current_name)) {
+			if (manual_seq.skilld_config_id == int.Parse (param)) {
 				return false;
 			}
             if (manual_seq.can_destroy == false)
@@ -244,16 +244,16 @@ public class AnimatorFSMAirSkillState : AnimatorFSMState
             }
 			// The param config keyed by the skill id gives its maximum uses. A value of zero or
 			// less means no limit.
-			int limitValue = (int)ParamConfig.getInstance().getParamValue(current_name);
+			int limitValue = (int)ParamConfig.getInstance().getParamValue(param);
 			if (limitValue > 0) {
 				int count = 0;
-				skillCounts.TryGetValue(int.Parse(current_name), out count);
+				skillCounts.TryGetValue(int.Parse(param), out count);
 				if (count >= limitValue) {
 					return false;
 				}
 			}
-			manual_seq.skilld_config_id = int.Parse (current_name);
-			SkillConfigSkillsSkillGroupQuality skilldData = SkillDataConfig.getInstance().findSkillConfigSkillsSkillGroupSkillQuality(int.Parse(current_name), 1);
+			manual_seq.skilld_config_id = int.Parse (param);
+			SkillConfigSkillsSkillGroupQuality skilldData = SkillDataConfig.getInstance().findSkillConfigSkillsSkillGroupSkillQuality(int.Parse(param), 1);
 			manual_seq.skill_id_list.Clear ();
 			for (int i = 0; i < skilldData.KidSkill.Length; i++) {
 				manual_seq.skill_id_list.Add (skilldData.KidSkill [i].Spirit.ToString ());

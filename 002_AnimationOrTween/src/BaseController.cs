@@ -248,17 +248,17 @@ public partial class BaseController : MonoBehaviour {
 			obj.transform.name = "DamagePanel";
 			Vector3 v3 = attacker.cachedTransform.position - cachedTransform.position;
 			// Popup drifts away from the attacker: -1 when the attacker is to the right.
-			int num = v3.x > 0f ? -1 : 1;
+			int direction = v3.x > 0f ? -1 : 1;
 			DamagePanel dp = obj.AddComponent<DamagePanel>();
 			dp.owner = cachedTransform;				
 			// Zero damage shows a miss instead of a number.
 			if(dmg == 0)
 			{
-				dp.miss(true, num);
+				dp.miss(true, direction);
 			}
 			else
 			{
-				dp.hurt(true, dmg, num);
+				dp.hurt(true, dmg, direction);
 			}
 			dp.enable();
 		}, false);

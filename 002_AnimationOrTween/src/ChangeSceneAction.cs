@@ -67,14 +67,14 @@ public class ChangeSceneAction : MonoBehaviour
 		{
 			// At 1.5 per second a full overlay clears in about 0.67 s; reaching zero destroys this
 			// action instead of writing a negative alpha.
-			float num = this.overlay.alpha - Time.deltaTime * 1.5f;
-			if (num <= 0f)
+			float alpha = this.overlay.alpha - Time.deltaTime * 1.5f;
+			if (alpha <= 0f)
 			{
 				UnityEngine.Object.DestroyImmediate(base.gameObject);
 			}
 			else
 			{
-				this.overlay.alpha = num;
+				this.overlay.alpha = alpha;
 			}
 		}
 	}

@@ -141,20 +141,20 @@ public class DamagePanel : MonoBehaviour
         ObjPool.add(gameObject);
     }
 
-    public void addHP(int num)
+    public void addHP(int hp)
     {
         Transform sprite = transform.Find("SpriteHP");
         UILabel label = sprite.Find("LabelHP").GetComponent<UILabel>();
-        label.text = num.ToString();
+        label.text = hp.ToString();
         sprite.gameObject.SetActive(true);
         SetPos(sprite.gameObject);
     }
 
-    public void addMP(int num)
+    public void addMP(int mp)
     {
         Transform sprite = transform.Find("SpriteMP");
         UILabel label = sprite.Find("LabelMP").GetComponent<UILabel>();
-        label.text = num.ToString();
+        label.text = mp.ToString();
         sprite.gameObject.SetActive(true);
         SetPos(sprite.gameObject);
     }
