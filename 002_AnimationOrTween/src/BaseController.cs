@@ -14,10 +14,10 @@ public partial class BaseController : MonoBehaviour {
 	protected EdgeColliderInfo edgeCollider;
     public float baseLandY
     {
-        get { return mIbaseLandY; }
-        set { mIbaseLandY = value; }
+        get { return _baseLandY; }
+        set { _baseLandY = value; }
     }
-    public float mIbaseLandY;
+    public float _baseLandY;
 	public bool left
 	{
 		get { return _left; }
