@@ -21,7 +21,7 @@ public class AnimatorFSMAirPropState : AnimatorFSMState {
     public override void enter(FSM fsm)
     {
         base.enter(fsm);
-        // propId is read from the board but not used in the code shown.
+        // propId is read from the board but not used.
         string propId = fsm.board.get<string>("param");
         this_fsm.change(AnimatorFSMFallState.STATE_NAME); 
 
