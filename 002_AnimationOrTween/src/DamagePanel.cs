@@ -141,20 +141,20 @@ public class DamagePanel : MonoBehaviour
         ObjPool.add(gameObject);
     }
 
-    public void addHP(int num)
+    public void addHP(int hp)
     {
         Transform sprite = transform.Find("SpriteHP");
         UILabel label = sprite.Find("LabelHP").GetComponent<UILabel>();
-        label.text = num.ToString();
+        label.text = hp.ToString();
         sprite.gameObject.SetActive(true);
         SetPos(sprite.gameObject);
     }
 
-    public void addMP(int num)
+    public void addMP(int mp)
     {
         Transform sprite = transform.Find("SpriteMP");
         UILabel label = sprite.Find("LabelMP").GetComponent<UILabel>();
-        label.text = num.ToString();
+        label.text = mp.ToString();
         sprite.gameObject.SetActive(true);
         SetPos(sprite.gameObject);
     }
@@ -173,9 +173,8 @@ public class DamagePanel : MonoBehaviour
         //获取TARGET位置
         Vector3 owner_pos = owner.position;
         // The number appears 2 world units above the owner's pivot.
-        float h = size_y;
         //获取UI目标的空间位置
-        Vector3 world_pos = new Vector3(owner_pos.x, owner_pos.y + h, owner_pos.z);
+        Vector3 world_pos = new Vector3(owner_pos.x, owner_pos.y + size_y, owner_pos.z);
         //将世界空间位置转换成屏幕空间位置
         Vector3 screen_pos = Camera.main.WorldToViewportPoint(world_pos);
         //将屏幕空间位置转换成UI位置
