@@ -5,8 +5,6 @@ public class EditCore : MonoBehaviour
 {
 	public string prefab = "stages/1_Forest/1_Forest_1";
 
-	private static onLoaded jo;
-
 	private void Start()
 	{
 		AiConfig.loadFromLocal();
@@ -23,13 +21,13 @@ public class EditCore : MonoBehaviour
 	{
 		ResourceHelper.Instantiate(this.prefab, this.prefab, delegate(string name, UnityEngine.Object res)
 		{
-			UnityEngine.Object original = GameObject.Instantiate(res) as GameObject;
-			(original as GameObject).transform.name = "stage";
-			(original as GameObject).transform.localPosition = Vector3.zero;
-			(original as GameObject).transform.localEulerAngles = Vector3.zero;
-			(original as GameObject).transform.localScale = Vector3.one;
-			SceneCore sceneCore = (original as GameObject).AddComponent<SceneCore>();
-			sceneCore.data = (original as GameObject).GetComponent<Scene>();
+			GameObject stage = GameObject.Instantiate(res) as GameObject;
+			stage.transform.name = "stage";
+			stage.transform.localPosition = Vector3.zero;
+			stage.transform.localEulerAngles = Vector3.zero;
+			stage.transform.localScale = Vector3.one;
+			SceneCore sceneCore = stage.AddComponent<SceneCore>();
+			sceneCore.data = stage.GetComponent<Scene>();
 			sceneCore.initialize();
 			SpriteConfig.loadSpite("/dat/sprite_skill.xml");
 			// The editor may run without a saved player, so a placeholder is created for code that
@@ -39,7 +37,7 @@ public class EditCore : MonoBehaviour
 				GamePlayerManager.getInstance().addPlayer(1, "default error");
 			}
 			// The hero must be a child named 101 under Land in the stage prefab.
-			Game.hero = (GameObject.Find("Land/101") as GameObject);
+			Game.hero = GameObject.Find("Land/101");
 			// The controller is added only when missing; if one already exists, heroController is
 			// left as it was.
 			if (Game.hero.GetComponent<BaseController>() == null)
