@@ -166,7 +166,7 @@ public class EquipPanel : RoleInfoPanel
 	{
         // Slot index maps onto consecutive item types starting at 11: slot 0 is type 11, slot 2 is
         // type 13.
-        ItemType type = (ItemType)(index + 11) ;
+        ItemType type = (ItemType)(index + (int)ItemType.Weapon) ;
         ItemInfo itemData = itemManager.getEquipedEquipByItemType(type);
         GameObject go = addChildGameObject(mEquipedList, "prefab/ui/public/EquipItem", string.Format("EquipItem{0}", index));
 		
@@ -236,7 +236,7 @@ public class EquipPanel : RoleInfoPanel
 	/// <summary>
 	/// Only one row shows its select sprite; the previous one is cleared first.
 	/// </summary>
-	public void clickItem(Transform item ,ItemInfo itemData,LocalType flag,int index)
+	public void clickItem(Transform item ,ItemInfo itemData,LocalType localType,int index)
 	{
 		if(mSelectItem != null)
 		{
@@ -248,7 +248,7 @@ public class EquipPanel : RoleInfoPanel
         mSelectIndex = index;
         mSelectItem.Find("SelectSprite").gameObject.SetActive(true);
 
-		refreshBtnState(flag,itemData);
+		refreshBtnState(localType,itemData);
 		refreshInfoPanel(itemData);
 
 	}
@@ -259,8 +259,8 @@ public class EquipPanel : RoleInfoPanel
 		{
             // The panel and role stats are rebuilt only when the manager reports success, but the
             // sound plays either way.
-            bool flag = GameItemManager.getInstance().useEquip(mSelectItemData);
-			if(flag)
+            bool used = GameItemManager.getInstance().useEquip(mSelectItemData);
+			if(used)
 			{
 				initPanel();
                 refreshRoleAttr();
@@ -276,8 +276,8 @@ public class EquipPanel : RoleInfoPanel
 		{
 
             // Same rule as equipping: rebuild only on success.
-            bool flag = GameItemManager.getInstance().unLoadEquip(mSelectItemData);
-			if(flag)
+            bool unloaded = GameItemManager.getInstance().unLoadEquip(mSelectItemData);
+			if(unloaded)
 			{
 				initPanel();
                 refreshRoleAttr();

@@ -232,17 +232,17 @@ public class ExplodePanel : RoleInfoPanel
             setChildLabelText("MainPanel/ListPanel/ShenShi/Value", " ");
           
            
-            Transform GoldLabel = transform.Find("MainPanel/ListPanel");
+            Transform listPanel = transform.Find("MainPanel/ListPanel");
 
 
             // Turns the fee red and disables the button when the player cannot afford it.
             if (mNeedGold > playerData.mGold)
             {
-                setChildLabelColor(GoldLabel, "LingShi/Value", ColorManager.Red);
+                setChildLabelColor(listPanel, "LingShi/Value", ColorManager.Red);
             }
             else
             {
-                setChildLabelColor(GoldLabel, "LingShi/Value", ColorManager.White);
+                setChildLabelColor(listPanel, "LingShi/Value", ColorManager.White);
             }
 
 

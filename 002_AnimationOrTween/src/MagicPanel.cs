@@ -350,8 +350,8 @@ public class MagicPanel : RoleInfoPanel
         // fails.
         if ((mSelectEquiped != null) && (mSelectItemData != null))
         {
-            Boolean b = GameItemManager.getInstance().useMagic(mSelectItemData, mSelectIndex);
-            if (b)
+            Boolean used = GameItemManager.getInstance().useMagic(mSelectItemData, mSelectIndex);
+            if (used)
             {
                 initPanel();
                 refreshRoleAttr();
@@ -368,8 +368,8 @@ public class MagicPanel : RoleInfoPanel
         // or not it succeeds.
         if (mSelectItem != null)
         {
-            Boolean b =  GameItemManager.getInstance().unLoadEquip(mSelectItemData);
-            if (b)
+            Boolean unloaded =  GameItemManager.getInstance().unLoadEquip(mSelectItemData);
+            if (unloaded)
             {
                 initPanel();
                 refreshRoleAttr();
