@@ -62,16 +62,16 @@ public class GameDataManager
 
 	public void Load()
 	{
-		string text = GameDataManager.GetDataPath() + "/" + this.dataFileName;
-		Debug.Log("load gamedb:" + text);
-		if (this.xs.hasFile(text))
+		string path = GameDataManager.GetDataPath() + "/" + this.dataFileName;
+		Debug.Log("load gamedb:" + path);
+		if (this.xs.hasFile(path))
 		{
-			string xml = this.xs.LoadXML(text);
-			GameData gameData = this.xs.DeserializeObject(xml, typeof(GameData)) as GameData;
+			string xml = this.xs.LoadXML(path);
+			GameData loaded = this.xs.DeserializeObject(xml, typeof(GameData)) as GameData;
 			// A file from another device is ignored; daily tasks are initialised as for a new player.
-			if (gameData.key == this.gameData.key)
+			if (loaded.key == this.gameData.key)
 			{
-				this.gameData = gameData;
+				this.gameData = loaded;
 				GamePlayerManager.getInstance().addPlayer(this.gameData.mHeroInfo);
 				GamePlayerManager.getInstance().CurPlayer.signList = this.gameData.mHeroInfo.signList;
 				GamePlayerManager.getInstance().CurPlayer.SignInDayTime = this.gameData.mHeroInfo.SignInDayTime;

@@ -59,9 +59,9 @@ public class GameItemManager
 	/// the per-type lists, as separate copies, so one item per uid is kept and the per-type lists are
 	/// rebuilt from mItemList; new items get uids above the loaded ones.
 	/// </summary>
-	public static void Init(GameItemManager temp)
+	public static void Init(GameItemManager loaded)
 	{
-		GameItemManager.instance = temp;
+		GameItemManager.instance = loaded;
 		GameItemManager.bugRemoveSameItems(GameItemManager.instance.mItemList);
 		foreach (ItemInfo item in GameItemManager.instance.mItemList)
 		{
@@ -344,14 +344,14 @@ public class GameItemManager
 		}
 	}
 
-	public void deleteItemByUid(int item_id, int num)
+	public void deleteItemByUid(int uid, int num)
 	{
 		ItemInfo item;
-		for (item = this.getItemByUid(item_id); num != 0 && item != null; num--)
+		for (item = this.getItemByUid(uid); num != 0 && item != null; num--)
 		{
 			if (!this.useProps(item))
 			{
-				item = this.getItemByUid(item_id);
+				item = this.getItemByUid(uid);
 			}
 		}
 	}
@@ -440,10 +440,10 @@ public class GameItemManager
 		{
 			return false;
 		}
-		ItemInfo equipedEquipByItemType = this.getEquipedEquipByItemType(item.Type);
-		if (equipedEquipByItemType != null)
+		ItemInfo oldEquip = this.getEquipedEquipByItemType(item.Type);
+		if (oldEquip != null)
 		{
-			equipedEquipByItemType.Local = LocalType.Backpack;
+			oldEquip.Local = LocalType.Backpack;
 		}
 		// Re-fetched by uid so the stored instance is changed rather than a passed-in copy.
 		item = this.getItemByUid(item.uid);
@@ -462,10 +462,10 @@ public class GameItemManager
 		{
 			return false;
 		}
-		ItemInfo equipedMagicByIndex = this.getEquipedMagicByIndex(index);
-		if (equipedMagicByIndex != null)
+		ItemInfo oldMagic = this.getEquipedMagicByIndex(index);
+		if (oldMagic != null)
 		{
-			equipedMagicByIndex.Local = LocalType.Backpack;
+			oldMagic.Local = LocalType.Backpack;
 		}
 		item.Local = LocalType.Role;
 		item.EquipedIndex = index;
@@ -479,10 +479,10 @@ public class GameItemManager
 		{
 			return false;
 		}
-		ItemInfo equipedPropsByIndex = this.getEquipedPropsByIndex(index);
-		if (equipedPropsByIndex != null)
+		ItemInfo oldProps = this.getEquipedPropsByIndex(index);
+		if (oldProps != null)
 		{
-			equipedPropsByIndex.Local = LocalType.Backpack;
+			oldProps.Local = LocalType.Backpack;
 		}
 		item.Local = LocalType.Role;
 		item.EquipedIndex = index;

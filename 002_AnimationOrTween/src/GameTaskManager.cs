@@ -41,9 +41,9 @@ public class GameTaskManager
     /// Replaces the shared instance outright. Passing null makes the next getInstance call build a
     /// fresh empty manager.
     /// </summary>
-    public static void Init(GameTaskManager temp)
+    public static void Init(GameTaskManager loaded)
     {
-        instance = temp;
+        instance = loaded;
 
     }
 
@@ -108,11 +108,10 @@ public class GameTaskManager
     //查找商店限购
     public ShopBuyLimitInfo findShopGoodsLimit(int id)
     {
-        ShopBuyLimitInfo limit = mShopBuyLimitList.Find((ShopBuyLimitInfo obj) =>
+        return mShopBuyLimitList.Find((ShopBuyLimitInfo obj) =>
         {
             return obj.id == id;
         });
-        return limit;
     }
 
     //更新商店限购
