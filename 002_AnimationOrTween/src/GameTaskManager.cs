@@ -52,7 +52,7 @@ public class GameTaskManager
     {
         // Story quests are refreshed first, so prerequisites already in histories unlock their
         // follow-ups.
-        updateStoreTaskList();
+        updateStoryTaskList();
 
         // Growth quests are seeded only on a fresh state, with no hand-ins and no growth quests.
         // Later runs rely on the saved list and on commitGrowUpTask chaining follow-ups.
@@ -136,7 +136,7 @@ public class GameTaskManager
 
     }
     //更新任务列表
-    public void updateStoreTaskList()
+    public void updateStoryTaskList()
     {
         var tasks = TaskConfigData.getInstance().getAllStory();
         for (int i = 0; i < tasks.Length; i++)
@@ -487,7 +487,7 @@ public class GameTaskManager
         }
     }
     //提交任务
-    public void commitStoreTask(int id)
+    public void commitStoryTask(int id)
     {
         // Unknown or unfinished ids are ignored silently, so no reward is given twice for the same
         // entry.
@@ -499,7 +499,7 @@ public class GameTaskManager
             return;
         if (!info.finished)
             return;
-        // The entry is removed and recorded before rewards are paid. The later updateStoreTaskList
+        // The entry is removed and recorded before rewards are paid. The later updateStoryTaskList
         // then sees this id as done and unlocks quests that name it as ConditionTask.
         mStoryTaskInfoList.Remove(info);
         histories.Add(info.id);
@@ -525,7 +525,7 @@ public class GameTaskManager
         }
 
         // Runs after the history update so follow-ups appear before the save.
-        updateStoreTaskList();
+        updateStoryTaskList();
         GameDataManager.getInstance().Save();
     }
 

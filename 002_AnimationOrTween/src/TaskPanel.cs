@@ -605,7 +605,7 @@ public class TaskPanel : RoleInfoPanel
 		switch(cat)
 		{
 		case 0:
-			GameTaskManager.getInstance().commitStoreTask(currentTask.id);
+			GameTaskManager.getInstance().commitStoryTask(currentTask.id);
 			break;
 		case 1:
 			GameTaskManager.getInstance().commitGrowUpTask(currentTask.id);

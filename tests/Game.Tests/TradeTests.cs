@@ -170,7 +170,7 @@ public class TradeTests
 		Assert.Equal(1, Bag.getSameItemNum(10330201));
 		Assert.True(Shown(p + "TaskList/ScrollView/Grid/1TaskItem1002"));   // follow-up
 		Assert.False(GameObject.Find(p + "RewardBtn").GetComponent<UIButton>().isEnabled);
-		Tasks.commitStoreTask(1001);
+		Tasks.commitStoryTask(1001);
 		Assert.Equal(100500, Player.mGold);
 
 		Device.Click(p + "TabGrid/GrowUpToggle");
