@@ -17,13 +17,13 @@ public class GuideOver : Guide
         guidePanel.mTalkPanel.gameObject.SetActive(false);
         guidePanel.mOverPanel.gameObject.SetActive(true);
 
-        Transform btn_extra = guidePanel.transform.Find("OverPanel/BtnPanel/YesButton");
-        btn_extra.localScale = Vector3.one;
-        btn_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
+        Transform yesBtn = guidePanel.transform.Find("OverPanel/BtnPanel/YesButton");
+        yesBtn.localScale = Vector3.one;
+        yesBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
 
-        Transform btn2_extra = guidePanel.transform.Find("OverPanel/BtnPanel/NoButton");
+        Transform noBtn = guidePanel.transform.Find("OverPanel/BtnPanel/NoButton");
         // The 1.05 scale matches the highlight GuidePanel.Update applies to the chosen button.
-        btn2_extra.localScale = Vector3.one * 1.05f;
-        btn2_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
+        noBtn.localScale = Vector3.one * 1.05f;
+        noBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
     }
 }

@@ -76,24 +76,24 @@ public class GuidePanel : JoyPanelBase
             // choice.
             if (RocketPad.getInstance().axis.y > 0.6f)
             {
-                Transform btn_extra = transform.Find("OverPanel/BtnPanel/YesButton");
-                btn_extra.localScale = Vector3.one * 1.05f;
-                btn_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
+                Transform yesBtn = transform.Find("OverPanel/BtnPanel/YesButton");
+                yesBtn.localScale = Vector3.one * 1.05f;
+                yesBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
 
 
-                Transform btn2_extra = transform.Find("OverPanel/BtnPanel/NoButton");
-                btn2_extra.localScale = Vector3.one;
-                btn2_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
+                Transform noBtn = transform.Find("OverPanel/BtnPanel/NoButton");
+                noBtn.localScale = Vector3.one;
+                noBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
             }
             else if (RocketPad.getInstance().axis.y < -0.6f)
             {
-                Transform btn_extra = transform.Find("OverPanel/BtnPanel/YesButton");
-                btn_extra.localScale = Vector3.one;
-                btn_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
+                Transform yesBtn = transform.Find("OverPanel/BtnPanel/YesButton");
+                yesBtn.localScale = Vector3.one;
+                yesBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
 
-                Transform btn2_extra = transform.Find("OverPanel/BtnPanel/NoButton");
-                btn2_extra.localScale = Vector3.one * 1.05f;
-                btn2_extra.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
+                Transform noBtn = transform.Find("OverPanel/BtnPanel/NoButton");
+                noBtn.localScale = Vector3.one * 1.05f;
+                noBtn.GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, false);
             }
             // Attack confirms whichever button is highlighted; prop always means No.
             if (RocketPad.getInstance().isKeyUp("atk"))
@@ -149,9 +149,9 @@ public class GuidePanel : JoyPanelBase
         // run before the panel is destroyed at the end of the frame, does not pause again.
         Time.timeScale = Game.timeScale;
         mOverPanel.gameObject.SetActive(false);
-        ChangeSceneAction go = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
-        go.next_id = "1001";
-        go.cb =
+        ChangeSceneAction changeScene = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
+        changeScene.next_id = "1001";
+        changeScene.cb =
             () =>
             {
                 SceneLoader.unprepare("1001");

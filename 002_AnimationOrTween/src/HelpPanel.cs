@@ -104,9 +104,9 @@ public class HelpPanel : RoleInfoPanel
                 listItem.transform.localPosition = Vector3.zero;
                 listItem.transform.localScale = Vector3.one;
 
-                HelpPanelItemAction a = listItem.AddComponent<HelpPanelItemAction>();
-                a.index = i;
-                a.updateContent(HelpConfig.getInstance().GetAll()[i]);
+                HelpPanelItemAction action = listItem.AddComponent<HelpPanelItemAction>();
+                action.index = i;
+                action.updateContent(HelpConfig.getInstance().GetAll()[i]);
                 all_options[0].Add(listItem.transform);
 
             }

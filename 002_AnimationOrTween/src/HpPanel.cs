@@ -104,12 +104,12 @@ public class HpPanel : PanelBase
 		// full bar gives 1, not 0.
 		up.fillAmount=(float)((targetHp-1)%tubeMaxHp+1)/(float)tubeMaxHp;
 
-		Transform ns= transform.Find ("TargetPanel/BossLife");
+		Transform bossLife= transform.Find ("TargetPanel/BossLife");
 		if (barIndex> 1) {
-			ns.gameObject.SetActive (true);
+			bossLife.gameObject.SetActive (true);
 			setChildLabelText ("TargetPanel/BossLife", "X" + barIndex);
 		} else {
-			ns.gameObject.SetActive (false);
+			bossLife.gameObject.SetActive (false);
 		}
 
 		hide_target_time = Time.time + 5f;

@@ -155,14 +155,14 @@ public class JoyPanelBase : PanelBase
         {
             // Adding the length keeps the modulo non-negative; e.g. 3 categories and optionCat 0
             // give 2.
-            int next_cat = (all_options.Length + optionCat - 1) % all_options.Length;
-            if (all_options[next_cat] != null && all_options[next_cat].Count > 0)
+            int prev_cat = (all_options.Length + optionCat - 1) % all_options.Length;
+            if (all_options[prev_cat] != null && all_options[prev_cat].Count > 0)
             {
                 options[optionIdx].localScale = Vector3.one;
                 if (options[optionIdx].GetComponent<UIButton>() != null &&
                     options[optionIdx].GetComponent<UIButton>().isEnabled)
                     options[optionIdx].GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
-                optionCat = next_cat;
+                optionCat = prev_cat;
                 optionIdx = 0;
                 options = all_options[optionCat];
                 options[optionIdx].localScale = select_scale;
@@ -173,7 +173,7 @@ public class JoyPanelBase : PanelBase
                     options[optionIdx].GetComponent<UIToggle>().value = true;
                 break;
             }
-            optionCat = next_cat;
+            optionCat = prev_cat;
         }
     }
 

@@ -45,12 +45,12 @@ public class LoadingPanel : PanelBase
 		if (GamePlayerManager.getInstance ().CurPlayer.mIsceneID == 0) {
 			GamePlayerManager.getInstance ().CurPlayer.mIsceneID = BEGINNER_SCENE;
 		} else {
-			Schemas.SceneChangeConfigAreaScene s = SceneChangeConfigData.getInstance ().getChangeSceneInfoById (GamePlayerManager.getInstance ().CurPlayer.mIsceneID, out next_scene_id);
+			Schemas.SceneChangeConfigAreaScene scene = SceneChangeConfigData.getInstance ().getChangeSceneInfoById (GamePlayerManager.getInstance ().CurPlayer.mIsceneID, out next_scene_id);
 			// For scenes of type 1, the player is sent on to the first Change entry's target
 			// scene.
-			if (s.SceneTypeSpecified) {
-				if (s.SceneType == 1) {
-					GamePlayerManager.getInstance ().CurPlayer.mIsceneID = s.Change [0].GoToScene;
+			if (scene.SceneTypeSpecified) {
+				if (scene.SceneType == 1) {
+					GamePlayerManager.getInstance ().CurPlayer.mIsceneID = scene.Change [0].GoToScene;
 				}
 			}
 		}
@@ -64,16 +64,16 @@ public class LoadingPanel : PanelBase
 				if (System.Type.GetType (all_sprites [i].elems [j].base_action_script.script_name) == typeof(SpriteBaseActionGenModelAction)) {
 					for (int k = 0; k < all_sprites [i].elems [j].base_action_script.script_params.Count; k++) {
 						if (all_sprites [i].elems [j].base_action_script.script_params [k].Key == "prefab") {
-							string s = (string)all_sprites [i].elems [j].base_action_script.script_params [k].Value;
-							group.addItem (s, s, 0, false);
+							string prefab = (string)all_sprites [i].elems [j].base_action_script.script_params [k].Value;
+							group.addItem (prefab, prefab, 0, false);
 						}
 					}
 				}
 				if (System.Type.GetType (all_sprites [i].elems [j].base_effect_script.script_name) == typeof(SpriteBaseEffectGenPrefabAction)) {
 					for (int k = 0; k < all_sprites [i].elems [j].base_effect_script.script_params.Count; k++) {
 						if (all_sprites [i].elems [j].base_effect_script.script_params [k].Key == "prefab") {
-							string s = (string)all_sprites [i].elems [j].base_effect_script.script_params [k].Value;
-							group.addItem (s, s, 0, false);
+							string prefab = (string)all_sprites [i].elems [j].base_effect_script.script_params [k].Value;
+							group.addItem (prefab, prefab, 0, false);
 						}
 					}
 				}

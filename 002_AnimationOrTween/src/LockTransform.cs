@@ -14,7 +14,7 @@ public class LockTransform : MonoBehaviour
 	
 	protected float left_x;
 	protected float right_x;
-	protected float top_x;
+	protected float top_y;
 	protected static float half_width;
 	protected static float half_height;
 	/// <summary>
@@ -53,7 +53,7 @@ public class LockTransform : MonoBehaviour
 			left_x = -SceneCore.instance.data.width / 2 + getHalfWidth();
 			right_x = SceneCore.instance.data.width / 2 - getHalfWidth();
 			// Only a top clamp exists; the camera may go below the map.
-			top_x = SceneCore.instance.data.height / 2 - getHalfHeight();
+			top_y = SceneCore.instance.data.height / 2 - getHalfHeight();
 			
 		}
 		// Camera follows the lagging origin, not the hero itself, and keeps its own z.
@@ -66,9 +66,9 @@ public class LockTransform : MonoBehaviour
 		{
 			target_pos.x = right_x;
 		}
-		if (target_pos.y > top_x)
+		if (target_pos.y > top_y)
 		{
-			target_pos.y = top_x;
+			target_pos.y = top_y;
 		}
 		cachedTransform.position = target_pos;
 		last_player_x = locked_trans.position.x;
