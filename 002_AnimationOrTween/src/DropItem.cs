@@ -78,7 +78,6 @@ public class DropItem : MonoBehaviour {
 
 			// Checks stop at once so the loads that follow start only once.
 			CancelInvoke ();
-			return;
 		}
 	}
 }

@@ -17,8 +17,5 @@ public class DrugMakePanelAction : MonoBehaviour
         {
             DrugMakePanel.closePanel();
         }
-        else
-        {
-        }
     }
 }

@@ -45,22 +45,12 @@ public class HelpConfig
     public HelpConfigContent getHelpConfigByName(string name)
     {
         // Returns the first entry with an exactly matching name, or null if none matches.
-        HelpConfigContent content = Array.Find(this.config.Content, (HelpConfigContent obj) => obj.Name == name);
-        if (content != null)
-        {
-            return content;
-        }
-        return null;
+        return Array.Find(this.config.Content, (HelpConfigContent obj) => obj.Name == name);
     }
 
     public HelpConfigContent getHelpConfigByPosition(string position)
     {
         // Returns the first entry with an exactly matching position, or null if none matches.
-        HelpConfigContent content = Array.Find(this.config.Content, (HelpConfigContent obj) => obj.Position == position);
-        if (content != null)
-        {
-            return content;
-        }
-        return null;
+        return Array.Find(this.config.Content, (HelpConfigContent obj) => obj.Position == position);
     }
 }

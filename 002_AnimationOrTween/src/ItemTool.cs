@@ -24,20 +24,20 @@ public class ItemTool {
 											"图纸","强化石","进阶石","图纸","图纸","图纸","图纸","礼包","神石","灵石","道具","礼包"};
 	
 	/// <summary>
-	/// Null or empty input gives "Error Type". Otherwise the first key contained in temp wins, so
+	/// Null or empty input gives "Error Type". Otherwise the first key contained in attrType wins, so
 	/// with substring matching the order matters: "attrHp" is tested before "attrRegainHp", yet
 	/// neither is contained in the other, so each still resolves to its own name.
 	/// </summary>
-	public static string getAttrName(string temp){
-		if (string.IsNullOrEmpty(temp)) {
+	public static string getAttrName(string attrType){
+		if (string.IsNullOrEmpty(attrType)) {
 						return "Error Type";		
 				}
 		for(int i = 0;i < type.Length;i++){
-			if(temp.Contains(type[i])){
+			if(attrType.Contains(type[i])){
 				return typeName[i];
 			}
 		}
-		return "Error Type :" + temp; 
+		return "Error Type :" + attrType; 
 	}
 	
 	/// <summary>
@@ -128,8 +128,7 @@ public class ItemAttr
     {
         itemID = item_id;
         GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(item_id);
-        GoodsConfigBaseAttr attr = EquipConfigData.getInstance().getGoodsAttrById(goods.BaseAttr);
-        goodBaseAttr = attr;
+        goodBaseAttr = EquipConfigData.getInstance().getGoodsAttrById(goods.BaseAttr);
         itemType = ((ItemType)goods.Type);
         resetQualitlyPercent(QualityType.One);
         resetStrengthenPercent(1);

@@ -420,9 +420,6 @@ public class MagicPanelAction : PanelBase
             MagicPanel.closePanel();
 
         }
-        else
-        {
-        }
 
 
     }
