@@ -114,7 +114,7 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		{
 			//判断是否是上边界
 			npos.y = out_up_point.y;
-			Vector3 npos2 = ((Behaviour)(this_fsm.cntl)).transform.parent.InverseTransformPoint(npos);
+			Vector3 npos2 = this_fsm.cntl.transform.parent.InverseTransformPoint(npos);
 			// Keeps the top of the bounds under the ceiling: the ceiling y minus the bounds
 			// height.
 			float new_y = npos2.y - this_fsm.cntl.bounds.size.y;
@@ -253,8 +253,8 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		float angle = this_fsm.board.get<float>("float_angle");
 		
 		// Degrees to radians. For example, speed 3 at 70° gives x≈1.03 and y≈2.82.
-		float_speed_x = float_speed * Mathf.Cos(0.017453293f * angle);
-		float_speed_y = float_speed * Mathf.Sin(0.017453293f * angle);
+		float_speed_x = float_speed * Mathf.Cos(Mathf.Deg2Rad * angle);
+		float_speed_y = float_speed * Mathf.Sin(Mathf.Deg2Rad * angle);
 
 		pause_end_ticket = 0f;
 
@@ -263,10 +263,10 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		this_fsm.cntl.animator.SetBool(FLAG_NAME, true);
 		this_fsm.cntl.animator.SetBool(FLAG_DOWN_NAME, true);
 
-		ToonColorFlash color_flash = ((Component)(this_fsm.cntl)).gameObject.GetComponent<ToonColorFlash>();
+		ToonColorFlash color_flash = this_fsm.cntl.gameObject.GetComponent<ToonColorFlash>();
 		if (color_flash == null)
 		{
-			color_flash = ((Component)(this_fsm.cntl)).gameObject.AddComponent<ToonColorFlash>();
+			color_flash = this_fsm.cntl.gameObject.AddComponent<ToonColorFlash>();
 		}
 		color_flash.end_ticket = Time.time + 0.5f;
 		
@@ -320,8 +320,8 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		float_g = this_fsm.board.get<float>("float_g");
 		float angle = this_fsm.board.get<float>("float_angle");
 		
-		float_speed_x = float_speed * Mathf.Cos(0.017453293f * angle);
-		float_speed_y = float_speed * Mathf.Sin(0.017453293f * angle);
+		float_speed_x = float_speed * Mathf.Cos(Mathf.Deg2Rad * angle);
+		float_speed_y = float_speed * Mathf.Sin(Mathf.Deg2Rad * angle);
 		
 		pause_end_ticket = 0f;
 		
@@ -330,10 +330,10 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		this_fsm.cntl.animator.SetBool(FLAG_NAME, true);
 		this_fsm.cntl.animator.SetBool(FLAG_DOWN_NAME, true);
 		
-		ToonColorFlash color_flash = ((Component)(this_fsm.cntl)).gameObject.GetComponent<ToonColorFlash>();
+		ToonColorFlash color_flash = this_fsm.cntl.gameObject.GetComponent<ToonColorFlash>();
 		if (color_flash == null)
 		{
-			color_flash = ((Component)(this_fsm.cntl)).gameObject.AddComponent<ToonColorFlash>();
+			color_flash = this_fsm.cntl.gameObject.AddComponent<ToonColorFlash>();
 		}
 		color_flash.end_ticket = Time.time + 0.5f;
 		

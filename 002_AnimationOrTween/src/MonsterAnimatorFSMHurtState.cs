@@ -111,10 +111,10 @@ public class MonsterAnimatorFSMHurtState : AnimatorFSMState
 			speed = move_backward / move_backward_duration;
 		}
 
-		ToonColorFlash color_flash = ((Component)(this_fsm.cntl)).gameObject.GetComponent<ToonColorFlash>();
+		ToonColorFlash color_flash = this_fsm.cntl.gameObject.GetComponent<ToonColorFlash>();
 		if (color_flash == null)
 		{
-			color_flash = ((Component)(this_fsm.cntl)).gameObject.AddComponent<ToonColorFlash>();
+			color_flash = this_fsm.cntl.gameObject.AddComponent<ToonColorFlash>();
 		}
 		color_flash.end_ticket = Time.time + 0.5f;
 

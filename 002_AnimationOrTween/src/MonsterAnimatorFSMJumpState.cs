@@ -50,8 +50,8 @@ public class MonsterAnimatorFSMJumpState : AnimatorFSMState
         if(this_fsm.cntl.left)
             jump_angle = 180f - jump_angle;
 
-		jump_speed_x = this_fsm.board.get<float>("float_speed") * Mathf.Cos(0.017453293f * jump_angle);
-		jump_speed_y = this_fsm.board.get<float>("float_speed") * Mathf.Sin(0.017453293f * jump_angle);
+		jump_speed_x = this_fsm.board.get<float>("float_speed") * Mathf.Cos(Mathf.Deg2Rad * jump_angle);
+		jump_speed_y = this_fsm.board.get<float>("float_speed") * Mathf.Sin(Mathf.Deg2Rad * jump_angle);
 
         this_fsm.cntl.animator.SetBool(FLAG_NAME, true);
 
