@@ -47,11 +47,11 @@ public class MapToolBehaviour : MonoBehaviour
         {
             var child = this.transform.GetChild(i);
 
-            int rol = i % column_count;
-            int col = i / column_count;
+            int col = i % column_count;
+            int row = i / column_count;
 
             // With cell_width 2 and 3 columns, wid is 6 and x runs -2, 0, 2.
-            child.transform.localPosition = new Vector3(-wid / 2 + cell_width * rol + cell_width / 2, hig / 2 - cell_height * col - cell_height / 2, 0);
+            child.transform.localPosition = new Vector3(-wid / 2 + cell_width * col + cell_width / 2, hig / 2 - cell_height * row - cell_height / 2, 0);
             child.transform.localScale = Vector3.one;
         }
 

@@ -140,7 +140,7 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 			this_fsm.cntl.cachedTransform.localPosition = dest;
 			this_fsm.cntl.modifyX();
 
-			EdgeColliderInfo edg_info = this_fsm.cntl.updateLand();
+			EdgeColliderInfo land_info = this_fsm.cntl.updateLand();
 			// Monsters 304 and 203 skip the snap to land height and the fall check below.
 			if (((MonsterInfo)this_fsm.cntl.attr).monsterId != 304 && ((MonsterInfo)this_fsm.cntl.attr).monsterId != 203)
 			{
@@ -151,7 +151,7 @@ public class MonsterAnimatorFSMAttackState : AnimatorFSMState
 				EdgeColliderInfo hero_info = Game.heroController.updateLand();
 				// After snapping to land, a monster 0.3 or more above the hero on a different
 				// platform falls instead of continuing the skill.
-				if (this_y >= 0.3f && edg_info != hero_info)
+				if (this_y >= 0.3f && land_info != hero_info)
 				{
 					this_fsm.change(MonsterAnimatorFSMFallState.STATE_NAME);
 					return;

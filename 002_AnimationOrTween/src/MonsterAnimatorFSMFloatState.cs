@@ -271,9 +271,9 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		color_flash.end_ticket = Time.time + 0.5f;
 		
 		// Turns the boss to face the hero, so it is knocked away from the hero.
-		float new_val = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
+		float deltaX = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
 
-        if ((new_val > 0f && this_fsm.cntl.left) || (new_val < 0f && !this_fsm.cntl.left))
+        if ((deltaX > 0f && this_fsm.cntl.left) || (deltaX < 0f && !this_fsm.cntl.left))
             this_fsm.cntl.turn();
 	}
 
@@ -337,9 +337,9 @@ public class MonsterAnimatorFSMFloatState : AnimatorFSMState
 		}
 		color_flash.end_ticket = Time.time + 0.5f;
 		
-		float new_val = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
+		float deltaX = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
 
-        if ((new_val > 0f && this_fsm.cntl.left) || (new_val < 0f && !this_fsm.cntl.left))
+        if ((deltaX > 0f && this_fsm.cntl.left) || (deltaX < 0f && !this_fsm.cntl.left))
             this_fsm.cntl.turn();
 	}
 

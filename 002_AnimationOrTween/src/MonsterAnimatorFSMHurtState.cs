@@ -92,9 +92,9 @@ public class MonsterAnimatorFSMHurtState : AnimatorFSMState
         move_backward = this_fsm.board.get<float>("move_backward");
         move_backward_duration = this_fsm.board.get<float>("move_backward_duration");
 		
-		float new_val = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
+		float deltaX = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
 		
-		if ((new_val > 0f && this_fsm.cntl.left) || (new_val < 0f && !this_fsm.cntl.left))
+		if ((deltaX > 0f && this_fsm.cntl.left) || (deltaX < 0f && !this_fsm.cntl.left))
 			this_fsm.cntl.turn();
 		
 		// A zero duration means the whole knockback is applied at once, and the boss then waits

@@ -22,14 +22,14 @@ public class MonsterAnimatorFSMMoveToTargetState : AnimatorFSMState
     // Update is called once per frame
     void Update()
     {
-        float movecharges = this_fsm.cntl.attr.MoveSpeed * Time.smoothDeltaTime;
+        float step = this_fsm.cntl.attr.MoveSpeed * Time.smoothDeltaTime;
 
 
         if (this_fsm.cntl.left)
-            movecharges = -movecharges;
+            step = -step;
 
 		Vector3 old_pos = this_fsm.cntl.cachedTransform.localPosition;
-        Vector3 new_pos = this_fsm.cntl.cachedTransform.localPosition + new Vector3(movecharges, 0, 0);
+        Vector3 new_pos = this_fsm.cntl.cachedTransform.localPosition + new Vector3(step, 0, 0);
 
 		bool out_range = false;
 
@@ -102,17 +102,17 @@ public class MonsterAnimatorFSMMoveToTargetState : AnimatorFSMState
 		Vector3 first_pos = colliderInfo.transform.TransformPoint(new Vector3(edge.points[0].x, edge.points[0].y, 0));
 		Vector3 second_pos = colliderInfo.transform.TransformPoint(new Vector3(edge.points[1].x, edge.points[1].y, 0));
 		
-		// Despite the names, max_x holds the smaller x, which is the left end used when facing
-		// left, and min_x holds the right end.
-		float max_x = first_pos.x < second_pos.x ? first_pos.x : second_pos.x;
-		float min_x = first_pos.x > second_pos.x ? first_pos.x : second_pos.x;
+		// left_x holds the smaller x, which is the left end used when facing left, and right_x
+		// holds the right end.
+		float left_x = first_pos.x < second_pos.x ? first_pos.x : second_pos.x;
+		float right_x = first_pos.x > second_pos.x ? first_pos.x : second_pos.x;
 		if (this_fsm.cntl.left)
 		{
-			target_x = max_x;
+			target_x = left_x;
 		}
 		else
 		{
-			target_x = min_x;
+			target_x = right_x;
 		}
 
 		Vector3 new_pos = new Vector3(target_x, 0, 0);
