@@ -20,8 +20,7 @@ public class MessagePanelAction : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        string panelname = transform.name;
-        switch (panelname)
+        switch (transform.name)
         {
             case "YesButton":
                 MessagePanel.instance.confirm();

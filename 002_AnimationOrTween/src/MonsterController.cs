@@ -97,7 +97,7 @@ public class MonsterController : BaseController {
         
         // The death burst is chosen when this hit is lethal, for example 30 hp against 30 damage,
         // or when there are no stats.
-        effect.AddComponent<HitEffect>().enable(attr == null || (attr.CurHp > 0 && attr.CurHp <= dmg) ? true : false);
+        effect.AddComponent<HitEffect>().enable(attr == null || (attr.CurHp > 0 && attr.CurHp <= dmg));
 
         if (attr == null)
         {

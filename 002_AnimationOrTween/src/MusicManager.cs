@@ -84,8 +84,7 @@ public class MusicManager : MonoBehaviour
                 }
                 // Saved so that mute(false) can restore it.
                 this.volume = volume;
-                AudioClip ac = obj as AudioClip;
-                audio.clip = ac;
+                audio.clip = obj as AudioClip;
                 audio.loop = loop;
                 audio.volume = GameDataManager.getInstance().gameData.music == 0 ? 0 : volume;
                 audio.Play();

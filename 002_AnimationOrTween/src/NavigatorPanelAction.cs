@@ -19,63 +19,63 @@ public class NavigatorPanelAction : MonoBehaviour
 	}
 	
 	void OnClick() {
-		string panelname = transform.name;
+		string buttonName = transform.name;
 		// Each entry closes the menu first, which saves data and restores time before the target
 		// panel opens.
-		if (panelname.Contains("EquipButton")) {
+		if (buttonName.Contains("EquipButton")) {
 			NavigatorPanel.closePanel();
 			EquipPanel.openPanel();
 		}
-		else if (panelname.Contains("BagButton")) {
+		else if (buttonName.Contains("BagButton")) {
 			NavigatorPanel.closePanel();
 			BagPanel.openPanel();
 		}
-		else if (panelname.Contains("MagicButton")) {
+		else if (buttonName.Contains("MagicButton")) {
 			NavigatorPanel.closePanel();
 			MagicPanel.openPanel();
 		}
-        else if (panelname.Contains("ForgeButton"))
+        else if (buttonName.Contains("ForgeButton"))
         {
             NavigatorPanel.closePanel();
             ForgePanel.openPanel();
         }
-        else if (panelname.Contains("PropButton"))
+        else if (buttonName.Contains("PropButton"))
         {
             NavigatorPanel.closePanel();
             PropsPanel.openPanel();
 		}
-		else if (panelname.Contains("TaskButton")) {
+		else if (buttonName.Contains("TaskButton")) {
 			NavigatorPanel.closePanel();
 			TaskPanel.openPanel();
 		}
-		else if (panelname.Contains("StrengthenButton")) {
+		else if (buttonName.Contains("StrengthenButton")) {
 			NavigatorPanel.closePanel();
 			StrengthenPanel.openPanel();
 		}
-        else if (panelname.Contains("SetButton"))
+        else if (buttonName.Contains("SetButton"))
         {
             NavigatorPanel.closePanel();
             SystemSettingPanel.openPanel();
         }
-        else if (panelname.Contains("RoleButton"))
+        else if (buttonName.Contains("RoleButton"))
         {
             NavigatorPanel.closePanel();
             RoleIntroPanel.openPanel();
         }
-        else if (panelname.Contains("ShopButton"))
+        else if (buttonName.Contains("ShopButton"))
         {
             NavigatorPanel.closePanel();
             ShopPanel.openPanel();
         }
-        else if (panelname.Contains("PackageCenter"))
+        else if (buttonName.Contains("PackageCenter"))
         {
             NavigatorPanel.closePanel();
             WeekPanel.openPanel();
         }
-        else if (panelname.Contains("CloseButton")) {
+        else if (buttonName.Contains("CloseButton")) {
 			NavigatorPanel.closePanel();
 		}
-        else if (panelname.Contains("HelpButton"))
+        else if (buttonName.Contains("HelpButton"))
         {
             NavigatorPanel.closePanel();
             HelpPanel.openPanel();

@@ -15,8 +15,7 @@ public class NpcPanelAction : MonoBehaviour
 	}
 	
 	void OnClick() {
-		string panelname = transform.name;
-		switch (panelname) {
+		switch (transform.name) {
 		case "ForgeButton":
 			// The panel opens after 1.5s so the NPC action can play first; action() clears the
 			// navigation right away.
