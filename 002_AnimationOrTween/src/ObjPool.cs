@@ -74,8 +74,7 @@ public class ObjPool
         // returned as is. Anything else is copied.
         if (prefab.GetComponent<ObjPoolItemAllocate>() == null)
         {
-            GameObject obj = (GameObject)Object.Instantiate(prefab);
-            return obj;
+            return (GameObject)Object.Instantiate(prefab);
         }
         else
         {

@@ -43,9 +43,8 @@ public class OperatorConfigData
     public Schemas.OperateConfigStatusRocker getRockByStatusAndRock(string statusName, int rockerDirect)
     {
         Schemas.OperateConfigStatus status = getRockStatusByName(statusName);
-        Schemas.OperateConfigStatusRocker rock = null;
 
-        return rock;
+        return null;
     }
 
     public Schemas.OperateConfigStatusKey getKeyByKeyAndKeyStutasAndRock(string statusName, string key, string keyStutas, int rock = 0)

@@ -53,8 +53,7 @@ public class PackCenterConfigData
     /// </summary>
     public Schemas.PackageCenterConfigPackageContent[] getPackContentByType(int type)
     {
-        Schemas.PackageCenterConfigPackage pack = null;
-        pack = System.Array.Find(config.Package, obj => obj.Type == type);
+        Schemas.PackageCenterConfigPackage pack = System.Array.Find(config.Package, obj => obj.Type == type);
         return pack != null ? pack.Content : null;
     }
 

@@ -80,8 +80,7 @@ public class ResourceConfig {
         else if(doc.SelectSingleNode("resourceVersion").Attributes.GetNamedItem("xmlns:xsd") != null)
             xsd = doc.SelectSingleNode("resourceVersion").Attributes.GetNamedItem("xmlns:xsd").Value;
 
-        Schemas.resourceVersion _config = _serializer.Deserialize(_stream) as Schemas.resourceVersion;
-        return _config;
+        return _serializer.Deserialize(_stream) as Schemas.resourceVersion;
     }
 
     public static void serialize(Schemas.resourceVersion config, string filename) {
