@@ -90,16 +90,16 @@ public class MapPanel : PanelBase {
         cells.Clear();
 
 
-        GameObject tmp_list = addChildGameObject(transform.Find("Panel/MapList/List"), "prefab/ui/map/" + current_area, current_area.ToString());
-        for (int i = 0; i < tmp_list.transform.childCount; i++) 
+        GameObject area_list = addChildGameObject(transform.Find("Panel/MapList/List"), "prefab/ui/map/" + current_area, current_area.ToString());
+        for (int i = 0; i < area_list.transform.childCount; i++) 
         {
-            Transform child = tmp_list.transform.GetChild(i);
+            Transform child = area_list.transform.GetChild(i);
             // Cell objects in the area prefab are named by scene id; a non-numeric name throws
             // here.
             int id = int.Parse(child.transform.name);
-            MapPanelCellAction c = child.gameObject.AddComponent<MapPanelCellAction>();
-            c.init(current_area, id, null, MapCellDir.Right);
-            cells.Add(c);
+            MapPanelCellAction cell = child.gameObject.AddComponent<MapPanelCellAction>();
+            cell.init(current_area, id, null, MapCellDir.Right);
+            cells.Add(cell);
         }
 
         refresh();

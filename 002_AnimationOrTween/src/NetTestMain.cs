@@ -25,10 +25,10 @@ public class NetTestMain : MonoBehaviour {
 			}
 			// At y = 50, below the first button.
 			if(GUI.Button(new Rect(10,10 * 5,100,30),"Login")){	
-				P10000 l = new P10000();
-				l.account = "demo_user";
-				l.versions = 100;
-				ClientControl.getInstance().sendMessage(l);
+				P10000 login = new P10000();
+				login.account = "demo_user";
+				login.versions = 100;
+				ClientControl.getInstance().sendMessage(login);
 			}
 		}	
 	}

@@ -22,14 +22,14 @@ public class Notifier {
 
     public void addEventHandler(NotifierEventType evt, EventHandler handler)
     {
-        List<KeyValuePair<NotifierEventType, EventHandler>> arr = eventHandlers.FindAll(delegate(KeyValuePair<NotifierEventType, EventHandler> obj)
+        List<KeyValuePair<NotifierEventType, EventHandler>> duplicates = eventHandlers.FindAll(delegate(KeyValuePair<NotifierEventType, EventHandler> obj)
         {
             // Delegate equality compares target and method, so a separately created delegate for
             // the same method counts as a duplicate.
             return obj.Key == evt && obj.Value == handler;
         });
         // A duplicate pair is ignored, so a handler runs once per event.
-        if (arr.Count > 0)
+        if (duplicates.Count > 0)
         {
             return;
         }
@@ -61,18 +61,18 @@ public class Notifier {
     }
 
 
-    public void notifyEvent(NotifierEventType evt, object mp)
+    public void notifyEvent(NotifierEventType evt, object param)
     {
         // Works on a snapshot, so handlers may add or remove handlers during dispatch. A handler
         // removed mid-dispatch still runs this time.
-        List<KeyValuePair<NotifierEventType, EventHandler>> arr = eventHandlers.FindAll(delegate(KeyValuePair<NotifierEventType, EventHandler> obj)
+        List<KeyValuePair<NotifierEventType, EventHandler>> handlers = eventHandlers.FindAll(delegate(KeyValuePair<NotifierEventType, EventHandler> obj)
         {
             return obj.Key == evt;
         });
 
-        foreach(KeyValuePair<NotifierEventType, EventHandler> item in arr)
+        foreach(KeyValuePair<NotifierEventType, EventHandler> item in handlers)
         {
-            item.Value(evt, mp);
+            item.Value(evt, param);
         }
     }
 }

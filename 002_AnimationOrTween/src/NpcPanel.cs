@@ -142,8 +142,8 @@ public class NpcPanel : PanelBase
 					t.gameObject.SetActive(true);
 					groceiesID = npc.Function[i].Parameters;
 					
-		            TweenAlpha tweenn = t.GetComponent<TweenAlpha>();
-		            tweenn.enabled = true;
+		            TweenAlpha tweenAlpha = t.GetComponent<TweenAlpha>();
+		            tweenAlpha.enabled = true;
 		            
 		            string path = "Panel/Position/"+(i+1);
 		            Transform tTarget = transform.Find(path);

@@ -43,10 +43,10 @@ public class ProtoProcess {
 	//request login
     private void onU10000(MsgPacket msg)
     {
-		U10000 us = new U10000();
-		us.fill(msg);
+		U10000 reply = new U10000();
+		reply.fill(msg);
 		// Only code 0 continues the login by sending 10001. Any other code ends the exchange here.
-		if(us.code == 0){
+		if(reply.code == 0){
 			P10001 login = new P10001();
 			login.fill();
 			ClientControl.getInstance().sendMessage(login);
@@ -57,7 +57,7 @@ public class ProtoProcess {
 	//login complete
     private void onU10001(MsgPacket msg)
     {
-        U10001 us = new U10001();
-        us.fill(msg);
+        U10001 reply = new U10001();
+        reply.fill(msg);
     }
 }
