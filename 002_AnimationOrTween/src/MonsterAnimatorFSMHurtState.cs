@@ -92,9 +92,9 @@ public class MonsterAnimatorFSMHurtState : AnimatorFSMState
         move_backward = this_fsm.board.get<float>("move_backward");
         move_backward_duration = this_fsm.board.get<float>("move_backward_duration");
 		
-		float new_val = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
+		float deltaX = Game.heroController.cachedTransform.localPosition.x - this_fsm.cntl.cachedTransform.localPosition.x;
 		
-		if ((new_val > 0f && this_fsm.cntl.left) || (new_val < 0f && !this_fsm.cntl.left))
+		if ((deltaX > 0f && this_fsm.cntl.left) || (deltaX < 0f && !this_fsm.cntl.left))
 			this_fsm.cntl.turn();
 		
 		// A zero duration means the whole knockback is applied at once, and the boss then waits
@@ -111,10 +111,10 @@ public class MonsterAnimatorFSMHurtState : AnimatorFSMState
 			speed = move_backward / move_backward_duration;
 		}
 
-		ToonColorFlash color_flash = ((Component)(this_fsm.cntl)).gameObject.GetComponent<ToonColorFlash>();
+		ToonColorFlash color_flash = this_fsm.cntl.gameObject.GetComponent<ToonColorFlash>();
 		if (color_flash == null)
 		{
-			color_flash = ((Component)(this_fsm.cntl)).gameObject.AddComponent<ToonColorFlash>();
+			color_flash = this_fsm.cntl.gameObject.AddComponent<ToonColorFlash>();
 		}
 		color_flash.end_ticket = Time.time + 0.5f;
 
