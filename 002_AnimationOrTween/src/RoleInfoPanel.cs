@@ -45,7 +45,7 @@ public class RoleInfoPanel : JoyPanelBase {
 	{
 		// The header prefab must be added before base.activePanel and before the child lookups
 		// below.
-		GameObject roleInfo = addChildGameObject(transform, "prefab/ui/public/RoleInfoPanel", string.Format("RoleInfoPanel"));
+		GameObject roleInfo = addChildGameObject(transform, "prefab/ui/public/RoleInfoPanel", "RoleInfoPanel");
 		base.activePanel();
 		
 		mCloseBtn = transform.Find("RoleInfoPanel/CloseButton");

@@ -15,9 +15,8 @@ public class RoleIntroPanelAction : PanelBase {
 	void OnClick()
     {
 		
-		string name = transform.name;
 		// Only CloseButton is handled; clicks on anything else do nothing.
-		switch (name)
+		switch (transform.name)
 		{
 		case "CloseButton":
 			NavigatorPanel.openPanel();

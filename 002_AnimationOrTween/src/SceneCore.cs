@@ -120,8 +120,6 @@ public class SceneCore : MonoBehaviour
 				particleSystems[i].renderer.material.shader = Shader.Find("Mobile/Particles/Alpha Blended");
 			}
 		}
-
-        return;
     }
 	
     public void initialize()
@@ -295,7 +293,7 @@ public class SceneCore : MonoBehaviour
                         Vector3 dropPos = new Vector3(owner.transform.localPosition.x, owner.baseLandY, owner.transform.localPosition.z);
                         ResourceHelper.Instantiate("drop/drop_01", "drop/drop_01", (string name, UnityEngine.Object res) => {
 
-                            GameObject drop = (GameObject)ObjPool.Instantiate(res);
+                            GameObject drop = ObjPool.Instantiate(res);
                             drop.transform.parent = land_root.transform;
                             drop.transform.name = "drop";
                             float dropPos_x = dropPos.x + UnityEngine.Random.Range(-1.5f, 1.5f);
@@ -339,7 +337,7 @@ public class SceneCore : MonoBehaviour
                         Vector3 dropPos = new Vector3(owner.transform.localPosition.x, owner.baseLandY, owner.transform.localPosition.z);
                         ResourceHelper.Instantiate("drop/drop_01", "drop/drop_01", (string name, UnityEngine.Object res) => {
 
-                            GameObject drop = (GameObject)ObjPool.Instantiate(res);
+                            GameObject drop = ObjPool.Instantiate(res);
                             drop.transform.parent = land_root.transform;
                             drop.transform.name = "drop";
                             float dropPos_x = dropPos.x + UnityEngine.Random.Range(-1.5f, 1.5f);
@@ -408,7 +406,7 @@ public class SceneCore : MonoBehaviour
                             Vector3 dropPos = new Vector3(owner.transform.localPosition.x, owner.baseLandY, owner.transform.localPosition.z);
                             ResourceHelper.Instantiate("drop/drop_01", "drop/drop_01", (string name, UnityEngine.Object res) => {
 
-								GameObject drop = (GameObject)ObjPool.Instantiate(res);
+								GameObject drop = ObjPool.Instantiate(res);
                                 drop.transform.parent = land_root.transform;
                                 drop.transform.name = "drop";
                                 drop.transform.localPosition = dropPos;
@@ -516,7 +514,7 @@ public class SceneCore : MonoBehaviour
             kernal.transform.localEulerAngles = Vector3.zero;
             kernal.transform.position = pos;
 
-            GameObject body = (GameObject)ObjPool.Instantiate(ores);
+            GameObject body = ObjPool.Instantiate(ores);
             body.name = "body";
             body.transform.parent = kernal.transform;
             body.transform.localPosition = Vector3.zero;
@@ -592,8 +590,7 @@ public class SceneCore : MonoBehaviour
         // wave has run.
         if (monster_group != null && monsters.Count == 0 && currentWaveId < monster_group.MonsterWave.Length)
         {
-            int wid = currentWaveId;
-            StartCoroutine(actionGenModel(monster_group.MonsterWave[wid]));
+            StartCoroutine(actionGenModel(monster_group.MonsterWave[currentWaveId]));
 
             activePanelFlag = true;
             currentWaveId++;
