@@ -15,10 +15,10 @@ public class ResourceDependenciesHandler
 {
     public delegate void Inited();
 
-    private static ResourceDependencies attribute;
+    private static ResourceDependencies document;
 
     private static string fileName = string.Empty;
-    private static Dictionary<string, string[]> entrys = new Dictionary<string, string[]>();
+    private static Dictionary<string, string[]> dependencyCache = new Dictionary<string, string[]>();
 
     /// <summary>
     /// Editor path: reads the XML straight from StreamingAssets and falls back to an empty document
@@ -29,11 +29,11 @@ public class ResourceDependenciesHandler
         fileName = Application.dataPath + "/StreamingAssets/dat/ResourceDependencies.xml";
         if (File.Exists(fileName))
         {
-            attribute = Deserialize(fileName);
+            document = Deserialize(fileName);
         }
-        if (attribute == null)
+        if (document == null)
         {
-            attribute = new ResourceDependencies();
+            document = new ResourceDependencies();
         }
     }
     /// <summary>
@@ -47,7 +47,7 @@ public class ResourceDependenciesHandler
         string fileName = "/dat/ResourceDependencies.xml";
         ResourceHelper.LoadXmlDoc(fileName, (XmlDocument doc) =>
         {
-            attribute = XmlBase.Deserialize<ResourceDependencies>(doc);
+            document = XmlBase.Deserialize<ResourceDependencies>(doc);
             if (callback != null)
             {
                 callback();
@@ -64,8 +64,8 @@ public class ResourceDependenciesHandler
     }
     static public ResourceDependenciesEntry[] Entrys
     {
-        get { return attribute.Entry; }
-        set { attribute.Entry = value; }
+        get { return document.Entry; }
+        set { document.Entry = value; }
     }
 
     static ResourceDependencies Deserialize(string fileName)
@@ -99,7 +99,7 @@ public class ResourceDependenciesHandler
                         new XmlQualifiedName("xsi", "http://www.w3.org/2001/XMLSchema")});
 
         XmlSerializer serializer = new XmlSerializer(typeof(ResourceDependencies));
-        serializer.Serialize(xmlWrite, attribute, nameSpace);
+        serializer.Serialize(xmlWrite, document, nameSpace);
 
         writer.Close();
         xmlWrite.Close();
@@ -110,7 +110,7 @@ public class ResourceDependenciesHandler
     /// </summary>
     static public ResourceDependenciesEntry FindResourceEntry(string url)
     {
-        return Array.Find<ResourceDependenciesEntry>(attribute.Entry, entry => { return entry.url.ToLower() == url.ToLower(); });
+        return Array.Find<ResourceDependenciesEntry>(document.Entry, entry => { return entry.url.ToLower() == url.ToLower(); });
     }
 
     /// <summary>
@@ -120,20 +120,20 @@ public class ResourceDependenciesHandler
     /// </summary>
     static public string[] GetResourceDependencies(string url)
     {
-        string[] out_data;
-        if (!entrys.TryGetValue(url, out out_data))
+        string[] dependencies;
+        if (!dependencyCache.TryGetValue(url, out dependencies))
         {
             ResourceDependenciesEntry entry = FindResourceEntry(url);
             if (entry != null && !string.IsNullOrEmpty(entry.require))
             {
                 // "a;b" yields two dependency names; a trailing ';' yields an empty last name.
-                out_data = entry.require.Split(';');
-                entrys.Add(url, out_data);
-                return out_data;
+                dependencies = entry.require.Split(';');
+                dependencyCache.Add(url, dependencies);
+                return dependencies;
             }
         }
         else
-            return out_data;
+            return dependencies;
 
         return null;
     }

@@ -124,9 +124,9 @@ public class ResourceLoader
             res.load();
         }
 
-        var res_jobs_2 = resources.FindAll(x => x.status == ResourceStatus.RS_LOADED);
+        var res_loaded = resources.FindAll(x => x.status == ResourceStatus.RS_LOADED);
 
-        foreach (var res in res_jobs_2)
+        foreach (var res in res_loaded)
         {
             // Add throws if a name is already loaded, so names must stay unique across loads.
             loaded.Add(res.name, res);
