@@ -157,10 +157,10 @@ public class SceneCore : MonoBehaviour
         if (this.scene != null)
         {
             // check if create monsters
-            int value = UnityEngine.Random.Range(0, 10000);
+            int roll = UnityEngine.Random.Range(0, 10000);
             // NpcProbability is out of 10000. Monsters are considered only when the roll is at
             // least that value, so 3000 gives a 70% chance of a monster group.
-            if (value >= scene.NpcProbability)
+            if (roll >= scene.NpcProbability)
             {
                 // This is a weighted pick. Each group's Probability is taken off the seed until
                 // the seed fits, so with weights 30 and 70, seed 50 gives the second group.
@@ -498,10 +498,10 @@ public class SceneCore : MonoBehaviour
 
                 int seed = UnityEngine.Random.Range(0, instance.edgeColliderInfos.Length);
                 EdgeCollider2D ec2 = instance.edgeColliderInfos[seed].GetComponent<EdgeCollider2D>();
-                float no_boss_width = ec2.points[1].x - ec2.points[0].x;
-                no_boss_width /= 4;
+                float margin = ec2.points[1].x - ec2.points[0].x;
+                margin /= 4;
 
-                x = UnityEngine.Random.Range(ec2.points[0].x + no_boss_width, ec2.points[1].x - no_boss_width);
+                x = UnityEngine.Random.Range(ec2.points[0].x + margin, ec2.points[1].x - margin);
                 y = UnityEngine.Mathf.Max(ec2.points[0].y, ec2.points[1].y) + 0.1f;
 
                 pos = ec2.transform.TransformPoint(new Vector3(x, y, 0));
@@ -527,8 +527,8 @@ public class SceneCore : MonoBehaviour
             
             // Monster level is sceneLevel plus 70% of the hero level, rounded down, plus
             // RelativeLv. For example, 9 + floor(7*0.7) + 1 = 15.
-            int falal_lv = sceneLevel + Mathf.FloorToInt(Game.heroController.attr.lv * 0.7f) + raw.RelativeLv;
-            cntl.attr = new MonsterInfo(raw.MonsterId, falal_lv, raw.CdSpecified);
+            int monster_lv = sceneLevel + Mathf.FloorToInt(Game.heroController.attr.lv * 0.7f) + raw.RelativeLv;
+            cntl.attr = new MonsterInfo(raw.MonsterId, monster_lv, raw.CdSpecified);
             cntl.updateLand();
 
             // Only monsters with moveType 1 are snapped onto the ground.
@@ -584,7 +584,7 @@ public class SceneCore : MonoBehaviour
 	
 	public void checkBorn()
 	{ 
-        bool activePanelFlag = false;
+        bool showWarning = false;
         Schemas.MonsterGroupConfigMonsterGroup monster_group = MonsterConfigData.getInstance().getMonsterGroupById(scene_monster_group.MonsterGroupId);
         // A new wave starts only when the current one has been cleared, and stops once the last
         // wave has run.
@@ -592,7 +592,7 @@ public class SceneCore : MonoBehaviour
         {
             StartCoroutine(actionGenModel(monster_group.MonsterWave[currentWaveId]));
 
-            activePanelFlag = true;
+            showWarning = true;
             currentWaveId++;
         }
 
@@ -605,16 +605,16 @@ public class SceneCore : MonoBehaviour
 			{
 	            createMonster(bossMonsters[0]);
 
-	            activePanelFlag = true;
+	            showWarning = true;
 
 				bossMonsters.RemoveAt(0);
 			}
         }
 
-        if (activePanelFlag && HUDPanel.instance != null)
+        if (showWarning && HUDPanel.instance != null)
         {
-            GameObject obj = PanelBase.addChildGameObject(HUDPanel.instance.transform, "prefab/ui/public/WarnningItem", "Warnning");
-            obj.AddComponent<DelayDestroy>().delay = 3;
+            GameObject warning = PanelBase.addChildGameObject(HUDPanel.instance.transform, "prefab/ui/public/WarnningItem", "Warnning");
+            warning.AddComponent<DelayDestroy>().delay = 3;
         }
 	}
 

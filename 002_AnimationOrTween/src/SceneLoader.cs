@@ -69,9 +69,9 @@ public class SceneLoader : MonoBehaviour
     public void load(string id)
     {
 
-        int finded;
+        int areaId;
         // The id must be numeric. int.Parse throws on anything else.
-        SceneChangeConfigAreaScene scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(id), out finded);
+        SceneChangeConfigAreaScene scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(id), out areaId);
         SceneConfigScenes scene_config = scene != null ? SceneChangeConfigData.getInstance().getSceneByid(scene.SceneId) : null;
         // If either the area entry or the scene config is missing, nothing loads and the current
         // scene fields keep their old values.
