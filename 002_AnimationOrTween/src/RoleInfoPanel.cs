@@ -164,9 +164,9 @@ public class RoleInfoPanel : JoyPanelBase {
 			if (itemData.itemAttr != null){
 				if (i < itemData.itemAttr.attrList.Count)
 				{
-					List<Attribute> List = itemData.itemAttr.attrList;
-					setChildLabelText(panel, "Attribute" + i + "/Name", List[i].TypeName);
-                    setChildLabelText(panel, "Attribute" + i + "/Value", List[i].Value.ToString());
+					List<Attribute> attrs = itemData.itemAttr.attrList;
+					setChildLabelText(panel, "Attribute" + i + "/Name", attrs[i].TypeName);
+                    setChildLabelText(panel, "Attribute" + i + "/Value", attrs[i].Value.ToString());
 				}
 				else
 				{

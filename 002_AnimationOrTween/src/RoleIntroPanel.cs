@@ -86,14 +86,14 @@ public class RoleIntroPanel : RoleInfoPanel {
 		// Four magic item slots, fetched by index 0 to 3.
 		for(int i=0; i<4; i++)
 		{
-			addNomalItem(i);
+			addMagicItem(i);
 		}
 		mItemList.GetComponent<UIGrid>().Reposition();
 
 		refreshRoleAttr();
 	}
 	
-	private void addNomalItem(int index)
+	private void addMagicItem(int index)
 	{
 		ItemInfo item = itemManager.getEquipedMagicByIndex(index);
 		GameObject child = PanelBase.addChildGameObject(mItemList, 
