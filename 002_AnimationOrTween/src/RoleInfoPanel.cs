@@ -45,7 +45,7 @@ public class RoleInfoPanel : JoyPanelBase {
 	{
 		// The header prefab must be added before base.activePanel and before the child lookups
 		// below.
-		GameObject roleInfo = addChildGameObject(transform, "prefab/ui/public/RoleInfoPanel", string.Format("RoleInfoPanel"));
+		GameObject roleInfo = addChildGameObject(transform, "prefab/ui/public/RoleInfoPanel", "RoleInfoPanel");
 		base.activePanel();
 		
 		mCloseBtn = transform.Find("RoleInfoPanel/CloseButton");
@@ -164,9 +164,9 @@ public class RoleInfoPanel : JoyPanelBase {
 			if (itemData.itemAttr != null){
 				if (i < itemData.itemAttr.attrList.Count)
 				{
-					List<Attribute> List = itemData.itemAttr.attrList;
-					setChildLabelText(panel, "Attribute" + i + "/Name", List[i].TypeName);
-                    setChildLabelText(panel, "Attribute" + i + "/Value", List[i].Value.ToString());
+					List<Attribute> attrs = itemData.itemAttr.attrList;
+					setChildLabelText(panel, "Attribute" + i + "/Name", attrs[i].TypeName);
+                    setChildLabelText(panel, "Attribute" + i + "/Value", attrs[i].Value.ToString());
 				}
 				else
 				{
