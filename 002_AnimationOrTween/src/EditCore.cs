@@ -31,7 +31,7 @@ public class EditCore : MonoBehaviour
 			SceneCore sceneCore = (original as GameObject).AddComponent<SceneCore>();
 			sceneCore.data = (original as GameObject).GetComponent<Scene>();
 			sceneCore.initialize();
-			SpriteConfig.loadSpite("/dat/sprite_skill.xml");
+			SpriteConfig.loadSprite("/dat/sprite_skill.xml");
 			// The editor may run without a saved player, so a placeholder is created for code that
 			// reads CurPlayer.
 			if (GamePlayerManager.getInstance().CurPlayer == null)

@@ -41,7 +41,7 @@ public class SpriteConfig
 {
 	protected static List<SpriteTemplate> _spriteTemplates=new List<SpriteTemplate>();
 
-	public static void loadSpite(string filename)
+	public static void loadSprite(string filename)
 	{
 		XmlDocument doc=Config.getLocalXmlDoc(filename);
 		_spriteTemplates.Clear();

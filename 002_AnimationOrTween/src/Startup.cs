@@ -13,7 +13,7 @@ public class Startup : MonoBehaviour
 	
 	private void enterGame(){
 		AiConfig.loadFromLocal();
-		SpriteConfig.loadSpite("/dat/sprite_skill.xml");	
+		SpriteConfig.loadSprite("/dat/sprite_skill.xml");	
 		SkillDataConfig.getInstance();
 		Game.timeScale = ParamConfig.getInstance().getParamValue("TimeScale");
 		Game.initialize();
