@@ -221,9 +221,8 @@ public class SpriteTrackAction : BaseSpriteAction
                         cachedTransform.localEulerAngles = new Vector3(0, 0, rotationAngle.x + 180);
                     }
                 }
-                float old_speed_y = track_speed.y;
                 // Gravity is applied after the move, so this frame used the speed from before
-                // gravity. old_speed_y is not read afterward.
+                // gravity.
                 track_speed.y -= track_line_g*Time.smoothDeltaTime;
                 // A track_line_dist of 0 or less turns off the distance limit.
                 if ((track_line_cur_dist >= track_line_dist && track_line_dist > 0)
@@ -454,15 +453,15 @@ public class SpriteTrackAction : BaseSpriteAction
                 // The trigger script is added only once. The check on trigger_action stops a
                 // second copy after the delayed path in init already made one.
                 if (elem_handler.trigger_atom != null && trigger_action == null) {
-                    Dictionary<string, object> dict2 = new Dictionary<string, object>();
+                    Dictionary<string, object> triggerParams = new Dictionary<string, object>();
                     foreach (KeyValuePair<string, object> pair in elem_handler.trigger_atom.script_params) {
-                        dict2.Add(pair.Key, pair.Value);
+                        triggerParams.Add(pair.Key, pair.Value);
                     }
-                    dict2.Add("owner", cntl.transform);
+                    triggerParams.Add("owner", cntl.transform);
                     trigger_action = gameObject.AddComponent(System.Type.GetType(elem_handler.trigger_atom.script_name)) as BaseSpriteAction;
                     trigger_action.elem_handler = elem_handler;
                     elem_handler.actions.Add(trigger_action);
-                    trigger_action.initWithParams(dict2);
+                    trigger_action.initWithParams(triggerParams);
                 }
                 forceBreak = true;
             }
@@ -623,7 +622,7 @@ public class SpriteTrackAction : BaseSpriteAction
         }
 
         //设置初始速度(z=0)
-        track_speed = new Vector3(track_line_speed * Mathf.Cos(0.017453292f * track_line_angle), track_line_speed * Mathf.Sin(0.017453292f * track_line_angle), 0);
+        track_speed = new Vector3(track_line_speed * Mathf.Cos(Mathf.Deg2Rad * track_line_angle), track_line_speed * Mathf.Sin(Mathf.Deg2Rad * track_line_angle), 0);
         track_speed.y += track_overload_speed_y;
         if (is_left) {
             track_speed.x = -track_speed.x;
@@ -637,29 +636,29 @@ public class SpriteTrackAction : BaseSpriteAction
         }
 
         if (track_line_angle > 0 && gameObject != cntl.gameObject && !track_line_lock_eular) {
-            cachedTransform.RotateAround(is_left ? Vector3.back : Vector3.forward, 0.017453292f * (!cntl.left ? track_line_angle : 180 + track_line_angle));
+            cachedTransform.RotateAround(is_left ? Vector3.back : Vector3.forward, Mathf.Deg2Rad * (!cntl.left ? track_line_angle : 180 + track_line_angle));
         }
 
         //auto attack查找生成者的攻击目标，并修改生成值为生成者
         if (auto_attack_range != Vector3.zero) {
-            BaseController[] target_cntl = Core.findTargets(cntl);
-            if (target_cntl.Length > 0) {
+            BaseController[] targets = Core.findTargets(cntl);
+            if (targets.Length > 0) {
                 // Targets are sorted from nearest to farthest, so index 0 is the closest one to
                 // cntl.
-                System.Array.Sort(target_cntl, delegate(BaseController x, BaseController y) {
+                System.Array.Sort(targets, delegate(BaseController x, BaseController y) {
                     float x_dist = Vector3.Distance(x.cachedTransform.localPosition, cntl.cachedTransform.localPosition);
                     float y_dist = Vector3.Distance(y.cachedTransform.localPosition, cntl.cachedTransform.localPosition);
                     return x_dist.CompareTo(y_dist);
                 }
                 );
-                float x_dist_host_target = target_cntl[0].cachedTransform.localPosition.x - (cntl.cachedTransform.localPosition.x + (is_left ? -auto_attack_offset.x : auto_attack_offset.x));
-                float y_dist_host_target = target_cntl[0].cachedTransform.localPosition.y - (cntl.cachedTransform.localPosition.y + auto_attack_offset.y);
+                float x_dist_host_target = targets[0].cachedTransform.localPosition.x - (cntl.cachedTransform.localPosition.x + (is_left ? -auto_attack_offset.x : auto_attack_offset.x));
+                float y_dist_host_target = targets[0].cachedTransform.localPosition.y - (cntl.cachedTransform.localPosition.y + auto_attack_offset.y);
                 // The target must be in front of cntl's facing and inside the x and y range,
                 // measured from the offset point.
-                if ((!cntl.left && target_cntl[0].cachedTransform.localPosition.x > cntl.cachedTransform.localPosition.x && Mathf.Abs(x_dist_host_target) <= auto_attack_range.x) || 
-                    (cntl.left && target_cntl[0].cachedTransform.localPosition.x < cntl.cachedTransform.localPosition.x && Mathf.Abs(x_dist_host_target) <= auto_attack_range.x)) {
+                if ((!cntl.left && targets[0].cachedTransform.localPosition.x > cntl.cachedTransform.localPosition.x && Mathf.Abs(x_dist_host_target) <= auto_attack_range.x) || 
+                    (cntl.left && targets[0].cachedTransform.localPosition.x < cntl.cachedTransform.localPosition.x && Mathf.Abs(x_dist_host_target) <= auto_attack_range.x)) {
                     if (Mathf.Abs(y_dist_host_target) <= auto_attack_range.y) {
-                        auto_attack_position = target_cntl[0].cachedTransform.position;
+                        auto_attack_position = targets[0].cachedTransform.position;
                         if (track_trace_at_attack_range) {
                             // This divides by track_line_speed, which gives infinity or NaN when
                             // that speed is 0.
@@ -718,9 +717,9 @@ public class SpriteTrackAction : BaseSpriteAction
 
         //auto trace 查找生成者的攻击目标，并修改生成值为生成者
         if (end_type == 2) {
-            BaseController[] target_cntl = Core.findTargets(cntl);
-            if (target_cntl.Length > 0) {
-                this.target_cntl = target_cntl[0];
+            BaseController[] targets = Core.findTargets(cntl);
+            if (targets.Length > 0) {
+                this.target_cntl = targets[0];
                 Vector3 point = (this.target_cntl.cachedTransform.localPosition - cntl.cachedTransform.localPosition).normalized;
                 Vector3 euler = Quaternion.LookRotation(point).eulerAngles;
                 if (point.x > 0) {
@@ -746,15 +745,15 @@ public class SpriteTrackAction : BaseSpriteAction
             // In the delayed case the trigger action is created right away rather than after the
             // wait.
             if (elem_handler.trigger_atom != null && trigger_action == null) {
-                Dictionary<string, object> dict2 = new Dictionary<string, object>();
+                Dictionary<string, object> triggerParams = new Dictionary<string, object>();
                 foreach (KeyValuePair<string, object> pair in elem_handler.trigger_atom.script_params) {
-                    dict2.Add(pair.Key, pair.Value);
+                    triggerParams.Add(pair.Key, pair.Value);
                 }
-                dict2.Add("owner", cntl.transform);
+                triggerParams.Add("owner", cntl.transform);
                 trigger_action = gameObject.AddComponent(System.Type.GetType(elem_handler.trigger_atom.script_name)) as BaseSpriteAction;
                 trigger_action.elem_handler = elem_handler;
                 elem_handler.actions.Add(trigger_action);
-                trigger_action.initWithParams(dict2);
+                trigger_action.initWithParams(triggerParams);
             }
         }
         return true;
