@@ -76,11 +76,11 @@ public class SignInPanel : JoyPanelBase
 			dayOfWeek = 7;
 		}
 
-		string SignInDay = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
-		string todayTime = System.DateTime.Now.ToLongDateString().ToString();
+		string lastSignInTime = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
+		string todayTime = System.DateTime.Now.ToLongDateString();
 		// The list resets only on a Monday that has not already been claimed, so reopening the
 		// panel the same Monday after claiming keeps progress.
-		if(dayOfWeek == 1 && (SignInDay != todayTime))
+		if(dayOfWeek == 1 && (lastSignInTime != todayTime))
 		{
 			GamePlayerManager.getInstance().CurPlayer.initSignList();
 		}
@@ -163,10 +163,10 @@ public class SignInPanel : JoyPanelBase
 	//判断是否到了可以签到的时间条件
 	private static bool chechSignInCondition(out int signDay)
 	{
-		string SignInDay = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
-		string todayTime = System.DateTime.Now.ToLongDateString().ToString();
+		string lastSignInTime = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
+		string todayTime = System.DateTime.Now.ToLongDateString();
 		
-		bool todayIsSignIn = (todayTime == SignInDay);
+		bool todayIsSignIn = (todayTime == lastSignInTime);
 		
 		int lastUnSignDay = getSignInDay();
 		
@@ -201,8 +201,7 @@ public class SignInPanel : JoyPanelBase
 	public static bool checkCanSignIn()
 	{
 		int signDay = 0;
-		bool canSignIn = chechSignInCondition(out signDay);
-		return canSignIn;
+		return chechSignInCondition(out signDay);
 	}
 	
 	public void clickSignItem(Transform signItemTran,int day)
@@ -240,9 +239,9 @@ public class SignInPanel : JoyPanelBase
 		}
 		else
 		{
-			string SignInDay = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
-			todayDayTime = System.DateTime.Now.ToLongDateString().ToString();
-			bool hasSignIn = todayDayTime == SignInDay;
+			string lastSignInTime = GamePlayerManager.getInstance().CurPlayer.SignInDayTime;
+			todayDayTime = System.DateTime.Now.ToLongDateString();
+			bool hasSignIn = todayDayTime == lastSignInTime;
 
 			// day is 1-based and signInDay 0-based, so a difference of 1 is the next day to claim;
 			// 0 or less means already claimed.
