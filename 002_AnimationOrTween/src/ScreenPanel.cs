@@ -18,7 +18,7 @@ public class ScreenPanel : PanelBase
 		this.isModel = false;
 
         int areaid = 0;
-        var vChangSceneAreaScene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(GamePlayerManager.getInstance().CurPlayer.mIsceneID, out areaid);
+        SceneChangeConfigData.getInstance().getChangeSceneInfoById(GamePlayerManager.getInstance().CurPlayer.mIsceneID, out areaid);
         if (areaid == 20)
         {
             setChildSpriteName("Region", "Regional2", true);

@@ -398,7 +398,7 @@ public class SellAndBuyPanel : RoleInfoPanel
         mGoodListTran.parent.GetComponent<UIScrollView>().ResetPosition();
     }
 
-    private void setGoodInfo(int goodID, int goodType, int price = 0)
+    private void setGoodInfo(int goodID, int panelType, int price = 0)
     {
         setGoodInfoEnableOrDisable(true);
 
@@ -469,7 +469,7 @@ public class SellAndBuyPanel : RoleInfoPanel
         }
     }
 
-    private void setSellGoodInfo(int id, int goodType, int price = 0)
+    private void setSellGoodInfo(int id, int panelType, int price = 0)
     {
         setGoodInfoEnableOrDisable(true);
 
