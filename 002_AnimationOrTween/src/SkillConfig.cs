@@ -30,7 +30,7 @@ public class SkillConfig
 	/// Shared list of skill scripts. loadSkill replaces its contents, addSkill replaces entries by
 	/// id, and saveSkills re-sorts it by id.
 	/// </summary>
-	protected static List<SkillTemplate> _atomTemplates=new List<SkillTemplate>();
+	protected static List<SkillTemplate> _skillTemplates=new List<SkillTemplate>();
 
 	public static void loadSkillFromDisk(string filename)
 	{
@@ -50,7 +50,7 @@ public class SkillConfig
 	{
 		// Existing skills are cleared first, so a load that throws partway leaves only the skills
 		// read up to that point.
-		_atomTemplates.Clear();
+		_skillTemplates.Clear();
 		XmlNodeList nodeList = doc.SelectNodes("root/skill");
 		//技能节点
 		foreach(XmlNode skillNode in nodeList)
@@ -89,7 +89,7 @@ public class SkillConfig
 			// Atoms run in time order, not file order. List.Sort is not stable, so atoms with
 			// equal start times may swap places.
 			skillTemplate.atoms.Sort((x,y)=>x.start_time.CompareTo(y.start_time));
-			_atomTemplates.Add(skillTemplate);
+			_skillTemplates.Add(skillTemplate);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class SkillConfig
 	/// </summary>
 	public static SkillTemplate[] getAllSkills()
 	{
-		return _atomTemplates.ToArray();
+		return _skillTemplates.ToArray();
 	}
 	/// <summary>
 	/// A skill with the same id is removed first, so ids stay unique and the new template goes to
@@ -106,16 +106,16 @@ public class SkillConfig
 	/// </summary>
 	public static void addSkill(SkillTemplate template)
 	{
-		SkillTemplate find=_atomTemplates.Find(obj=>obj.id==template.id);
+		SkillTemplate find=_skillTemplates.Find(obj=>obj.id==template.id);
 		if(find!=null)
-			_atomTemplates.Remove(find);
+			_skillTemplates.Remove(find);
 
-		_atomTemplates.Add(template);
+		_skillTemplates.Add(template);
 	}
 
 	public static SkillTemplate findSkill(string id)
 	{
-		return _atomTemplates.Find(obj=>obj.id==id);
+		return _skillTemplates.Find(obj=>obj.id==id);
 	}
 	/// <summary>
 	/// Rewrites the whole file from the in-memory list. Ids are sorted as strings, so "10" comes
@@ -132,10 +132,10 @@ public class SkillConfig
 		XmlNode xmlRootNode = doc.CreateNode(XmlNodeType.Element,"root",string.Empty);
 		doc.AppendChild(xmlRootNode);
 
-		_atomTemplates.Sort((x,y)=>(x.id.CompareTo(y.id)));
+		_skillTemplates.Sort((x,y)=>(x.id.CompareTo(y.id)));
 
 		//技能节点
-		foreach(SkillTemplate skillTemplate in  _atomTemplates)
+		foreach(SkillTemplate skillTemplate in  _skillTemplates)
 		{
 			XmlNode skillNode = doc.CreateNode(XmlNodeType.Element,"skill",string.Empty);
 			XmlAttribute idAttribute=doc.CreateAttribute("id");

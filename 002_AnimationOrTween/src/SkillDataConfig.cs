@@ -47,13 +47,12 @@ public class SkillDataConfig
     /// </summary>
     public Schemas.SkillConfigSkillsSkillGroupSkillLv findSkillBySkillConfigIDAndSkillID(int skillConfigId, int skillID, int lv)
     {
-        Schemas.SkillConfigSkillsSkillGroupSkillLv pSkill = null;
         Schemas.SkillConfigSkills pSkills = findSkill(skillConfigId);
         if (pSkills != null)
         {
             return System.Array.Find(pSkills.SkillGroup.SkillLv, obj =>  obj.Lv == lv);
         }
-        return pSkill;
+        return null;
     }
     /// <summary>
     /// quality selects the group, and the KidSkill whose Spirit equals skillID is returned.
