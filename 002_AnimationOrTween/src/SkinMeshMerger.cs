@@ -8,13 +8,13 @@ using System.Collections.Generic;
 public class SkinMeshMerger : MonoBehaviour
 {
 
-    protected GameObject prefabss;
+    protected GameObject model;
     private Dictionary<SkinnedMeshRenderer, List<string>> subBones = new Dictionary<SkinnedMeshRenderer, List<string>>();
 
     void Start()
     {
-        prefabss = gameObject;
-        SkinnedMeshRenderer[] skins = prefabss.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+        model = gameObject;
+        SkinnedMeshRenderer[] skins = model.GetComponentsInChildren<SkinnedMeshRenderer>(true);
         foreach (SkinnedMeshRenderer s in skins)
         {
             // Bone names are stored rather than transforms, so bones are matched by name within
@@ -57,8 +57,7 @@ public class SkinMeshMerger : MonoBehaviour
             // One CombineInstance per submesh of each source mesh.
             for (int j = 0; j < smeshR.sharedMesh.subMeshCount; j++)
             {
-                CombineInstance c;
-                c = new CombineInstance();
+                CombineInstance c = new CombineInstance();
                 c.mesh = smeshR.sharedMesh;
                 c.subMeshIndex = j;
                 ci.Add(c);

@@ -33,18 +33,18 @@ public class SoundManager{
 
 	/// <summary>
 	/// Removes and destroys every source that has stopped, including looping ones that were
-	/// stopped; their clips must be loaded again on the next play.
+	/// stopped; their stopped must be loaded again on the next play.
 	/// </summary>
 	public void clean(){
-		List<AudioSource> clips = sounds.FindAll(delegate(AudioSource obj){
+		List<AudioSource> stopped = sounds.FindAll(delegate(AudioSource obj){
 			return !obj.isPlaying;
 		});
 
 		// Removal uses a separate list because the sounds list cannot be changed while FindAll
 		// walks it.
-		for (int i=0; i < clips.Count; i++){
-			sounds.Remove(clips[i]);
-			Object.Destroy(clips[i]);
+		for (int i=0; i < stopped.Count; i++){
+			sounds.Remove(stopped[i]);
+			Object.Destroy(stopped[i]);
 		}
 	}
 

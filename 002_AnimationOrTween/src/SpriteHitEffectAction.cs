@@ -258,10 +258,10 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 		{
 			// AttributeAdd is a percentage: 120 turns 105 into 126. Damage is only scaled when a
 			// matching child skill is found.
-			var destiny = System.Array.Find(elem_handler.seq.manual_seq.skill.KidSkill, obj=>obj.Spirit.ToString() == elem_handler.seq.manual_seq.current_skill_id);
-			if (destiny != null) 
+			var kidSkill = System.Array.Find(elem_handler.seq.manual_seq.skill.KidSkill, obj=>obj.Spirit.ToString() == elem_handler.seq.manual_seq.current_skill_id);
+			if (kidSkill != null) 
 			{
-				damage = Mathf.CeilToInt(damage * (float)destiny.AttributeAdd / 100f);
+				damage = Mathf.CeilToInt(damage * (float)kidSkill.AttributeAdd / 100f);
 			}
 		}
 		bool is_float = false;
