@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SpriteBaseActionNullAction : BaseSpriteAction
 {
-    protected GameObject obj;
+    protected GameObject model;
     public float delay;
 
     // Use this for initialization
@@ -32,13 +32,13 @@ public class SpriteBaseActionNullAction : BaseSpriteAction
     {
         base.init();
 
-        obj = new GameObject ("NullAction");
+        model = new GameObject ("NullAction");
         
         if ( dictParams.ContainsKey("delay") ) {
             delay = (float)dictParams ["delay"];
         }
         
-        elem_handler.model = obj;
+        elem_handler.model = model;
         elem_handler.createTrack();
 
         // With a delay, the action finishes later. Without one, it finishes now, and the empty
@@ -50,7 +50,7 @@ public class SpriteBaseActionNullAction : BaseSpriteAction
         else
         {
             finish ();
-            DelayDestroyWaitForTrackFinish delayDestroy = obj.AddComponent< DelayDestroyWaitForTrackFinish >();
+            DelayDestroyWaitForTrackFinish delayDestroy = model.AddComponent< DelayDestroyWaitForTrackFinish >();
             delayDestroy.elem = elem_handler;
         }
         
