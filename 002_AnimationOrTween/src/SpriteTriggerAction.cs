@@ -156,7 +156,7 @@ public class SpriteTriggerAction:BaseSpriteAction
 				// as a collision.
 				if(gameObject != cntl.gameObject && item.animator_fsm.current_state_name == AnimatorFSMBlockState.STATE_NAME
 					 && (cntl.attr as MonsterInfo).monsterConfig.Type != 1){
-					SpriteTrackAction trackaction = gameObject.GetComponent<SpriteTrackAction>() as SpriteTrackAction;
+					SpriteTrackAction trackaction = gameObject.GetComponent<SpriteTrackAction>();
 					if(trackaction != null && trackaction.is_bullet){
 					 	trackaction.createBlockedAction( );	
 					}

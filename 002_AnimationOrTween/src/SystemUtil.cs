@@ -20,12 +20,12 @@ public class BitUtils
         if (src.Count == 0) { return; }
         int rBit = bit % 8;
         if (rBit == 0) { return; }
-        int mask = (byte)((int)0xff >> (8 - rBit));
-        int last = (int)src[(src.Count-1)] & (int)0xff;
+        int mask = (byte)(0xff >> (8 - rBit));
+        int last = (int)src[(src.Count-1)] & 0xff;
         for (int i = 0; i < src.Count; ++i)
         {
             int cache = (byte)((last & mask) << (8 - rBit));
-            last = (int)src[i] & (int)0xff;           
+            last = (int)src[i] & 0xff;           
             src[i] = (byte)((last >> rBit) | cache);
         }
     }
@@ -39,12 +39,12 @@ public class BitUtils
         if (src.Count == 0) { return; }
         int rBit = bit %8;
         if (rBit == 0) { return; }
-        int mask = (int)0xff << (8 - rBit) & (int)0xff;
+        int mask = 0xff << (8 - rBit) & 0xff;
         int last = (int)src[0];
         for (int i = src.Count - 1; i >= 0; --i)
         {
             int cache = (last & mask) >> (8 - rBit);
-            last = (int)src[i] & (int)0xff;
+            last = (int)src[i] & 0xff;
             src[i] = (byte)((last << rBit) | cache);
         }
     }

@@ -201,9 +201,9 @@ public class TaskPanel : RoleInfoPanel
 		{
 			// Set before select() so select() clears the highlight of this row rather than of a
 			// row that was already destroyed.
-			currentTrans = list.GetChild(0) as Transform;
+			currentTrans = list.GetChild(0);
 			list.GetChild(0).GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, true);
-			select(currentTrans as Transform);
+			select(currentTrans);
 		}
 		// Second reset after the content changed, so the view starts at the top of the new list.
 		list.parent.GetComponent<UIScrollView>().ResetPosition();

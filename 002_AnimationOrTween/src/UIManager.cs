@@ -257,7 +257,7 @@ public class UIManager : MonoBehaviour {
 		// which would break the enumeration.
 		List<GameObject> panels = new List<GameObject>();
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panel = obj.GetComponent<PanelBase>();
 				if (panel!=null && panel.isModel) {
@@ -271,7 +271,7 @@ public class UIManager : MonoBehaviour {
 	}
 	public bool hasModelPanel() {
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panel = obj.GetComponent<PanelBase>();
 				if (panel!=null && panel.isModel) {
@@ -284,7 +284,7 @@ public class UIManager : MonoBehaviour {
 
 	void OnDestroy() {
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panelBase = obj.GetComponent<PanelBase>();
 				if (panelBase != null) {
