@@ -29,7 +29,6 @@ public class StandardJoyStickController : MonoBehaviour {
 
 		RocketPad.getInstance ().axis = vtemp;
 
-		float t_lt_rt_axis = Input.GetAxis ("Axis 5");
 		bool l2_button = false;
 		bool r2_button = false;
 

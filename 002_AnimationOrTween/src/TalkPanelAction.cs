@@ -14,8 +14,7 @@ public class TalkPanelAction : MonoBehaviour
 	/// Only NextButton is handled; other names do nothing.
 	/// </summary>
 	void OnClick() {
-		string panelname = transform.name;
-		switch (panelname) {
+		switch (transform.name) {
 		case "NextButton":
 			TalkPanel.instance.next();
 			break;

@@ -264,9 +264,7 @@ public class TaskPanel : RoleInfoPanel
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
 				// NGUI colour markup: the name shows in green and "[-]" ends the colour.
-				string text ="[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr +="[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				// Only the last rewarded item's icon is shown, even when several goods are listed.
 				icon = goods.Icon;
@@ -399,9 +397,7 @@ public class TaskPanel : RoleInfoPanel
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
 				// Unlike story tasks, growth and daily reward names carry no colour markup.
-				string text = goods.Name + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr += goods.Name + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				icon = goods.Icon;
 			}
@@ -518,9 +514,7 @@ public class TaskPanel : RoleInfoPanel
 			for(int i = 0 ; i < raw.Rewards.Goods.Length ; i++)
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
-				string text = goods.Name + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr += goods.Name + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				icon = goods.Icon;
 			}

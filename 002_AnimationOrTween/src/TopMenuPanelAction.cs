@@ -23,8 +23,7 @@ public class TopMenuPanelAction : MonoBehaviour
 	
 	void OnClick() {
 		
-		string panelname = transform.name;
-		switch (panelname) {
+		switch (transform.name) {
         case "DropButton":
         case "Panel":
             NavigatorPanel.openPanel();

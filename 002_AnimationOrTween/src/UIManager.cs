@@ -96,7 +96,6 @@ public class UIManager : MonoBehaviour {
 			if (!panelsByName.ContainsKey(ui)) {
 				initPanel(ui, act, effect, isResetPanelDepth, scale_zero_first);
 			} else {
-				bool actd = panelsByName[ui].activeSelf;
 				panelsByName[ui].SetActive(act);
 				UIPanel widget = panelsByName[ui].GetComponent<UIPanel>();
 				if(widget!=null) {
@@ -124,8 +123,7 @@ public class UIManager : MonoBehaviour {
 		}
 	}
 	public void initPanel(string ui, bool act, bool effect=false, bool isResetPanelDepth=true, bool scale_zero_first=false) {
-		string tmp = ui;
-		ResourceHelper.Instantiate("panel/"+tmp, "panel/"+tmp, delegate(string name, UnityEngine.Object obj) {
+		ResourceHelper.Instantiate("panel/"+ui, "panel/"+ui, delegate(string name, UnityEngine.Object obj) {
 			// Guards against two loads of the same panel: the first callback to finish wins and
 			// later ones are ignored.
 			if (panelsByName.ContainsKey(ui)) {
@@ -169,7 +167,6 @@ public class UIManager : MonoBehaviour {
 	public void resetPanelDepth(UIPanel parent, int new_depth) {
 		UIPanel[] childPanels = parent.GetComponentsInChildren<UIPanel>();
 		for (int i=0; i<childPanels.Length; i++) {
-			int dis_depth = childPanels[i].depth-parent.depth;
 			childPanels[i].depth = new_depth * 50 + i;
 		}
 		parent.depth = new_depth * 50;

@@ -12,7 +12,6 @@ public class XmlBase
     {
         MemoryStream stream = new MemoryStream(Config.StringToUTF8ByteArray(Config.ConvertXmlToString(doc)));
         XmlSerializer mySerializer = new XmlSerializer(typeof(T));
-        T mc = (T)mySerializer.Deserialize(stream);
-        return mc;
+        return (T)mySerializer.Deserialize(stream);
     }
 }

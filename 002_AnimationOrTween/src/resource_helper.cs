@@ -50,8 +50,7 @@ public class ResourceHelper
 
         Debug.Log(full_url);
         byte[] file = File.ReadAllBytes(full_url);
-        AssetBundle asset = AssetBundle.CreateFromMemoryImmediate(file);
-        return asset;
+        return AssetBundle.CreateFromMemoryImmediate(file);
     }
 
     /// <summary>
@@ -107,8 +106,7 @@ public class ResourceHelper
 
         if (resource_only)
         {
-            UnityEngine.Object res_only = Resources.Load(url);
-            cb(name, res_only);
+            cb(name, Resources.Load(url));
             return;
         }
 
@@ -229,8 +227,6 @@ public class ResourceHelper
     public delegate void XmlDocLoaded(System.Xml.XmlDocument doc);
     static public void LoadXmlDoc(string fileName, XmlDocLoaded loaded)
     {
-        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-        doc = Config.getLocalXmlDoc(fileName);
-        loaded(doc);
+        loaded(Config.getLocalXmlDoc(fileName));
     }
 }
