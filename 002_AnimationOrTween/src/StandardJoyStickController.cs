@@ -25,9 +25,9 @@ public class StandardJoyStickController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Stick X as read, Y negated so pushing up gives a positive value on the pad axis.
-		Vector2 vtemp = new Vector2 (Input.GetAxis("Axis 1"),-Input.GetAxis("Axis 2"));
+		Vector2 stickAxis = new Vector2 (Input.GetAxis("Axis 1"),-Input.GetAxis("Axis 2"));
 
-		RocketPad.getInstance ().axis = vtemp;
+		RocketPad.getInstance ().axis = stickAxis;
 
 		bool l2_button = false;
 		bool r2_button = false;

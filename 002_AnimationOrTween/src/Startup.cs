@@ -20,13 +20,13 @@ public class Startup : MonoBehaviour
 		Game.load();
 		Time.timeScale = Game.timeScale;
 		Handheld.PlayFullScreenMovie ("movie/startup.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);		
-		jr = ()=>{
+		onDependenciesInited = ()=>{
 			Application.LoadLevel("LoginScene");
 		};	
-		ResourceDependenciesHandler.Init(jr);		
+		ResourceDependenciesHandler.Init(onDependenciesInited);		
 	}
 	
-	private static ResourceDependenciesHandler.Inited jr;
+	private static ResourceDependenciesHandler.Inited onDependenciesInited;
     IEnumerator Start()
     {
 		if(Application.isEditor){
@@ -90,10 +90,10 @@ public class Startup : MonoBehaviour
         {
 			if(Application.platform == RuntimePlatform.Android){
 				//解压res到持久化目录
-				string text = "正在解压资源...";
-				SetText(text + "0%");
+				string unzipText = "正在解压资源...";
+				SetText(unzipText + "0%");
 				AndroidZipper.UnzipAtAssets("AssetBundles.zip", directory, (float progress, int decompressionSize, int totalSize) => {
-					SetText(text + ((int)(progress*100)).ToString() + "%");
+					SetText(unzipText + ((int)(progress*100)).ToString() + "%");
 					if (progress == 1f)
 		            {
 		                //读取压缩包内版本文件

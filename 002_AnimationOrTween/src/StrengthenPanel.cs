@@ -58,7 +58,7 @@ public class StrengthenPanel : RoleInfoPanel
 		clearListChildGameObjects(mItemList);
 
 		//初始化强化列表
-        bool flag = false;
+        bool hasSelectItem = false;
 		for(int i = 0; i < itemManager.getItemListByType(BackpackType.Equip).Count; i++)
 		{
 			ItemInfo itemData = itemManager.getItemListByType(BackpackType.Equip)[i];
@@ -75,7 +75,7 @@ public class StrengthenPanel : RoleInfoPanel
             {
                 mSelectItem = go.transform;
 				mSelectItem.GetComponent<UIButton>().state = UIButtonColor.State.Hover;
-				flag = true;
+				hasSelectItem = true;
             }
 
 			refreshItem(go, itemData);
@@ -83,7 +83,7 @@ public class StrengthenPanel : RoleInfoPanel
 
             if ((i == 0) && (mSelectItem == null))
             {
-				flag = true;
+				hasSelectItem = true;
                 clickItem(go.transform, itemData);
             }
 		}
@@ -93,7 +93,7 @@ public class StrengthenPanel : RoleInfoPanel
 		{
 			all_options[0].Add(mEquipedList.GetChild(i));
 		}
-        if (!flag)
+        if (!hasSelectItem)
         {
             mSelectItem = null;
             mSelectItemData = null;

@@ -16,14 +16,14 @@ public class StrengthenPanelAction : PanelBase
     void OnClick()
     {
         Debug.Log("StrengthenPanelAction OnClick");
-        string strTmp = transform.name;
-        if (strTmp.Contains("StrengthenBtn"))
+        string buttonName = transform.name;
+        if (buttonName.Contains("StrengthenBtn"))
         {
             //强化按钮
             StrengthenPanel.instance.clickStrengthenBtn();
 
         }
-        else if (strTmp.Contains("CloseButton"))
+        else if (buttonName.Contains("CloseButton"))
         {
             StrengthenPanel.closePanel();
         }

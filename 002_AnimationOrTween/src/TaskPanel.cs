@@ -105,8 +105,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(0,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(0,infos[i]);
 			}
 		}
 		// The story grid keeps whatever sorting the prefab sets; the growth and daily grids are
@@ -128,8 +128,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(1,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(1,infos[i]);
 			}
 		}
 		// Alphabetic sorting follows the generated names, putting turn-in-ready tasks at the top.
@@ -151,8 +151,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(2,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(2,infos[i]);
 			}
 		}
 		list.transform.GetComponent<UIGrid>().sorting = UIGrid.Sorting.Alphabetic;

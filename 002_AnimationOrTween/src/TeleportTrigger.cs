@@ -94,10 +94,10 @@ public class TeleportTrigger : MonoBehaviour {
                     state.teleporting_ticket = 0;
                     state.teleporting_cb = delegate ()
                     {
-                        int i = 0;
+                        int nextAreaId = 0;
                         if (type == 0)
                         {
-                            Schemas.SceneChangeConfigAreaScene next_scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(next_id), out i);
+                            Schemas.SceneChangeConfigAreaScene next_scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(next_id), out nextAreaId);
                             if (next_scene != null)
                             {
                                 ChangeSceneAction cs = new GameObject("ChangeSceneAction").AddComponent<ChangeSceneAction>();
@@ -138,7 +138,7 @@ public class TeleportTrigger : MonoBehaviour {
                         else if (type == 1)
                         {
                             MessagePanel.reset();
-                            Schemas.SceneChangeConfigAreaScene next_scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(next_id), out i);
+                            Schemas.SceneChangeConfigAreaScene next_scene = SceneChangeConfigData.getInstance().getChangeSceneInfoById(int.Parse(next_id), out nextAreaId);
                             MessagePanel.title = string.Format(StringDefine.GOTO_BOSS_TIPS, next_scene.Name);
                             MessagePanel.delegateConfirmButtonClick = delegate
                             {

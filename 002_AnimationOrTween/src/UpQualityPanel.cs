@@ -269,14 +269,14 @@ public class UpQualityPanel : RoleInfoPanel
 				this.setChildLabelText("MainPanel/ListPanel/LingShi/Value",mNeedGold.ToString());
 				this.setChildLabelText("MainPanel/ListPanel/ShenShi/Value",string.Empty);
 				
-				Transform mMaterialPanel = this.transform.Find("MainPanel/ListPanel");
+				Transform materialPanel = this.transform.Find("MainPanel/ListPanel");
 				if(mNeedGold > curPlayer.mGold)
 				{
-					PanelBase.setChildLabelColor(mMaterialPanel,"LingShi/Value",ColorManager.Red);
+					PanelBase.setChildLabelColor(materialPanel,"LingShi/Value",ColorManager.Red);
 				}
 				else
 				{
-					PanelBase.setChildLabelColor(mMaterialPanel,"LingShi/Value",ColorManager.White);
+					PanelBase.setChildLabelColor(materialPanel,"LingShi/Value",ColorManager.White);
 				}
 			}
 		}

@@ -83,14 +83,14 @@ public class WeekPanel : RoleInfoPanel
 			top_cats.Add(signBtn);
 		}
 
-		Transform weekCardpBtn = base.transform.Find("Panel/BtnTabs/WeekCardBtn");
-		if(weekCardpBtn != null)
+		Transform weekCardBtn = base.transform.Find("Panel/BtnTabs/WeekCardBtn");
+		if(weekCardBtn != null)
 		{
-			btnList.Add(weekCardpBtn);
-			UIButton btn_B = weekCardpBtn.GetComponent<UIButton>();
+			btnList.Add(weekCardBtn);
+			UIButton btn_B = weekCardBtn.GetComponent<UIButton>();
 			
 			btn_B.onClick.Add(new EventDelegate(openWeekPanel));
-			top_cats.Add(weekCardpBtn);
+			top_cats.Add(weekCardBtn);
 		}
 
 		Transform signPanel = base.transform.Find("Panel/PanelTabs/SignInPanel");
