@@ -20,14 +20,14 @@ public class UICameraAdjustor : MonoBehaviour {
 	public void SetCameraSize() {
 
 		float orthographicSize = 0;
-        float standard_radio = standard_width / standard_height;
-		float device_radio = device_width / device_height;
+        float standard_ratio = standard_width / standard_height;
+		float device_ratio = device_width / device_height;
 
 
 		// The reference ratio is 960/640 = 1.5; a 1024x768 screen (1.333) gets size 1.125, and
 		// wider screens keep their size.
-		if(device_radio < standard_radio){
-			orthographicSize = standard_radio / device_radio;
+		if(device_ratio < standard_ratio){
+			orthographicSize = standard_ratio / device_ratio;
 			camera.orthographicSize = orthographicSize;
 
 		}
