@@ -25,11 +25,10 @@ public class StandardJoyStickController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Stick X as read, Y negated so pushing up gives a positive value on the pad axis.
-		Vector2 vtemp = new Vector2 (Input.GetAxis("Axis 1"),-Input.GetAxis("Axis 2"));
+		Vector2 stickAxis = new Vector2 (Input.GetAxis("Axis 1"),-Input.GetAxis("Axis 2"));
 
-		RocketPad.getInstance ().axis = vtemp;
+		RocketPad.getInstance ().axis = stickAxis;
 
-		float t_lt_rt_axis = Input.GetAxis ("Axis 5");
 		bool l2_button = false;
 		bool r2_button = false;
 

@@ -105,8 +105,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(0,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(0,infos[i]);
 			}
 		}
 		// The story grid keeps whatever sorting the prefab sets; the growth and daily grids are
@@ -128,8 +128,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(1,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(1,infos[i]);
 			}
 		}
 		// Alphabetic sorting follows the generated names, putting turn-in-ready tasks at the top.
@@ -151,8 +151,8 @@ public class TaskPanel : RoleInfoPanel
 				GameObject go;
 				go = PanelBase.addChildGameObject(list,"prefab/ui/public/TaskItem"
 				                                  ,string.Format("{1}TaskItem{0:0000}",infos[i].id,infos[i].finished ? 0 : 1));
-				TaskPanelItemAction r = go.AddComponent<TaskPanelItemAction>();
-				r.init(2,infos[i]);
+				TaskPanelItemAction itemAction = go.AddComponent<TaskPanelItemAction>();
+				itemAction.init(2,infos[i]);
 			}
 		}
 		list.transform.GetComponent<UIGrid>().sorting = UIGrid.Sorting.Alphabetic;
@@ -201,9 +201,9 @@ public class TaskPanel : RoleInfoPanel
 		{
 			// Set before select() so select() clears the highlight of this row rather than of a
 			// row that was already destroyed.
-			currentTrans = list.GetChild(0) as Transform;
+			currentTrans = list.GetChild(0);
 			list.GetChild(0).GetComponent<UIButton>().SetState(UIButtonColor.State.Hover, true);
-			select(currentTrans as Transform);
+			select(currentTrans);
 		}
 		// Second reset after the content changed, so the view starts at the top of the new list.
 		list.parent.GetComponent<UIScrollView>().ResetPosition();
@@ -264,9 +264,7 @@ public class TaskPanel : RoleInfoPanel
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
 				// NGUI colour markup: the name shows in green and "[-]" ends the colour.
-				string text ="[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr +="[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				// Only the last rewarded item's icon is shown, even when several goods are listed.
 				icon = goods.Icon;
@@ -399,9 +397,7 @@ public class TaskPanel : RoleInfoPanel
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
 				// Unlike story tasks, growth and daily reward names carry no colour markup.
-				string text = goods.Name + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr += goods.Name + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				icon = goods.Icon;
 			}
@@ -518,9 +514,7 @@ public class TaskPanel : RoleInfoPanel
 			for(int i = 0 ; i < raw.Rewards.Goods.Length ; i++)
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
-				string text = goods.Name + " X" + raw.Rewards.Goods[i].Num;
-
-				rewardStr += text;
+				rewardStr += goods.Name + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				icon = goods.Icon;
 			}

@@ -96,7 +96,6 @@ public class UIManager : MonoBehaviour {
 			if (!panelsByName.ContainsKey(ui)) {
 				initPanel(ui, act, effect, isResetPanelDepth, scale_zero_first);
 			} else {
-				bool actd = panelsByName[ui].activeSelf;
 				panelsByName[ui].SetActive(act);
 				UIPanel widget = panelsByName[ui].GetComponent<UIPanel>();
 				if(widget!=null) {
@@ -124,8 +123,7 @@ public class UIManager : MonoBehaviour {
 		}
 	}
 	public void initPanel(string ui, bool act, bool effect=false, bool isResetPanelDepth=true, bool scale_zero_first=false) {
-		string tmp = ui;
-		ResourceHelper.Instantiate("panel/"+tmp, "panel/"+tmp, delegate(string name, UnityEngine.Object obj) {
+		ResourceHelper.Instantiate("panel/"+ui, "panel/"+ui, delegate(string name, UnityEngine.Object obj) {
 			// Guards against two loads of the same panel: the first callback to finish wins and
 			// later ones are ignored.
 			if (panelsByName.ContainsKey(ui)) {
@@ -169,7 +167,6 @@ public class UIManager : MonoBehaviour {
 	public void resetPanelDepth(UIPanel parent, int new_depth) {
 		UIPanel[] childPanels = parent.GetComponentsInChildren<UIPanel>();
 		for (int i=0; i<childPanels.Length; i++) {
-			int dis_depth = childPanels[i].depth-parent.depth;
 			childPanels[i].depth = new_depth * 50 + i;
 		}
 		parent.depth = new_depth * 50;
@@ -257,7 +254,7 @@ public class UIManager : MonoBehaviour {
 		// which would break the enumeration.
 		List<GameObject> panels = new List<GameObject>();
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panel = obj.GetComponent<PanelBase>();
 				if (panel!=null && panel.isModel) {
@@ -271,7 +268,7 @@ public class UIManager : MonoBehaviour {
 	}
 	public bool hasModelPanel() {
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panel = obj.GetComponent<PanelBase>();
 				if (panel!=null && panel.isModel) {
@@ -284,7 +281,7 @@ public class UIManager : MonoBehaviour {
 
 	void OnDestroy() {
 		foreach (KeyValuePair<string, GameObject> pair in panelsByName) {
-			GameObject obj = pair.Value as GameObject;
+			GameObject obj = pair.Value;
 			if (obj!=null) {
 				PanelBase panelBase = obj.GetComponent<PanelBase>();
 				if (panelBase != null) {
