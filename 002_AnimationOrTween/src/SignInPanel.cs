@@ -87,7 +87,7 @@ public class SignInPanel : JoyPanelBase
 
 		int totalSignInDay = 0;
 
-		Schemas.PackageCenterConfigPackageContent[] contentArray = PackCenterConfigData.getInstance().getPackContentByType(1);
+		Schemas.PackageCenterConfigPackageContent[] contentArray = PackCenterConfigData.getInstance().getPackContentByType((int)PackType.SIGNIN);
 		for(int i = 0; i < contentArray.Length; i++)
 		{
 			// The two-digit prefix makes names like "03SignInItem", which setRedPointShow looks up
@@ -213,7 +213,7 @@ public class SignInPanel : JoyPanelBase
 		PanelBase.clearListChildGameObjects(this.transform.Find("MainPanel/Grid"));
 		
 		//奖励包
-		Schemas.PackageCenterConfigPackageContent packContent = PackCenterConfigData.getInstance().getPackContentByTypeAndDay(1,day);
+		Schemas.PackageCenterConfigPackageContent packContent = PackCenterConfigData.getInstance().getPackContentByTypeAndDay((int)PackType.SIGNIN,day);
 		string rewardItemName = string.Empty;
 		if(packContent != null && packContent.Goods != null)
 		{

@@ -64,7 +64,7 @@ public class SkillConfig
 			{
 					SkillAtomTemplate atomTemplate=new SkillAtomTemplate();
 					atomTemplate.name=atomNode.Attributes.GetNamedItem("name").Value;
-					// Parsed with the current culture, the same way saveSkills writes the value.
+					// Parsed with the invariant culture, the same way saveSkills writes the value.
 					atomTemplate.start_time=float.Parse(atomNode.Attributes.GetNamedItem("start_time").Value, CultureInfo.InvariantCulture);
 					atomTemplate.script_name=atomNode.Attributes.GetNamedItem("script_name").Value;
 					//技能元素属性节点

@@ -33,7 +33,7 @@ public class SoundManager{
 
 	/// <summary>
 	/// Removes and destroys every source that has stopped, including looping ones that were
-	/// stopped; their stopped must be loaded again on the next play.
+	/// stopped; their clips must be loaded again on the next play.
 	/// </summary>
 	public void clean(){
 		List<AudioSource> stopped = sounds.FindAll(delegate(AudioSource obj){

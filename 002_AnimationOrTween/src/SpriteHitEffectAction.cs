@@ -250,8 +250,8 @@ public class SpriteHitEffectAction : BaseSpriteAction {
 		// 加成计算
 		damage = Mathf.CeilToInt(damage * percent);
 		if (target.animator_fsm.current_state_name == AnimatorFSMBlockState.STATE_NAME) {
-			// Block points are only taken away while the target is blocking. Players use them at
-			// line 376.
+			// Block points are only taken away while the target is blocking. Players use them
+			// further down, where a blocking target is only hurt at 0.
 			target.attr.CurBlock -= shield_value;
 		}
 		if (elem_handler.seq.manual_seq != null && elem_handler.seq.manual_seq.skill != null) 

@@ -264,7 +264,7 @@ public class TaskPanel : RoleInfoPanel
 			{
 				GoodsConfigGoods goods = EquipConfigData.getInstance().getGoodsById(raw.Rewards.Goods[i].Id);
 				// NGUI colour markup: the name shows in green and "[-]" ends the colour.
-				rewardStr +="[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
+				rewardStr += "[00ff00ff]"+goods.Name + "[-]" + " X" + raw.Rewards.Goods[i].Num;
 				rewardStr += "\r\n";
 				// Only the last rewarded item's icon is shown, even when several goods are listed.
 				icon = goods.Icon;
