@@ -151,7 +151,7 @@ public class MsgPacket
         byte[] arr = buffer.GetRange(begin, 1).ToArray();
         begin += 1;
         // Any nonzero byte reads as true.
-        return MsgPacketUtil.readByte(arr) > 0 ? true : false;
+        return MsgPacketUtil.readByte(arr) > 0;
     }
 
     public long readLong()
